@@ -1,0 +1,571 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+public partial class LoopHandler : MonoBehaviour
+{
+	public virtual void OnApplicationPause(bool pause)
+	{
+		// A pause request is raised only during active play, in the update sub-state. Suspending
+		// from menus or other states does nothing here.
+		if (LoopHandler.loopMainState == LoopHandler.PLAY_STATE && LoopHandler.loopSubState == LoopHandler.UPDATE_STATE)
+		{
+			// The request is not raised if a game over or pause is already pending, or if the game
+			// is already paused. This keeps a suspend from stacking a second request or overriding
+			// a pending game over.
+			if (pause && !LoopHandler.needGameOverState && !LoopHandler.needGamePauseState && !LoopHandler.gameInPause)
+			{
+				// This only sets a flag. The pause screen itself is raised by whatever polls
+				// needGamePauseState.
+				LoopHandler.needGamePauseState = true;
+			}
+		}
+	}
+
+	public virtual void OnApplicationQuit()
+	{
+		LoopHandler loopHandler = this;
+		// Both menu and in-game assets are released on quit, whichever screen was active at the
+		// time.
+		loopHandler.UnloadMenuAssets();
+		loopHandler.UnloadInGameAssets();
+	}
+
+	private void UnloadUnusedGameAssets()
+	{
+		// The social gaming assets are released first, so that CleanUp can reclaim their memory in
+		// the same pass.
+		SocialGaming.UnloadUnusedGameAssets();
+		LoopHandler.CleanUp();
+	}
+
+	public static void CleanUp()
+	{
+		// Resources.UnloadUnusedAssets frees only assets that nothing still references. GC.Collect
+		// then reclaims the managed objects that were holding them.
+		Resources.UnloadUnusedAssets();
+		GC.Collect();
+	}
+
+	public virtual System.Collections.IEnumerator CheckForGamepadConnected(float waitTime)
+	{
+		// The wait time is passed to the iterator, which does the actual checking. Run the result
+		// as a coroutine to get the delay.
+		return new LoopHandler.CheckForGamepadConnectedIterator(waitTime).GetEnumerator();
+	}
+
+	private void LoadMenuAssets()
+	{
+		// The social button texture stays null on platforms other than Android, the editor and
+		// iOS. That null is then assigned to the button's material below.
+		Texture2D texture2D = null;
+		if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_ANDROID || LoopHandler.devicePlatform == LoopHandler.PLATFORM_EDITOR)
+		{
+			// Android and the editor load both Google textures. Only the sign-in one goes on the
+			// social button here, and gplayControllerTex is kept in a field for use elsewhere.
+			gplayControllerTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_PlayGames");
+			gplaySignInTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_Google+");
+			texture2D = gplaySignInTex;
+		}
+		else if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS)
+		{
+			texture2D = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_GameCenter");
+		}
+		buttonRunAdvancedTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_WideButton_Run_02_Advanced");
+		buttonRunAdvancedOffTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_WideButton_Run_02_Off");
+		// coinsTexList must already hold at least five slots. UpdateShopUI reads slots 0 to 4 by
+		// coin level.
+		coinsTexList[0] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyYellow");
+		coinsTexList[1] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyRed");
+		coinsTexList[2] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyGreen");
+		coinsTexList[3] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyBlue");
+		coinsTexList[4] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyPurple");
+		((Renderer)buttonSocialGamingRenderer).material.mainTexture = texture2D;
+		((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedTex;
+		// Audio for the menu is loaded after the menu textures, so both are ready together when
+		// the menu is shown.
+		AudioManager.LoadMenuAssets();
+	}
+
+	private void LoadInGameAssets()
+	{
+		AudioManager.LoadInGameAssets();
+		// In-game assets for both the audio and the how-to screens are loaded together.
+		// UnloadInGameAssets releases the same pair.
+		howToManagerScript.LoadInGameAssets();
+	}
+
+	private void UnloadMenuAssets()
+	{
+		// Only audio is unloaded for the menu. The textures loaded in LoadMenuAssets stay
+		// referenced by their fields.
+		AudioManager.UnloadMenuAssets();
+	}
+
+	private void UnloadInGameAssets()
+	{
+		AudioManager.UnloadInGameAssets();
+		howToManagerScript.UnloadInGameAssets();
+	}
+
+	private void UpdateStagesUI()
+	{
+		// The advanced run button shows its off texture while the first five mission statuses sum
+		// to less than 5. If each status is 0 or 1, that means it stays off until missions 1 to 5
+		// are all done.
+		if (LoopHandler.missionsGlobalStatus[0] + LoopHandler.missionsGlobalStatus[1] + LoopHandler.missionsGlobalStatus[2] + LoopHandler.missionsGlobalStatus[3] + LoopHandler.missionsGlobalStatus[4] < 5)
+		{
+			((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedOffTex;
+		}
+		else
+		{
+			((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedTex;
+		}
+		// The same balance is written to all three coin labels, one per screen that shows it.
+		textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		// This records the balance just shown, so a later check can tell whether the labels are
+		// out of date.
+		LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
+	}
+
+	private void UpdateShopUI()
+	{
+		int index = 0;
+		textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		// This keeps the balance snapshot in step with the labels, as UpdateStagesUI does.
+		LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
+		if (LoopHandler.coinsLevel < MAX_POW_LEVEL)
+		{
+			// The cost grows in step with the current level. For example, with COINS_LVL_UP_COST
+			// at 100 and coinsLevel at 3, the label shows 300. At MAX_POW_LEVEL or above, it shows
+			// "max" instead of a price.
+			textItem01Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, COINS_LVL_UP_COST * LoopHandler.coinsLevel));
+		}
+		else
+		{
+			textItem01Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem01LevelsRendererList))
+		{
+			// A level of L lights bar segments 0 to L-2, so L-1 segments in all. For example,
+			// level 3 lights segments 0 and 1, and level 1 lights none. The same rule repeats for
+			// every item below.
+			if (index + 1 < LoopHandler.coinsLevel)
+			{
+				((Renderer)eItem01LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem01LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.starsFrequencyLevel < MAX_POW_LEVEL)
+		{
+			textItem02Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, STARS_FREQ_UP_COST * LoopHandler.starsFrequencyLevel));
+		}
+		else
+		{
+			textItem02Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem02LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.starsFrequencyLevel)
+			{
+				((Renderer)eItem02LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem02LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.magnetDurationLevel < MAX_POW_LEVEL)
+		{
+			textItem03Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, MAGNET_DURATION_UP_COST * LoopHandler.magnetDurationLevel));
+		}
+		else
+		{
+			textItem03Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem03LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.magnetDurationLevel)
+			{
+				((Renderer)eItem03LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem03LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.invincibilityDurationLevel < MAX_POW_LEVEL)
+		{
+			textItem04Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, INVINCIBILITY_DURATION_UP_COST * LoopHandler.invincibilityDurationLevel));
+		}
+		else
+		{
+			textItem04Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem04LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.invincibilityDurationLevel)
+			{
+				((Renderer)eItem04LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem04LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.wpnSpearLevel < MAX_POW_LEVEL)
+		{
+			textItem05Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_SPEAR_UP_COST * LoopHandler.wpnSpearLevel));
+		}
+		else
+		{
+			textItem05Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem05LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.wpnSpearLevel)
+			{
+				((Renderer)eItem05LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem05LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.wpnDaggerLevel < MAX_POW_LEVEL)
+		{
+			textItem06Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_DAGGER_UP_COST * LoopHandler.wpnDaggerLevel));
+		}
+		else
+		{
+			textItem06Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem06LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.wpnDaggerLevel)
+			{
+				((Renderer)eItem06LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem06LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.wpnArrowsLevel < MAX_POW_LEVEL)
+		{
+			textItem07Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_ARROWS_UP_COST * LoopHandler.wpnArrowsLevel));
+		}
+		else
+		{
+			textItem07Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem07LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.wpnArrowsLevel)
+			{
+				((Renderer)eItem07LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem07LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.wpnHolyWaterLevel < MAX_POW_LEVEL)
+		{
+			textItem08Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_WATER_UP_COST * LoopHandler.wpnHolyWaterLevel));
+		}
+		else
+		{
+			textItem08Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem08LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.wpnHolyWaterLevel)
+			{
+				((Renderer)eItem08LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem08LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		if (LoopHandler.wpnSwordLevel < MAX_POW_LEVEL)
+		{
+			textItem09Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_SWORD_UP_COST * LoopHandler.wpnSwordLevel));
+		}
+		else
+		{
+			textItem09Cost.text = "max";
+		}
+		index = 0;
+		while (index < Extensions.get_length(eItem09LevelsRendererList))
+		{
+			if (index + 1 < LoopHandler.wpnSwordLevel)
+			{
+				((Renderer)eItem09LevelsRendererList[index]).enabled = true;
+			}
+			else
+			{
+				((Renderer)eItem09LevelsRendererList[index]).enabled = false;
+			}
+			index++;
+		}
+		// The coin icon colour follows coinsLevel: 1 to 4 pick slots 0 to 3, and 5 or more use
+		// slot 4. A level of 0 or below leaves whatever texture was set before.
+		if (LoopHandler.coinsLevel == 1)
+		{
+			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[0];
+		}
+		else if (LoopHandler.coinsLevel == 2)
+		{
+			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[1];
+		}
+		else if (LoopHandler.coinsLevel == 3)
+		{
+			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[2];
+		}
+		else if (LoopHandler.coinsLevel == 4)
+		{
+			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[3];
+		}
+		else if (LoopHandler.coinsLevel >= 5)
+		{
+			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[4];
+		}
+		// Counts are shown in square brackets, for example "[3]".
+		textShopMegabombCount.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", LoopHandler.megabombCount), "]");
+		textShopLifeUpCount.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", LoopHandler.lifeCount), "]");
+		// Megabomb and life stock are both capped at 9 for display. From 9 upward, the cost label
+		// reads "max". Below that, the price is a flat amount that does not depend on the count.
+		if (LoopHandler.megabombCount >= 9)
+		{
+			textShopMegabombCost.text = "max";
+		}
+		else
+		{
+			textShopMegabombCost.text = RuntimeServices.op_Addition(string.Empty, MEGABOMB_UP_COST);
+		}
+		if (LoopHandler.lifeCount >= 9)
+		{
+			textShopLifeUpCost.text = "max";
+		}
+		else
+		{
+			textShopLifeUpCost.text = RuntimeServices.op_Addition(string.Empty, LIFE_UP_COST);
+		}
+	}
+
+	private void SearchForMissions()
+	{
+		int num = default(int);
+		for (int i = 0; i < Extensions.get_length(LoopHandler.missionsGlobalStatus); i++)
+		{
+			// This sum reads the saved PlayerPrefs keys "missionsGlobalStatus-0",
+			// "missionsGlobalStatus-1" and so on, not the in-memory missionsGlobalStatus array.
+			// Keys that were never saved count as 0. The loop length still comes from the array's
+			// length.
+			num += PlayerPrefs.GetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), 0);
+		}
+		// The mission text is wanted only while the saved statuses sum to less than 40. There are
+		// 40 missions listed in UpdateCurrentMissionText.
+		if (num < 40)
+		{
+			LoopHandler.needCurrentMissionText = true;
+		}
+		else
+		{
+			LoopHandler.needCurrentMissionText = false;
+		}
+	}
+
+	private void UpdateCurrentMissionText()
+	{
+		// This shows the first mission, in fixed order, whose status is 0. Each mission type keeps
+		// its own target array, indexed by how often that type has appeared so far, not by mission
+		// number. When every status is nonzero, no branch runs and the previous text stays.
+		if (LoopHandler.missionsGlobalStatus[0] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m01: Destroy ", killSkeletonsTypeMissions[0]), " skeletons!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[1] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m02: Run for ", runForMilesTypeMissions[0]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[2] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m03: Kill ", killDevilBossTypeMissions[0]), " Devil-Boss!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[3] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m04: Run for ", runForMilesTypeMissions[1]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[4] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m05: Kill ", killCyclopsTypeMissions[0]), " cyclops!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[5] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m06: Kill ", killDevilsTypeMissions[0]), " devils!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[6] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m07: Destroy ", killSkeletonsTypeMissions[1]), " skeletons!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[7] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m08: Kill ", killDragonBossTypeMissions[0]), " Dragon-Boss!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[8] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m09: Run for ", runForMilesTypeMissions[2]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[9] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m10: Kill ", killInDragonModeTypeMissions[0]), " enemies! [Dragon Mode]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[10] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m11: Blast ", blastWithFireballsTypeMissions[0]), " enemies! [Fireballs]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[11] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m12: Kill ", killCyclopsTypeMissions[1]), " cyclops!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[12] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m13: Run for ", runForMilesTypeMissions[3]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[13] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m14: Blast ", blastWithFireballsTypeMissions[1]), " enemies! [Fireballs]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[14] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m15: Kill ", killDevilsTypeMissions[1]), " devils!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[15] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m16: Run for ", runForMilesTypeMissions[4]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[16] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m17: Destroy ", killSkeletonsTypeMissions[2]), " skeletons!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[17] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m18: Run for ", runForMilesTypeMissions[5]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[18] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m19: Kill ", killDevilsTypeMissions[2]), " devils!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[19] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m20: Kill ", killInDragonModeTypeMissions[1]), " enemies! [Dragon Mode]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[20] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m21: Run for ", runForMilesTypeMissions[6]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[21] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m22: Blast ", blastWithFireballsTypeMissions[2]), " enemies! [Fireballs]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[22] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m23: Kill ", killDevilBossTypeMissions[1]), " Devil-Boss!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[23] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m24: Run for ", runForMilesTypeMissions[7]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[24] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m25: Kill ", killInDragonModeTypeMissions[2]), " enemies! [Dragon Mode]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[25] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m26: Kill ", killCyclopsTypeMissions[2]), " cyclops!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[26] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m27: Run for ", runForMilesTypeMissions[8]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[27] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m28: Destroy ", killSkeletonsTypeMissions[3]), " skeletons!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[28] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m29: Kill ", killDragonBossTypeMissions[1]), " Dragon-Boss!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[29] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m30: Run for ", runForMilesTypeMissions[9]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[30] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m31: Blast ", blastWithFireballsTypeMissions[3]), " enemies! [Fireballs]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[31] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m32: Run for ", runForMilesTypeMissions[10]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[32] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m33: Kill ", killDevilsTypeMissions[3]), " devils!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[33] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m34: Kill ", killInDragonModeTypeMissions[3]), " enemies! [Dragon Mode]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[34] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m35: Kill ", killCyclopsTypeMissions[3]), " cyclops!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[35] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m36: Run for ", runForMilesTypeMissions[11]), "m!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[36] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m37: Kill ", killDevilBossTypeMissions[2]), " Devil-Boss!"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[37] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m38: Blast ", blastWithFireballsTypeMissions[4]), " enemies! [Fireballs]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[38] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m39: Kill ", killInDragonModeTypeMissions[4]), " enemies! [Dragon Mode]"), string.Empty);
+		}
+		else if (LoopHandler.missionsGlobalStatus[39] == 0)
+		{
+			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m40: Kill ", killDragonBossTypeMissions[2]), " Dragon-Boss!"), string.Empty);
+		}
+	}
+}
