@@ -50,9 +50,11 @@ public partial class LoopHandler : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator CheckForGamepadConnected(float waitTime)
 	{
-		// The wait time is passed to the iterator, which does the actual checking. Run the result
-		// as a coroutine to get the delay.
-		return new LoopHandler.CheckForGamepadConnectedIterator(waitTime).GetEnumerator();
+		// Run as a coroutine: it waits waitTime, then a pad is connected when the first joystick
+		// slot holds a name (Unity leaves an empty name in a slot whose pad was unplugged).
+		yield return new WaitForSeconds(waitTime);
+		string[] joystickNames = Input.GetJoystickNames();
+		LoopHandler.isGamepadConnected = joystickNames.Length > 0 && joystickNames[0] != string.Empty;
 	}
 
 	private void LoadMenuAssets()

@@ -11,18 +11,18 @@ public partial class LoopHandler : MonoBehaviour
     /// </summary>
     private void ActivateUI()
     {
-        if (this.loopMainState == SPLASH_STATE)
+        if (loopMainState == SPLASH_STATE)
         {
             this.bgBlackRenderer.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == MAIN_STATE)
+        else if (loopMainState == MAIN_STATE)
         {
             this.eGameTitleRenderer.gameObject.SetActive(true);
             this.bgStaticRenderer.gameObject.SetActive(true);
             this.buttonStartRenderer.gameObject.SetActive(true);
             this.buttonMoreGamesRenderer.gameObject.SetActive(true);
             // The social-gaming and buy-coins buttons are shown on every platform except Windows.
-            if (this.devicePlatform != PLATFORM_WINDOWS)
+            if (devicePlatform != PLATFORM_WINDOWS)
             {
                 this.buttonSocialGamingRenderer.gameObject.SetActive(true);
             }
@@ -33,7 +33,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonCreditsRenderer.gameObject.SetActive(true);
             // The quit button appears only on Android, Windows and the editor. Other platforms get
             // no in-app quit.
-            if (this.devicePlatform == PLATFORM_ANDROID || this.devicePlatform == PLATFORM_WINDOWS || this.devicePlatform == PLATFORM_EDITOR)
+            if (devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_WINDOWS || devicePlatform == PLATFORM_EDITOR)
             {
                 this.buttonQuitRenderer.gameObject.SetActive(true);
             }
@@ -42,7 +42,7 @@ public partial class LoopHandler : MonoBehaviour
                 this.buttonQuitRenderer.gameObject.SetActive(false);
             }
         }
-        else if (this.loopMainState == CREDITS_STATE)
+        else if (loopMainState == CREDITS_STATE)
         {
             this.buttonClearDataRenderer.gameObject.SetActive(true);
             this.buttonHowToOnRenderer.gameObject.SetActive(true);
@@ -60,7 +60,7 @@ public partial class LoopHandler : MonoBehaviour
             this.textThankYou_4.gameObject.SetActive(true);
             // The "off" overlay sits over the matching "on" button. It is shown only when the
             // setting is not 1.
-            if (this.enableHowToPlay == 1)
+            if (enableHowToPlay == 1)
             {
                 this.buttonHowToOffRenderer.gameObject.SetActive(false);
             }
@@ -68,7 +68,7 @@ public partial class LoopHandler : MonoBehaviour
             {
                 this.buttonHowToOffRenderer.gameObject.SetActive(true);
             }
-            if (this.enableMusic == 1)
+            if (enableMusic == 1)
             {
                 this.buttonMusicOffRenderer.gameObject.SetActive(false);
             }
@@ -76,7 +76,7 @@ public partial class LoopHandler : MonoBehaviour
             {
                 this.buttonMusicOffRenderer.gameObject.SetActive(true);
             }
-            if (this.enableSound == 1)
+            if (enableSound == 1)
             {
                 this.buttonSoundOffRenderer.gameObject.SetActive(false);
             }
@@ -85,7 +85,7 @@ public partial class LoopHandler : MonoBehaviour
                 this.buttonSoundOffRenderer.gameObject.SetActive(true);
             }
         }
-        else if (this.loopMainState == STAGE_STATE)
+        else if (loopMainState == STAGE_STATE)
         {
             this.eCoin01Renderer.gameObject.SetActive(true);
             this.buttonRunBeginnerRenderer.gameObject.SetActive(true);
@@ -93,13 +93,13 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonShopRenderer.gameObject.SetActive(true);
             this.buttonFreeCoinsRenderer.gameObject.SetActive(true);
             this.buttonBack02Renderer.gameObject.SetActive(true);
-            if (!this.adsRemoved)
+            if (!adsRemoved)
             {
                 this.buttonRemoveAdsRenderer.gameObject.SetActive(true);
             }
             this.textCoinsAvailable01.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == SHOP_ITEMS_STATE)
+        else if (loopMainState == SHOP_ITEMS_STATE)
         {
             this.eCoin02Renderer.gameObject.SetActive(true);
             this.buttonItemPurchase01Renderer.gameObject.SetActive(true);
@@ -109,7 +109,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonItemPurchase05Renderer.gameObject.SetActive(true);
             this.buttonItemPurchase06Renderer.gameObject.SetActive(true);
             this.buttonShopExtenderRenderer.gameObject.SetActive(true);
-            if (this.devicePlatform != PLATFORM_WINDOWS)
+            if (devicePlatform != PLATFORM_WINDOWS)
             {
                 this.buttonBuyCoinsRenderer.gameObject.SetActive(true);
             }
@@ -120,7 +120,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonBack03Renderer.gameObject.SetActive(true);
             this.textCoinsAvailable02.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == SHOP_COINS_STATE)
+        else if (loopMainState == SHOP_COINS_STATE)
         {
             this.eCoin03Renderer.gameObject.SetActive(true);
             this.buttonCoinsPurchase01Renderer.gameObject.SetActive(true);
@@ -131,41 +131,41 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonBack04Renderer.gameObject.SetActive(true);
             this.textCoinsAvailable03.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == PLAY_STATE)
+        else if (loopMainState == PLAY_STATE)
         {
             this.eCurrentWpnRenderer.gameObject.SetActive(true);
             this.buttonPauseRenderer.gameObject.SetActive(true);
             // Touch controls appear on iOS and Android, and on Windows only when the device
             // reports touch support. A Windows machine without touch falls through to the keyboard
             // branch below.
-            if (this.devicePlatform == PLATFORM_IOS || this.devicePlatform == PLATFORM_ANDROID || (this.devicePlatform == PLATFORM_WINDOWS && Input.touchSupported))
+            if (devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_ANDROID || (devicePlatform == PLATFORM_WINDOWS && Input.touchSupported))
             {
                 // Jump is shown without a gamepad when tilt is off. With tilt on, it is shown only
                 // while how-to is enabled.
-                if ((this.enableHowToPlay == 1 && this.isTiltEnabled && !this.isGamepadConnected) || (!this.isTiltEnabled && !this.isGamepadConnected))
+                if ((enableHowToPlay == 1 && isTiltEnabled && !isGamepadConnected) || (!isTiltEnabled && !isGamepadConnected))
                 {
                     this.buttonActionJumpRenderer.gameObject.SetActive(true);
                 }
                 // Shoot stays on screen with tilt too. Only a connected gamepad removes it.
-                if (!this.isGamepadConnected)
+                if (!isGamepadConnected)
                 {
                     this.buttonActionShootRenderer.gameObject.SetActive(true);
                 }
-                if (!this.isTiltEnabled && !this.isGamepadConnected)
+                if (!isTiltEnabled && !isGamepadConnected)
                 {
                     this.buttonActionMoveLeftRenderer.gameObject.SetActive(true);
                 }
-                if (!this.isTiltEnabled && !this.isGamepadConnected)
+                if (!isTiltEnabled && !isGamepadConnected)
                 {
                     this.buttonActionMoveRightRenderer.gameObject.SetActive(true);
                 }
             }
-            else if ((this.devicePlatform == PLATFORM_WINDOWS && !Input.touchSupported) || this.devicePlatform == PLATFORM_EDITOR)
+            else if ((devicePlatform == PLATFORM_WINDOWS && !Input.touchSupported) || devicePlatform == PLATFORM_EDITOR)
             {
                 // On keyboard platforms jump and movement are hidden explicitly, whatever an
                 // earlier state left.
                 this.buttonActionJumpRenderer.gameObject.SetActive(false);
-                if (!this.isGamepadConnected)
+                if (!isGamepadConnected)
                 {
                     this.buttonActionShootRenderer.gameObject.SetActive(true);
                 }
@@ -182,13 +182,13 @@ public partial class LoopHandler : MonoBehaviour
             this.textEnemyScoreScript.gameObject.SetActive(true);
             this.textGirlScoreScript.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == PAUSE_STATE)
+        else if (loopMainState == PAUSE_STATE)
         {
             this.buttonMenu01Renderer.gameObject.SetActive(true);
             this.buttonResume01Renderer.gameObject.SetActive(true);
             this.textPause.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == GAMEOVER_STATE)
+        else if (loopMainState == GAMEOVER_STATE)
         {
             this.eGameOverFrame01Renderer.gameObject.SetActive(true);
             this.eGameOverFrame02Renderer.gameObject.SetActive(true);
@@ -205,7 +205,7 @@ public partial class LoopHandler : MonoBehaviour
             this.textStatCoinsCollected.gameObject.SetActive(true);
             this.textStatTotalScore.gameObject.SetActive(true);
         }
-        else if (this.loopMainState == MISSIONS_STATE)
+        else if (loopMainState == MISSIONS_STATE)
         {
             this.eCoin04Renderer.gameObject.SetActive(true);
             this.eMissionFrame02InGameRenderer.gameObject.SetActive(true);
@@ -220,11 +220,11 @@ public partial class LoopHandler : MonoBehaviour
         }
         // Leaving the splash screen hides nothing here, so bgBlackRenderer stays in whatever state
         // it already has.
-        if (this.loopPrevState == SPLASH_STATE)
+        if (loopPrevState == SPLASH_STATE)
         {
             return;
         }
-        else if (this.loopPrevState == MAIN_STATE)
+        else if (loopPrevState == MAIN_STATE)
         {
             this.eGameTitleRenderer.gameObject.SetActive(false);
             this.buttonStartRenderer.gameObject.SetActive(false);
@@ -233,7 +233,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonCreditsRenderer.gameObject.SetActive(false);
             this.buttonQuitRenderer.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == CREDITS_STATE)
+        else if (loopPrevState == CREDITS_STATE)
         {
             this.buttonClearDataRenderer.gameObject.SetActive(false);
             this.buttonHowToOnRenderer.gameObject.SetActive(false);
@@ -253,12 +253,12 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonMusicOffRenderer.gameObject.SetActive(false);
             this.buttonSoundOffRenderer.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == STAGE_STATE)
+        else if (loopPrevState == STAGE_STATE)
         {
             // The static background is shared by MAIN, STAGE and the shop screens. It is hidden
             // only on the STAGE to PLAY transition, so going back to the menu keeps it visible.
             this.eCoin01Renderer.gameObject.SetActive(false);
-            if (this.loopMainState == PLAY_STATE)
+            if (loopMainState == PLAY_STATE)
             {
                 this.bgStaticRenderer.gameObject.SetActive(false);
             }
@@ -269,13 +269,13 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonBack02Renderer.gameObject.SetActive(false);
             // This hides the button only while ads are still active, which mirrors the condition
             // that showed it.
-            if (!this.adsRemoved)
+            if (!adsRemoved)
             {
                 this.buttonRemoveAdsRenderer.gameObject.SetActive(false);
             }
             this.textCoinsAvailable01.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == SHOP_ITEMS_STATE)
+        else if (loopPrevState == SHOP_ITEMS_STATE)
         {
             this.eCoin02Renderer.gameObject.SetActive(false);
             this.buttonItemPurchase01Renderer.gameObject.SetActive(false);
@@ -298,7 +298,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonBack03Renderer.gameObject.SetActive(false);
             this.textCoinsAvailable02.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == SHOP_COINS_STATE)
+        else if (loopPrevState == SHOP_COINS_STATE)
         {
             this.eCoin03Renderer.gameObject.SetActive(false);
             this.buttonCoinsPurchase01Renderer.gameObject.SetActive(false);
@@ -309,7 +309,7 @@ public partial class LoopHandler : MonoBehaviour
             this.buttonBack04Renderer.gameObject.SetActive(false);
             this.textCoinsAvailable03.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == PLAY_STATE)
+        else if (loopPrevState == PLAY_STATE)
         {
             // The in-game item buttons, counters and energy bar are not shown by ActivateUI. They
             // are hidden here because other code may have turned them on during play.
@@ -338,13 +338,13 @@ public partial class LoopHandler : MonoBehaviour
             this.textInvincibilityCount.gameObject.SetActive(false);
             this.textMegabombCount.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == PAUSE_STATE)
+        else if (loopPrevState == PAUSE_STATE)
         {
             this.buttonMenu01Renderer.gameObject.SetActive(false);
             this.buttonResume01Renderer.gameObject.SetActive(false);
             this.textPause.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == GAMEOVER_STATE)
+        else if (loopPrevState == GAMEOVER_STATE)
         {
             this.eGameOverFrame01Renderer.gameObject.SetActive(false);
             this.eGameOverFrame02Renderer.gameObject.SetActive(false);
@@ -361,7 +361,7 @@ public partial class LoopHandler : MonoBehaviour
             this.textStatCoinsCollected.gameObject.SetActive(false);
             this.textStatTotalScore.gameObject.SetActive(false);
         }
-        else if (this.loopPrevState == MISSIONS_STATE)
+        else if (loopPrevState == MISSIONS_STATE)
         {
             this.eCoin04Renderer.gameObject.SetActive(false);
             this.eMissionFrame02InGameRenderer.gameObject.SetActive(false);
@@ -386,8 +386,8 @@ public partial class LoopHandler : MonoBehaviour
             PlayerPrefs.SetInt("need_coins", 1);
             // lastAvailableCoins is zeroed together with availableCoins, so no coin change is seen
             // on the first frame.
-            this.availableCoins = this.lastAvailableCoins = 0;
-            PlayerPrefs.SetInt("availableCoins", this.availableCoins);
+            availableCoins = lastAvailableCoins = 0;
+            PlayerPrefs.SetInt("availableCoins", availableCoins);
             // The ad-removal purchase flag starts at 0, meaning ads are on.
             PlayerPrefs.SetInt("braveknight_content_1_no.ads", 0);
             PlayerPrefs.SetInt("coinsLevel", 1);
@@ -403,59 +403,59 @@ public partial class LoopHandler : MonoBehaviour
             PlayerPrefs.SetInt("megabombCount", 6);
             PlayerPrefs.SetInt("lifeCount", 5);
         }
-        this.enableHowToPlay = PlayerPrefs.GetInt("howToOn", 1);
-        this.enableMusic = PlayerPrefs.GetInt("musicOn", 1);
-        this.enableSound = PlayerPrefs.GetInt("soundOn", 1);
+        enableHowToPlay = PlayerPrefs.GetInt("howToOn", 1);
+        enableMusic = PlayerPrefs.GetInt("musicOn", 1);
+        enableSound = PlayerPrefs.GetInt("soundOn", 1);
         int i = 0;
         bool tempBool = true;
-        this.howToTextsNeededList = new int[HOW_TO_COUNT];
-        for (i = 0; i < this.howToTextsNeededList.Length; i ++)
+        howToTextsNeededList = new int[HOW_TO_COUNT];
+        for (i = 0; i < howToTextsNeededList.Length; i ++)
         {
             // The key is built as "howTo" + index + "-show", for example "howTo3-show" for index
             // 3.
-            this.howToTextsNeededList[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("howTo", i), "-show"), 0);
+            howToTextsNeededList[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("howTo", i), "-show"), 0);
             // A stored 1 is read as 0. This means the entry counts as not done in tempBool below,
             // the same as a missing key.
-            if (this.howToTextsNeededList[i] == 1)
+            if (howToTextsNeededList[i] == 1)
             {
-                this.howToTextsNeededList[i] = 0;
+                howToTextsNeededList[i] = 0;
             }
             // tempBool stays true only if every entry holds a value other than 0 or 1. If
             // HOW_TO_COUNT is 0, the loop never runs, tempBool stays true, and how-to is switched
             // off.
-            if (this.howToTextsNeededList[i] == 0)
+            if (howToTextsNeededList[i] == 0)
                 tempBool = false;
         }
         // Once every how-to entry is finished, the how-to setting is forced off and stored,
         // overriding the howToOn value read above.
         if (tempBool)
         {
-            this.enableHowToPlay = 0;
-            PlayerPrefs.SetInt("howToOn", this.enableHowToPlay);
+            enableHowToPlay = 0;
+            PlayerPrefs.SetInt("howToOn", enableHowToPlay);
         }
         // Any nonzero stored value counts as ads removed. Only 0 or a missing key leaves ads on.
         if (PlayerPrefs.GetInt("braveknight_content_1_no.ads", 0) == 0)
         {
-            this.adsRemoved = false;
+            adsRemoved = false;
         }
         else
         {
-            this.adsRemoved = true;
+            adsRemoved = true;
         }
-        this.coinsLevel = PlayerPrefs.GetInt("coinsLevel", 1);
-        this.starsFrequencyLevel = PlayerPrefs.GetInt("starsFrequencyLevel", 1);
-        this.magnetDurationLevel = PlayerPrefs.GetInt("magnetDurationLevel", 1);
-        this.invincibilityDurationLevel = PlayerPrefs.GetInt("invincibilityDurationLevel", 1);
-        this.wpnSpearLevel = PlayerPrefs.GetInt("wpnSpearLevel", 1);
-        this.wpnDaggerLevel = PlayerPrefs.GetInt("wpnDaggerLevel", 1);
-        this.wpnArrowsLevel = PlayerPrefs.GetInt("wpnArrowsLevel", 1);
-        this.wpnHolyWaterLevel = PlayerPrefs.GetInt("wpnHolyWaterLevel", 1);
-        this.wpnSwordLevel = PlayerPrefs.GetInt("wpnSwordLevel", 1);
+        coinsLevel = PlayerPrefs.GetInt("coinsLevel", 1);
+        starsFrequencyLevel = PlayerPrefs.GetInt("starsFrequencyLevel", 1);
+        magnetDurationLevel = PlayerPrefs.GetInt("magnetDurationLevel", 1);
+        invincibilityDurationLevel = PlayerPrefs.GetInt("invincibilityDurationLevel", 1);
+        wpnSpearLevel = PlayerPrefs.GetInt("wpnSpearLevel", 1);
+        wpnDaggerLevel = PlayerPrefs.GetInt("wpnDaggerLevel", 1);
+        wpnArrowsLevel = PlayerPrefs.GetInt("wpnArrowsLevel", 1);
+        wpnHolyWaterLevel = PlayerPrefs.GetInt("wpnHolyWaterLevel", 1);
+        wpnSwordLevel = PlayerPrefs.GetInt("wpnSwordLevel", 1);
         // These defaults match the first-launch seeding values, so a missing key gives the same
         // starting state as a new install.
-        this.megabombCount = PlayerPrefs.GetInt("megabombCount", 6);
-        this.lifeCount = PlayerPrefs.GetInt("lifeCount", 5);
-        this.availableCoins = PlayerPrefs.GetInt("availableCoins", 0);
+        megabombCount = PlayerPrefs.GetInt("megabombCount", 6);
+        lifeCount = PlayerPrefs.GetInt("lifeCount", 5);
+        availableCoins = PlayerPrefs.GetInt("availableCoins", 0);
         this.purchasedCoinsAmount = PlayerPrefs.GetInt("purchasedCoinsAmount", 0);
         // Only the exact value 1 means coins still need fetching. The 2 written by ClearUserData
         // reads as false.
@@ -466,9 +466,9 @@ public partial class LoopHandler : MonoBehaviour
         // The loop runs over the array's existing length, so the array must already be allocated
         // before this runs. Each entry is read from "missionsGlobalStatus-" + index, for example
         // "missionsGlobalStatus-0".
-        for (i = 0; i < this.missionsGlobalStatus.Length; i++)
+        for (i = 0; i < missionsGlobalStatus.Length; i++)
         {
-            this.missionsGlobalStatus[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), 0);
+            missionsGlobalStatus[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), 0);
         }
         PlayerPrefs.Save();
     }
@@ -495,26 +495,26 @@ public partial class LoopHandler : MonoBehaviour
             // Coins, purchased coin totals, the ad-removal flag, upgrade levels, consumable counts
             // and mission status are copied back from the in-memory fields. The reset keeps them
             // only because these fields still hold the values loaded earlier.
-            PlayerPrefs.SetInt("availableCoins", this.availableCoins);
+            PlayerPrefs.SetInt("availableCoins", availableCoins);
             PlayerPrefs.SetInt("purchasedCoinsAmount", this.purchasedCoinsAmount);
-            if (this.adsRemoved)
+            if (adsRemoved)
                 PlayerPrefs.SetInt("braveknight_content_1_no.ads", 1);
             else
                 PlayerPrefs.SetInt("braveknight_content_1_no.ads", 0);
-            PlayerPrefs.SetInt("coinsLevel", this.coinsLevel);
-            PlayerPrefs.SetInt("starsFrequencyLevel", this.starsFrequencyLevel);
-            PlayerPrefs.SetInt("magnetDurationLevel", this.magnetDurationLevel);
-            PlayerPrefs.SetInt("invincibilityDurationLevel", this.invincibilityDurationLevel);
-            PlayerPrefs.SetInt("wpnSpearLevel", this.wpnSpearLevel);
-            PlayerPrefs.SetInt("wpnDaggerLevel", this.wpnDaggerLevel);
-            PlayerPrefs.SetInt("wpnArrowsLevel", this.wpnArrowsLevel);
-            PlayerPrefs.SetInt("wpnHolyWaterLevel", this.wpnHolyWaterLevel);
-            PlayerPrefs.SetInt("wpnSwordLevel", this.wpnSwordLevel);
-            PlayerPrefs.SetInt("megabombCount", this.megabombCount);
-            PlayerPrefs.SetInt("lifeCount", this.lifeCount);
-            for (var i = 0; i < this.missionsGlobalStatus.Length; i++)
+            PlayerPrefs.SetInt("coinsLevel", coinsLevel);
+            PlayerPrefs.SetInt("starsFrequencyLevel", starsFrequencyLevel);
+            PlayerPrefs.SetInt("magnetDurationLevel", magnetDurationLevel);
+            PlayerPrefs.SetInt("invincibilityDurationLevel", invincibilityDurationLevel);
+            PlayerPrefs.SetInt("wpnSpearLevel", wpnSpearLevel);
+            PlayerPrefs.SetInt("wpnDaggerLevel", wpnDaggerLevel);
+            PlayerPrefs.SetInt("wpnArrowsLevel", wpnArrowsLevel);
+            PlayerPrefs.SetInt("wpnHolyWaterLevel", wpnHolyWaterLevel);
+            PlayerPrefs.SetInt("wpnSwordLevel", wpnSwordLevel);
+            PlayerPrefs.SetInt("megabombCount", megabombCount);
+            PlayerPrefs.SetInt("lifeCount", lifeCount);
+            for (var i = 0; i < missionsGlobalStatus.Length; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), this.missionsGlobalStatus[i]);
+                PlayerPrefs.SetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), missionsGlobalStatus[i]);
             }
             // Reloads the fields from the rebuilt prefs. Settings fall back to their default 1,
             // and every how-to entry falls back to 0. InitUserData ends with PlayerPrefs.Save,
@@ -523,23 +523,23 @@ public partial class LoopHandler : MonoBehaviour
             // Social-gaming data is cleared as part of the reset. On Android, the ask-for-review
             // state is also reset through Prime31 Etcetera.
             SocialGaming.ClearSocialGamingData();
-            if (this.devicePlatform == PLATFORM_ANDROID)
+            if (devicePlatform == PLATFORM_ANDROID)
             {
             Prime31.EtceteraAndroid.resetAskForReview();
             }
             // Settings were reset to on, so the "off" overlays are hidden to match. This method
             // only hides them and never shows them.
-            if (this.enableHowToPlay == 1)
+            if (enableHowToPlay == 1)
                 this.buttonHowToOffRenderer.gameObject.SetActive(false);
-            if (this.enableMusic == 1)
+            if (enableMusic == 1)
                 this.buttonMusicOffRenderer.gameObject.SetActive(false);
-            if (this.enableSound == 1)
+            if (enableSound == 1)
                 this.buttonSoundOffRenderer.gameObject.SetActive(false);
             // Music and the clear-data sound play only after InitUserData has reloaded the
             // settings, so they follow the reset values, not the old ones.
-            if (this.enableMusic == 1)
+            if (enableMusic == 1)
                 AudioManager.PlayMusic(AudioManager.MENU_MUSIC);
-            if (this.enableSound == 1)
+            if (enableSound == 1)
                 AudioManager.PlaySoundFX(AudioManager.UI_CLEAR_DATA);
         
     }

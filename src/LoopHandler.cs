@@ -6,7 +6,7 @@ using UnityEngine;
 /// reset. Unity never serializes statics, so values set in the Inspector cannot change them.
 /// </summary>
 [System.Serializable]
-public class LoopHandler : MonoBehaviour
+public partial class LoopHandler : MonoBehaviour
 {
 	// 0. Splash - SPLASH_STATE / ENTER_STATE / PLAY_STATE / EXIT_STATE - MENU_STATE
 	// 1. Main - MAIN_STATE / ENTER_STATE / PLAY_STATE / EXIT_STATE - CHAR_STATE or MENU_STATE

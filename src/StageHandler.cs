@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using System;
 
-[UnityEngine.Serializable]
+[System.Serializable]
 public class StageHandler : MonoBehaviour
 {
 	
