@@ -1,0 +1,46 @@
+// Stand-in for UnityScript.Lang, UnityScript's runtime library: its growable Array and the
+// length helper for .NET arrays, only as far as the game uses them.
+using System.Collections.Generic;
+
+namespace UnityScript.Lang
+{
+	// UnityScript's untyped, growable list; the game reads items back with a cast.
+	public class Array
+	{
+		List<object> items = new List<object>();
+
+		public int length
+		{
+			get { return items.Count; }
+		}
+
+		public object this[int index]
+		{
+			get { return items[index]; }
+		}
+
+		public void Push(object item)
+		{
+			items.Add(item);
+		}
+
+		public void RemoveAt(int index)
+		{
+			items.RemoveAt(index);
+		}
+
+		public void Clear()
+		{
+			items.Clear();
+		}
+	}
+
+	public static class Extensions
+	{
+		// What UnityScript's `array.length` compiles to for a .NET array.
+		public static int get_length(System.Array array)
+		{
+			return array.Length;
+		}
+	}
+}
