@@ -1895,6 +1895,10 @@ public class PlayerHandler : MonoBehaviour
 			/// Colliding with bonus /// 
 			else if (otherLayer == StageHandler.BONUS_COIN || otherLayer == StageHandler.BONUS_STAR)
 			{
+				if (otherLayer == StageHandler.BONUS_COIN)
+					ScoreHandler.coinsCollectedCount++;
+				else
+					ScoreHandler.starsPickedCount++;
 				fxBonusParticlesTimer = 0;
 				if (enableDragon && !fxBonusSpecialModeParticles.enableEmission)
 					fxBonusSpecialModeParticles.enableEmission = true;
