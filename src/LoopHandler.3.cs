@@ -570,4 +570,91 @@ public partial class LoopHandler : MonoBehaviour
 			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m40: Kill ", killDragonBossTypeMissions[2]), " Dragon-Boss!"), string.Empty);
 		}
 	}
+
+	private void UpdateCoinsEarned()
+	{
+		// Called every frame on the screens that show the balance. The labels are rewritten only
+		// when the balance has moved since they were last written (a rewarded video, a coin
+		// purchase or Remove Ads), which avoids a string allocation every frame.
+		if (LoopHandler.availableCoins != LoopHandler.lastAvailableCoins)
+		{
+			textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+			textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+			textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+			LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
+		}
+	}
+
+	private void UpdateCurrentWpnUI(bool newRun)
+	{
+		// The weapon icon takes the picture of the weapon's shop item (purchase buttons 07 to 11:
+		// spear, dagger, arrows, holy water, sword), for the first enabled weapon in the order the
+		// ammo count is read. A new run starts with the spear (PlayerHandler.Start), whatever the
+		// weapon flags still hold from the last run. The ammo text follows by itself, through
+		// lastShootCount.
+		int item = 6;
+		if (!newRun && !PlayerHandler.spearEnabled)
+		{
+			if (PlayerHandler.daggerEnabled)
+			{
+				item = 7;
+			}
+			else if (PlayerHandler.arrowsEnabled)
+			{
+				item = 8;
+			}
+			else if (PlayerHandler.holyWaterEnabled)
+			{
+				item = 9;
+			}
+			else if (PlayerHandler.swordEnabled)
+			{
+				item = 10;
+			}
+		}
+		((Renderer)eCurrentWpnRenderer).material.mainTexture = ((Renderer)eItemsRendererList[item]).material.mainTexture;
+		LoopHandler.needWpnUIUpdate = false;
+	}
+
+	private bool CheckForCompletedMission()
+	{
+		// Only the current mission can be completed: the first one whose status is 0, as
+		// UpdateCurrentMissionText shows it. Its kind, in mission order (0 skeletons, 1 distance,
+		// 2 devil bosses, 3 cyclops, 4 devils, 5 dragon bosses, 6 kills in dragon mode, 7 fireball
+		// blasts), picks this run's counter and the target array, indexed by how often the kind
+		// came before.
+		int[] kinds = new int[] { 0, 1, 2, 1, 3, 4, 0, 5, 1, 6, 7, 3, 1, 7, 4, 1, 0, 1, 4, 6, 1, 7, 2, 1, 6, 3, 1, 0, 5, 1, 7, 1, 4, 6, 3, 1, 2, 7, 6, 5 };
+		int[][] targets = new int[][] { killSkeletonsTypeMissions, runForMilesTypeMissions, killDevilBossTypeMissions, killCyclopsTypeMissions, killDevilsTypeMissions, killDragonBossTypeMissions, killInDragonModeTypeMissions, blastWithFireballsTypeMissions };
+		int[] counts = new int[] { ScoreHandler.skeletonsKilledCount, StageHandler.distTraveled, ScoreHandler.devilBossKilledCount, ScoreHandler.cyclopsKilledCount, ScoreHandler.devilsKilledCount, ScoreHandler.dragonBossKilledCount, ScoreHandler.enemiesKilledInDragonModeCount, ScoreHandler.enemiesKilledByFireballModeCount };
+		int index = 0;
+		while (index < Extensions.get_length(LoopHandler.missionsGlobalStatus) && LoopHandler.missionsGlobalStatus[index] != 0)
+		{
+			index++;
+		}
+		if (index >= Extensions.get_length(LoopHandler.missionsGlobalStatus))
+		{
+			return false;
+		}
+		int kind = kinds[index];
+		int slot = 0;
+		for (int i = 0; i < index; i++)
+		{
+			if (kinds[i] == kind)
+			{
+				slot++;
+			}
+		}
+		if (counts[kind] < targets[kind][slot])
+		{
+			return false;
+		}
+		// The missions screen names the mission done, then it is marked and saved at once:
+		// StageHandler.SaveData saves the statuses only when coins were collected.
+		UpdateCurrentMissionText();
+		textCurrentMission02.text = textCurrentMission.text;
+		LoopHandler.missionsGlobalStatus[index] = 1;
+		PlayerPrefs.SetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", index), 1);
+		PlayerPrefs.Save();
+		return true;
+	}
 }
