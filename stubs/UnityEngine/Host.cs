@@ -69,6 +69,10 @@ namespace UnityEngine
 			Input.keysDown = new HashSet<string>(keysDown);
 		}
 
+		/// Gives a component its placeholders now, before its object is activated, so that the
+		/// scene builder can arrange them before Awake.
+		public static void Fill(Component c) { Placeholders.Fill(c); }
+
 		/// Makes an object and its children a prefab asset: out of the scene, only instantiated.
 		public static void MakeAsset(GameObject g)
 		{
@@ -352,10 +356,21 @@ namespace UnityEngine
 		static void Tell(Collider a, Collider b, string message)
 		{
 			if (!a.Live || !b.Live) return;
-			foreach (Component c in a.gameObject.components.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) Send(c, message, b);
-			foreach (Component c in b.gameObject.components.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) Send(c, message, a);
+			TellObject(a, b, message);
+			TellObject(b, a, message);
+		}
+
+		// The collider's own object hears it, and so does the object of the rigidbody it belongs
+		// to, as in Unity.
+		static void TellObject(Collider self, Collider other, string message)
+		{
+			GameObject body = null;
+			for (Transform t = self.transform; t != null && body == null; t = t.m_parent)
+				foreach (Component c in t.gameObject.components)
+					if (c is Rigidbody) body = t.gameObject;
+			foreach (GameObject g in body == null || body == self.gameObject ? new[] { self.gameObject } : new[] { self.gameObject, body })
+				foreach (Component c in g.components.ToArray())
+					if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) Send(c, message, other);
 		}
 
 		internal static bool IsVisible(Renderer r)

@@ -57,7 +57,7 @@ namespace UnityEngine
 			if (!typeof(GameObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
 				return type.IsAbstract ? null : (Object)Activator.CreateInstance(type);
 			Type concrete = Concrete(type);
-			if (concrete == null && typeof(Component).IsAssignableFrom(type) && type != typeof(Component)) return null;
+			if (concrete == null && typeof(Component).IsAssignableFrom(type) && type != typeof(Component) && type != typeof(Transform)) return null;
 			GameObject g = new GameObject(name);
 			g.isPlaceholder = true;
 			g.placeholderDepth = owner.placeholderDepth + 1;
@@ -92,6 +92,8 @@ namespace UnityEngine
 		{
 			if (c is Renderer) ((Renderer)c).artSize = new Vector3(ArtSize, ArtSize, ArtSize);
 			if (c is BoxCollider) ((BoxCollider)c).size = new Vector3(ArtSize, ArtSize, ArtSize);
+			// A body the scene didn't set up stays still until the code moves it.
+			if (c is Rigidbody) { ((Rigidbody)c).isKinematic = true; ((Rigidbody)c).useGravity = false; }
 			return c;
 		}
 
