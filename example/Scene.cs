@@ -22,11 +22,9 @@ public static class Scene
 		Prime31.PlayGameServices.Reset();
 		AndroidStoreFacade.Reset();
 
-		// "Camera" follows the player (PlayerHandler.cs:414); the main camera rides on it, and the
-		// menus' buttons sit one unit in front of the main camera.
-		GameObject rig = new GameObject("Camera");
-		rig.AddComponent<Camera>();
-		GameObject main = Child("Main Camera", rig.transform, 0, "MainCamera");
+		// The main camera is the "Camera" that follows the player (PlayerHandler.cs:414) and that
+		// Camera-UI copies; the menus' buttons sit one unit in front of it.
+		GameObject main = Child("Camera", null, 0, "MainCamera");
 		main.AddComponent<Camera>();
 		main.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
 		main.AddComponent<UnityStandardAssets.ImageEffects.BloomOptimized>();
@@ -173,7 +171,8 @@ public static class Scene
 	// (ENEMY_03 triggers, two a pit, four for the first pit of each group of a B block).
 	static Transform Block(int type, int pits, float length)
 	{
-		GameObject b = Prefab("Block" + type, 0, "Untagged");
+		// The floor is basic scenery, which the distance check never hides (BlockHandler.cs:99).
+		GameObject b = Prefab("Block" + type, 0, StageHandler.ENV_BASIC);
 		BlockHandler block = b.AddComponent<BlockHandler>();
 		block.blockType = type;
 		b.AddComponent<MeshRenderer>().enabled = true;
@@ -199,7 +198,7 @@ public static class Scene
 	// end (a new level), and its middle marks the end of the zone.
 	static Transform Passage(int type)
 	{
-		GameObject b = Prefab("Passage" + type, 0, "Untagged");
+		GameObject b = Prefab("Passage" + type, 0, StageHandler.ENV_BASIC);
 		BlockHandler block = b.AddComponent<BlockHandler>();
 		block.blockType = type;
 		b.AddComponent<MeshRenderer>();
