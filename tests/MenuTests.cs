@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void Job01_SplashAndLogoReachTheMainMenuWithMusic()
+	{
+		using (Game game = new Game())
+		{
+			Assert.Equal(LoopHandler.SPLASH_STATE, game.Screen);
+			game.ToMainMenu();
+			Assert.True(game.Shows("Start") && game.Shows("Credits") && game.Shows("Quit"));
+			Assert.True(Scene.audio.ASMusic.isPlaying);
+		}
+	}
+
+	[Fact]
+	public void Job05_CreditsAndBackByButtonOrEscape()
+	{
+		using (Game game = new Game())
+		{
+			game.ToMainMenu();
+			game.Tap("Credits");
+			game.RunTo(LoopHandler.CREDITS_STATE);
+			game.Tap("Back01");
+			game.RunTo(LoopHandler.MAIN_STATE);
+			game.Tap("Credits");
+			game.RunTo(LoopHandler.CREDITS_STATE);
+			game.Key("escape");
+			game.RunTo(LoopHandler.MAIN_STATE);
+		}
+	}
+}
