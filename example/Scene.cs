@@ -53,6 +53,11 @@ public static class Scene
 		stage.block02ExitBPrefab = Passage(StageHandler.STAGE_BLOCK_02_EXIT);
 		Elements(stage.generatorScript);
 		stage.enabled = false;
+		// What the stage refers to (its start text, lights, skies) lives beside it, not under it:
+		// ClearFinal destroys the stage object's children at the end of every run.
+		foreach (Component c in stageObject.GetComponentsInChildren(typeof(MonoBehaviour), true)) Host.Fill(c);
+		foreach (Transform t in stageObject.transform.GetComponentsInChildren(typeof(Transform), true))
+			if (t.parent == stageObject.transform) t.parent = stageRoot.transform;
 
 		GameObject loopObject = Child("LoopHandler", main.transform, 0, "Untagged");
 		loopObject.transform.localPosition = new Vector3(0, 0, 1);
@@ -66,7 +71,23 @@ public static class Scene
 		loop.howToManagerScript.bgRendererList = new MeshRenderer[LoopHandler.HOW_TO_COUNT];
 		foreach (Renderer r in loop.GetComponentsInChildren(typeof(Renderer), true)) if (r.transform.parent == loopObject.transform) r.gameObject.SetActive(false);
 		foreach (TextMesh t in loop.GetComponentsInChildren(typeof(TextMesh), true)) if (t.transform.parent == loopObject.transform) t.gameObject.SetActive(false);
+		// The pause, game-over and missions titles fade in and are done (TYPE_00): their screens
+		// take Resume, Retry, Menu and Continue once the title has settled (LoopHandler.2.cs:3679).
+		foreach (TextMesh title in new[] { loop.textPause, loop.textGameOver, loop.textMissions })
+		{
+			SimpleTextHandler fade = title.gameObject.AddComponent<SimpleTextHandler>();
+			fade.type = SimpleTextHandler.TYPE_00;
+			fade.textTransform = title.transform;
+		}
 		loopObject.SetActive(true);
+		// The texts' kinds, as the scene sets them: screen titles stay shown once faded in, the
+		// ammo count too, and the notices fade out again after a while.
+		foreach (SimpleTextHandler t in loop.GetComponentsInChildren(typeof(SimpleTextHandler), true))
+		{
+			bool notice = t != null && t.name != "textPause" && t.name != "textGameOver" && t.name != "textMissions" && t.name != "textShootLeft";
+			t.type = notice ? SimpleTextHandler.TYPE_04 : SimpleTextHandler.TYPE_03;
+			t.waitTTL = 1.5f;
+		}
 		stageObject.SetActive(true);
 		return loop;
 	}
@@ -204,9 +225,12 @@ public static class Scene
 		b.AddComponent<MeshRenderer>();
 		float length = StageHandler.PASSAGE_BLOCK_LENGTH;
 		Host.SetArtSize(b, new Vector3(PlayerHandler.LANE_HALF_WIDTH * 6, 0.2f, length));
-		Box(Child("StopGen", b.transform, StageHandler.STOP_GEN, "Untagged"), new Vector3(20, 6, 1), new Vector3(0, 0, length / 2));
+		// Running toward -z, an exit is placed unturned and an entrance turned half round
+		// (StageHandler.SetEndBlockPos), so the entrance holds its triggers the other way round.
+		float start = type == StageHandler.STAGE_BLOCK_02_ENTER ? length / 2 : -length / 2;
+		Box(Child("StopGen", b.transform, StageHandler.STOP_GEN, "Untagged"), new Vector3(20, 6, 1), new Vector3(0, 0, -start));
 		Box(Child("EndOfEnv", b.transform, StageHandler.END_OF_ENV, "Untagged"), new Vector3(20, 6, 1), Vector3.zero);
-		Box(Child("StartGen", b.transform, StageHandler.START_GEN, "Untagged"), new Vector3(20, 6, 1), new Vector3(0, 0, -length / 2));
+		Box(Child("StartGen", b.transform, StageHandler.START_GEN, "Untagged"), new Vector3(20, 6, 1), new Vector3(0, 0, start));
 		return Asset(b);
 	}
 
