@@ -55,7 +55,7 @@ public static class Scene
 		stage.enabled = false;
 		// What the stage refers to (its start text, lights, skies) lives beside it, not under it:
 		// ClearFinal destroys the stage object's children at the end of every run.
-		foreach (Component c in stageObject.GetComponentsInChildren(typeof(MonoBehaviour), true)) Host.Fill(c);
+		foreach (Component c in stage.GetComponentsInChildren(typeof(MonoBehaviour), true)) Host.Fill(c);
 		foreach (Transform t in stageObject.transform.GetComponentsInChildren(typeof(Transform), true))
 			if (t.parent == stageObject.transform) t.parent = stageRoot.transform;
 
@@ -71,22 +71,17 @@ public static class Scene
 		loop.howToManagerScript.bgRendererList = new MeshRenderer[LoopHandler.HOW_TO_COUNT];
 		foreach (Renderer r in loop.GetComponentsInChildren(typeof(Renderer), true)) if (r.transform.parent == loopObject.transform) r.gameObject.SetActive(false);
 		foreach (TextMesh t in loop.GetComponentsInChildren(typeof(TextMesh), true)) if (t.transform.parent == loopObject.transform) t.gameObject.SetActive(false);
-		// The pause, game-over and missions titles fade in and are done (TYPE_00): their screens
-		// take Resume, Retry, Menu and Continue once the title has settled (LoopHandler.2.cs:3679).
-		foreach (TextMesh title in new[] { loop.textPause, loop.textGameOver, loop.textMissions })
-		{
-			SimpleTextHandler fade = title.gameObject.AddComponent<SimpleTextHandler>();
-			fade.type = SimpleTextHandler.TYPE_00;
-			fade.textTransform = title.transform;
-		}
 		loopObject.SetActive(true);
-		// The texts' kinds, as the scene sets them: screen titles stay shown once faded in, the
-		// ammo count too, and the notices fade out again after a while.
+		// Each fading text moves its own text, of the kind the scene sets: the screen titles
+		// (pause, game over, missions: their screens take Resume, Retry, Menu and Continue once
+		// the title has settled, LoopHandler.2.cs:3679) and the ammo count stay shown once faded
+		// in; the notices fade out again after a while.
 		foreach (SimpleTextHandler t in loop.GetComponentsInChildren(typeof(SimpleTextHandler), true))
 		{
-			bool notice = t != null && t.name != "textPause" && t.name != "textGameOver" && t.name != "textMissions" && t.name != "textShootLeft";
+			bool notice = t.name != "textPause" && t.name != "textGameOver" && t.name != "textMissions" && t.name != "textShootLeft";
 			t.type = notice ? SimpleTextHandler.TYPE_04 : SimpleTextHandler.TYPE_03;
 			t.waitTTL = 1.5f;
+			t.textTransform = t.transform;
 		}
 		stageObject.SetActive(true);
 		return loop;

@@ -273,6 +273,8 @@ namespace UnityEngine
 				Vector3 p = position;
 				Quaternion r = rotation;
 				Vector3 s = lossyScale;
+				List<GameObject> subtree = Host.Subtree(gameObject);
+				List<bool> before = subtree.ConvertAll(g => g.activeInHierarchy);
 				if (m_parent != null) m_parent.children.Remove(this);
 				m_parent = value;
 				if (value != null) value.children.Add(this);
@@ -280,6 +282,12 @@ namespace UnityEngine
 				rotation = r;
 				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				m_localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+				// Moving under an active or inactive parent wakes or stops the object, as in Unity.
+				for (int i = 0; i < subtree.Count; i++)
+				{
+					if (subtree[i].activeInHierarchy && !before[i]) Host.Activated(subtree[i]);
+					else if (!subtree[i].activeInHierarchy && before[i]) Host.Deactivated(subtree[i]);
+				}
 			}
 		}
 
