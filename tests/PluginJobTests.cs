@@ -334,11 +334,7 @@ public class PluginJobTests
 		}
 	}
 
-	// Blocked: no run gets back to the menus, and a second run never starts (see the reasons).
-	const string NoWayBack = "example/Scene.cs leaves SimpleTextHandler.type at NONE (SimpleTextHandler.cs:30-31) for textPauseScript and textGameOverScript, so their fade-in never reaches DONE (SimpleTextHandler.cs:151-154) and pause's Menu01 and game over's Menu02 are never accepted (LoopHandler.2.cs:3679, 3874)";
-	const string NoSecondRun = NoWayBack + "; and once back, StageHandler.ClearFinal destroys every child of the stage object (StageHandler.cs:1201-1208), among them the placeholders the engine stand-in hangs there (Placeholders.cs:66-71) such as startGameTextScript, so the next run stays WAITING (StageHandler.cs:826)";
-
-	[Fact(Skip = NoWayBack)]
+	[Fact]
 	public void Ads_BannerHiddenBackInTheMenus_AndDestroyedByRemoveAds()
 	{
 		using (Game game = new Game(Known, "availableCoins=30000", "howToOn=0"))
@@ -357,7 +353,7 @@ public class PluginJobTests
 		}
 	}
 
-	[Fact(Skip = NoSecondRun)]
+	[Fact]
 	public void Ads_InterstitialAtMostEvery180Seconds()
 	{
 		using (Game game = new Game(Known, "howToOn=0"))
