@@ -177,6 +177,7 @@ public class PlayTests
 				if (!up && Hero.position.y > 0.1f) takeOffs++;
 				up = Hero.position.y > 0.1f;
 			}
+			Host.SetInput(new UnityEngine.Touch[0], new string[0]);
 			Assert.True(takeOffs >= 2, "a held jump jumps again");
 			game.Run(1.5f);
 
@@ -557,6 +558,21 @@ public class PlayTests
 						Assert.True(100 == Sum(s, "RND_NONE_PROB", "RND_COIN_PROB", "RND_WPN_SPEAR_PROB", "RND_WPN_DAGGER_PROB", "RND_WPN_ARROWS_PROB", "RND_WPN_WATER_PROB", "RND_WPN_SWORD_PROB"), at);
 						Assert.True(LevelsConfigurator.ENEMY_COUNT > 0 && LevelsConfigurator.OBSTACLE_COUNT > 0 && LevelsConfigurator.ENEMIES_GEN_DIST > 0, at);
 					}
+		}
+	}
+
+	[Fact]
+	public void Achievements_EachMissionDoneUnlocksTheAchievementOfItsKind()
+	{
+		// m01-m05 done: Destroy 10 skeletons, Run for 250m, Kill 1 Devil-Boss, Run for 500m, Kill 3 cyclops.
+		using (Game game = new Game("howToOn=0", "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
+		{
+			game.ToMainMenu();
+			game.Tap("SocialGaming");
+			game.Run(1);
+			game.StartRun();
+			Assert.Equal(new[] { "KILL_CYCLOPS_01", "KILL_DEVIL_BOSS_01", "KILL_SKELETONS_01", "RUN_MILES_01", "RUN_MILES_02" },
+				typeof(SocialGaming).GetFields().Where(f => typeof(SocialGaming).GetField(f.Name + "_ACH_ID") != null && (int)f.GetValue(null) == 1).Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));
 		}
 	}
 }
