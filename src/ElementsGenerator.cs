@@ -235,6 +235,9 @@ public class ElementsGenerator : MonoBehaviour
 		enemiesDist = 0;
 		needStar = Random.Range(1, 101) <= LevelsConfigurator.BONUS_STAR_PROB;
 		needMagnet = Random.Range(1, 101) <= LevelsConfigurator.BONUS_MAGNET_PROB;
+		// The level may force the offer of the special (dragon) mode
+		if (LevelsConfigurator.SPECIAL_MODE_PROB > 0 && Random.Range(1, 101) <= LevelsConfigurator.SPECIAL_MODE_PROB)
+			LoopHandler.needInvincibilityButton = true;
 	}
 
 	private bool PlaceObstacle()

@@ -815,6 +815,7 @@ public class StageHandler : MonoBehaviour
 		        startGameTextScript.Init(Simple2TextHandler.TYPE_NOTIFY_01);
 		        
 		        LoopHandler.needLifeUpButton = true;
+		        LoopHandler.needMegabombButton = true;
 		        
 		        StartCoroutine(CreatePlayer());
 		        
