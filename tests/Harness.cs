@@ -104,14 +104,19 @@ public sealed class Game : IDisposable
 
 	public void ToMainMenu() { RunTo(LoopHandler.MAIN_STATE); }
 
-	/// From the main menu to a run in beginner mode with touch controls.
-	public void StartRun()
+	public void ToStageSelect()
 	{
 		ToMainMenu();
 		Tap("Start");
 		RunTo(LoopHandler.STAGE_STATE);
-		Tap("RunBeginner");
-		Answer("Touch");
+	}
+
+	/// From the start to a run, beginner with touch controls unless told.
+	public void StartRun(string run = "RunBeginner", string controls = "Touch")
+	{
+		ToStageSelect();
+		Tap(run);
+		Answer(controls);
 		RunTo(LoopHandler.PLAY_STATE);
 	}
 }

@@ -290,12 +290,7 @@ public class PlayTests
 		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=0", "megabombCount=1", "invincibilityDurationLevel=1",
 			"missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
 		{
-			game.ToMainMenu();
-			game.Tap("Start");
-			game.RunTo(LoopHandler.STAGE_STATE);
-			game.Tap("RunAdvanced");
-			game.Answer("Touch");
-			game.RunTo(LoopHandler.PLAY_STATE);
+			game.StartRun("RunAdvanced");
 			Until(game, () => game.Shows("MegabombInGame"), 8, "the megabomb is offered at the run's start (LoopHandler.2.cs:3206)");
 			Assert.Equal("x1", Scene.loop.textMegabombCount.text);
 			game.Tap("MegabombInGame");

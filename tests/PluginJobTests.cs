@@ -33,16 +33,9 @@ public class PluginJobTests
 		return Count(game.Shown, "[admob] interstitial ad shown") + Count(game.Shown, "[chartboost] interstitial ad shown");
 	}
 
-	static void ToStage(Game game)
-	{
-		game.ToMainMenu();
-		game.Tap("Start");
-		game.RunTo(LoopHandler.STAGE_STATE);
-	}
-
 	static void ToShopCoins(Game game)
 	{
-		ToStage(game);
+		game.ToStageSelect();
 		game.Tap("Shop");
 		game.RunTo(LoopHandler.SHOP_ITEMS_STATE);
 		game.Tap("BuyCoins");
@@ -180,7 +173,7 @@ public class PluginJobTests
 	{
 		using (Game game = new Game(Known, "availableCoins=100"))
 		{
-			ToStage(game);
+			game.ToStageSelect();
 			ChartboostAndroid.rewardedVideoReward = 300;
 			game.Tap("FreeCoins");
 			game.Frames(2);
@@ -197,7 +190,7 @@ public class PluginJobTests
 		using (Game game = new Game(Known, "availableCoins=100"))
 		{
 			ChartboostAndroid.cacheFails = true;
-			ToStage(game);
+			game.ToStageSelect();
 			// The pre-cache on entering failed unasked: no alert.
 			Assert.Null(game.Alert);
 			game.Tap("FreeCoins");
@@ -215,7 +208,7 @@ public class PluginJobTests
 	{
 		using (Game game = new Game(Known, "availableCoins=30000", "howToOn=0"))
 		{
-			ToStage(game);
+			game.ToStageSelect();
 			game.Tap("RemoveAds");
 			Assert.Equal("Remove All Ads!", game.Alert);
 			game.Answer("Remove Now!");
@@ -239,7 +232,7 @@ public class PluginJobTests
 	{
 		using (Game game = new Game(Known, "availableCoins=29900"))
 		{
-			ToStage(game);
+			game.ToStageSelect();
 			game.Tap("RemoveAds");
 			Assert.Equal("Remove All Ads?", game.Alert);
 			Assert.Equal(new[] { "Ok" }, EtceteraAndroid.openAlertButtons);
@@ -320,7 +313,7 @@ public class PluginJobTests
 	{
 		using (Game game = new Game(Known, "howToOn=0"))
 		{
-			ToStage(game);
+			game.ToStageSelect();
 			Assert.False(AdMobAndroid.bannerCreated);
 			game.Tap("RunBeginner");
 			game.Answer("Touch");

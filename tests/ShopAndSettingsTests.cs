@@ -11,16 +11,9 @@ public class ShopAndSettingsTests
 
 	static int Pref(string key) { return PlayerPrefs.GetInt(key, -1); }
 
-	static void ToStages(Game game)
-	{
-		game.ToMainMenu();
-		game.Tap("Start");
-		game.RunTo(LoopHandler.STAGE_STATE);
-	}
-
 	static void ToShop(Game game)
 	{
-		ToStages(game);
+		game.ToStageSelect();
 		game.Tap("Shop");
 		game.RunTo(LoopHandler.SHOP_ITEMS_STATE);
 	}
@@ -59,7 +52,7 @@ public class ShopAndSettingsTests
 	{
 		using (Game game = new Game(Played, "availableCoins=480"))
 		{
-			ToStages(game);
+			game.ToStageSelect();
 			Assert.True(game.Shows("RunBeginner") && game.Shows("RunAdvanced") && game.Shows("Shop") && game.Shows("FreeCoins") && game.Shows("Back02"));
 			Assert.False(game.Shows("Start"));
 			Assert.Equal("480", Scene.loop.textCoinsAvailable01.text);
@@ -172,7 +165,7 @@ public class ShopAndSettingsTests
 	{
 		using (Game game = new Game())
 		{
-			ToStages(game);
+			game.ToStageSelect();
 			Press(game, "RunBeginner");
 			Assert.Equal("Controls", game.Alert);
 			Assert.Equal(new[] { "Tilt", "Touch" }, Prime31.EtceteraAndroid.openAlertButtons);
@@ -189,7 +182,7 @@ public class ShopAndSettingsTests
 	{
 		using (Game game = new Game("missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
 		{
-			ToStages(game);
+			game.ToStageSelect();
 			Assert.False(AdvancedLooksLocked());
 			Press(game, "RunAdvanced");
 			Assert.Equal("Controls", game.Alert);
@@ -206,7 +199,7 @@ public class ShopAndSettingsTests
 		// Five missions done, but mission 4 is not among them.
 		using (Game game = new Game("missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-5=1"))
 		{
-			ToStages(game);
+			game.ToStageSelect();
 			Assert.True(AdvancedLooksLocked());
 			Press(game, "RunAdvanced");
 			Assert.Equal("Advanced Mode", game.Alert);
@@ -313,7 +306,7 @@ public class ShopAndSettingsTests
 			Press(game, "HowToOn");
 			using (Game again = game.Restart())
 			{
-				ToStages(again);
+				again.ToStageSelect();
 				Assert.Equal(1000 - 250 - 400, LoopHandler.availableCoins);
 				Assert.Equal("350", Scene.loop.textCoinsAvailable01.text);
 				Assert.Equal(2, LoopHandler.coinsLevel);

@@ -109,13 +109,13 @@ namespace UnityEngine
 			Time.time += FrameTime;
 			Time.frameCount++;
 			RunPosted();
-			foreach (MonoBehaviour b in NewestFirst(Behaviours(true))) StartIfNeeded(b);
-			foreach (MonoBehaviour b in NewestFirst(Behaviours(true))) Send(b, "FixedUpdate");
+			foreach (MonoBehaviour b in Behaviours(true)) StartIfNeeded(b);
+			foreach (MonoBehaviour b in Behaviours(true)) Send(b, "FixedUpdate");
 			foreach (GameObject g in Live())
 				foreach (Component c in g.components.ToArray())
 					if (c is Rigidbody) ((Rigidbody)c).Step(FrameTime);
 			Triggers();
-			foreach (MonoBehaviour b in NewestFirst(Behaviours(true)))
+			foreach (MonoBehaviour b in Behaviours(true))
 			{
 				if (!b.enabled || !b.gameObject.activeInHierarchy || b.destroyed) continue;
 				StartIfNeeded(b);
@@ -163,18 +163,13 @@ namespace UnityEngine
 		// scene order: what the game makes during a run (the player among it) moves before the
 		// scene's own objects. The game counts on it: a retry or Menu from game over clears the
 		// flag the dead player keeps raising (PlayerHandler.cs:1721) only after his last Update.
-		static List<MonoBehaviour> NewestFirst(List<MonoBehaviour> behaviours)
-		{
-			behaviours.Reverse();
-			return behaviours;
-		}
-
 		static List<MonoBehaviour> Behaviours(bool enabledOnly)
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject g in Live())
 				foreach (Component c in g.components)
 					if (c is MonoBehaviour && !c.destroyed && (!enabledOnly || ((MonoBehaviour)c).enabled)) list.Add((MonoBehaviour)c);
+			list.Reverse();
 			return list;
 		}
 
