@@ -147,7 +147,7 @@ public static class Scene
 	static Transform Player()
 	{
 		GameObject p = Prefab("Player", StageHandler.PLAYER, "Untagged");
-		p.transform.rotation = Quaternion.Euler(0, 180, 0);
+		p.transform.eulerAngles = new Vector3(0, 180, 0);
 		Body(p);
 		PlayerHandler player = p.AddComponent<PlayerHandler>();
 		player.playerBoxCollider = Box(p, new Vector3(1, 2, 1), new Vector3(0, 1, 0));

@@ -1,3 +1,4 @@
+// The menus' own jobs: the start through the splash to the main menu, and the credits screen.
 using UnityEngine;
 using Xunit;
 

@@ -126,7 +126,7 @@ namespace UnityEngine
 		}
 
 		// The inverse of ScreenPointToRay: z is the distance in front of the camera.
-		public Vector3 WorldToScreenPoint(Vector3 position)
+		internal Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			if (local.z <= 1e-5f) return new Vector3(-1, -1, local.z);

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+		internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -22,8 +22,8 @@ namespace UnityEngine
 		public void Normalize() { this = normalized; }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -59,7 +59,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
@@ -85,7 +84,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		public static Quaternion AngleAxis(float degrees, Vector3 axis)
+		internal static Quaternion AngleAxis(float degrees, Vector3 axis)
 		{
 			axis = axis.normalized;
 			float half = degrees * Mathf.Deg2Rad * 0.5f;
@@ -94,12 +93,12 @@ namespace UnityEngine
 		}
 
 		// Unity applies Euler angles about Z, then X, then Y.
-		public static Quaternion Euler(float x, float y, float z)
+		internal static Quaternion Euler(float x, float y, float z)
 		{
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
-		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+		internal static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
 		public Vector3 eulerAngles
 		{
@@ -227,8 +226,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Deg2Rad = (float)(Math.PI / 180);
-		public const float Rad2Deg = (float)(180 / Math.PI);
+		internal const float Deg2Rad = (float)(Math.PI / 180);
+		internal const float Rad2Deg = (float)(180 / Math.PI);
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
