@@ -239,6 +239,15 @@ namespace UnityEngine
 		public void Play() { if (playing == null) foreach (string n in states.Keys) { playing = n; break; } }
 		public void Stop() { playing = null; }
 		public void Rewind(string name) { this[name].normalizedTime = 0; }
+
+		// A blank clip lasts a second and plays once: its time runs at its speed, then it stops.
+		internal void Step(float dt)
+		{
+			if (playing == null || !enabled) return;
+			AnimationState s = this[playing];
+			s.normalizedTime += s.speed * dt;
+			if (s.normalizedTime >= 1) playing = null;
+		}
 	}
 
 	public class Animator : Behaviour

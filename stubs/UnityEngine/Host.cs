@@ -113,7 +113,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours(true)) Send(b, "FixedUpdate");
 			foreach (GameObject g in Live())
 				foreach (Component c in g.components.ToArray())
+				{
 					if (c is Rigidbody) ((Rigidbody)c).Step(FrameTime);
+					if (c is Animation) ((Animation)c).Step(FrameTime);
+				}
 			Triggers();
 			foreach (MonoBehaviour b in Behaviours(true))
 			{
