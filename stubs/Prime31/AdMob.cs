@@ -97,16 +97,11 @@ namespace Prime31
 		public static event Action<string> interstitialFailedToReceiveAdEvent;
 #pragma warning restore CS0414
 
-		// Bumped by Clear, so that a callback posted before a Reset never reaches the next session.
-		static int session;
-
 		// Only this class may raise or clear its events, so the plug-in goes through these.
 		internal static void PostReceived(Action arrive)
 		{
-			int postedIn = session;
 			Host.Post(() =>
 			{
-				if (postedIn != session) return;
 				arrive();
 				if (interstitialReceivedAdEvent != null) interstitialReceivedAdEvent();
 			});
@@ -116,7 +111,6 @@ namespace Prime31
 		{
 			interstitialReceivedAdEvent = null;
 			interstitialFailedToReceiveAdEvent = null;
-			session++;
 		}
 	}
 }

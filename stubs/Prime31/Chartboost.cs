@@ -125,51 +125,41 @@ namespace Prime31
 		public static event Action<string, string> didFailToLoadRewardedVideoEvent;
 		public static event Action<int> didCompleteRewardedVideoEvent;
 
-		// Bumped by Clear, so that a callback posted before a Reset never reaches the next session.
-		static int session;
-
-		// Runs the action on the next frame unless a Reset came in between.
-		static void Later(Action action)
-		{
-			int postedIn = session;
-			Host.Post(() => { if (postedIn == session) action(); });
-		}
-
 		// Only this class may raise or clear its events, so the plug-in goes through these. A
 		// cache is filled on the frame its event arrives.
 		internal static void PostCachedInterstitial(string location, Action fill)
 		{
-			Later(() => { fill(); if (didCacheInterstitialEvent != null) didCacheInterstitialEvent(location); });
+			Host.Post(() => { fill(); if (didCacheInterstitialEvent != null) didCacheInterstitialEvent(location); });
 		}
 
 		internal static void PostCachedMoreApps(string location, Action fill)
 		{
-			Later(() => { fill(); if (didCacheMoreAppsEvent != null) didCacheMoreAppsEvent(location); });
+			Host.Post(() => { fill(); if (didCacheMoreAppsEvent != null) didCacheMoreAppsEvent(location); });
 		}
 
 		internal static void PostCachedRewardedVideo(Action fill)
 		{
-			Later(fill);
+			Host.Post(fill);
 		}
 
 		internal static void PostFailedToCacheInterstitial(string location, string error)
 		{
-			Later(() => { if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location, error); });
+			Host.Post(() => { if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location, error); });
 		}
 
 		internal static void PostFailedToCacheMoreApps(string location, string error)
 		{
-			Later(() => { if (didFailToCacheMoreAppsEvent != null) didFailToCacheMoreAppsEvent(location, error); });
+			Host.Post(() => { if (didFailToCacheMoreAppsEvent != null) didFailToCacheMoreAppsEvent(location, error); });
 		}
 
 		internal static void PostFailedToLoadRewardedVideo(string location, string error)
 		{
-			Later(() => { if (didFailToLoadRewardedVideoEvent != null) didFailToLoadRewardedVideoEvent(location, error); });
+			Host.Post(() => { if (didFailToLoadRewardedVideoEvent != null) didFailToLoadRewardedVideoEvent(location, error); });
 		}
 
 		internal static void PostCompletedRewardedVideo(int reward)
 		{
-			Later(() => { if (didCompleteRewardedVideoEvent != null) didCompleteRewardedVideoEvent(reward); });
+			Host.Post(() => { if (didCompleteRewardedVideoEvent != null) didCompleteRewardedVideoEvent(reward); });
 		}
 
 		internal static void Clear()
@@ -180,7 +170,6 @@ namespace Prime31
 			didFailToCacheMoreAppsEvent = null;
 			didFailToLoadRewardedVideoEvent = null;
 			didCompleteRewardedVideoEvent = null;
-			session++;
 		}
 	}
 }

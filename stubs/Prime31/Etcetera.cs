@@ -86,23 +86,18 @@ namespace Prime31
 		/// The text of the button the player pressed.
 		public static event Action<string> alertButtonClickedEvent;
 
-		// Bumped by Clear, so that a callback posted before a Reset never reaches the next session.
-		static int session;
-
 		// Only this class may raise or clear its event, so the plug-in goes through these.
 		internal static void PostButtonClicked(string button)
 		{
-			int postedIn = session;
 			Host.Post(() =>
 			{
-				if (postedIn == session && alertButtonClickedEvent != null) alertButtonClickedEvent(button);
+				if (alertButtonClickedEvent != null) alertButtonClickedEvent(button);
 			});
 		}
 
 		internal static void Clear()
 		{
 			alertButtonClickedEvent = null;
-			session++;
 		}
 	}
 }

@@ -104,45 +104,35 @@ namespace Prime31
 		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
 
-		// Bumped by Clear, so that a callback posted before a Reset never reaches the next session.
-		static int session;
-
-		// Runs the action on the next frame unless a Reset came in between.
-		static void Later(Action action)
-		{
-			int postedIn = session;
-			Host.Post(() => { if (postedIn == session) action(); });
-		}
-
 		// Only this class may raise or clear its events, so the plug-in goes through these.
 		internal static void PostBillingSupported()
 		{
-			Later(() => { if (billingSupportedEvent != null) billingSupportedEvent(); });
+			Host.Post(() => { if (billingSupportedEvent != null) billingSupportedEvent(); });
 		}
 
 		internal static void PostInventory(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 		{
-			Later(() => { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus); });
+			Host.Post(() => { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus); });
 		}
 
 		internal static void PostPurchaseSucceeded(GooglePurchase purchase)
 		{
-			Later(() => { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); });
+			Host.Post(() => { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); });
 		}
 
 		internal static void PostPurchaseFailed(string error, int response)
 		{
-			Later(() => { if (purchaseFailedEvent != null) purchaseFailedEvent(error, response); });
+			Host.Post(() => { if (purchaseFailedEvent != null) purchaseFailedEvent(error, response); });
 		}
 
 		internal static void PostConsumeSucceeded(GooglePurchase purchase)
 		{
-			Later(() => { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase); });
+			Host.Post(() => { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase); });
 		}
 
 		internal static void PostConsumeFailed(string error)
 		{
-			Later(() => { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); });
+			Host.Post(() => { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); });
 		}
 
 		internal static void Clear()
@@ -153,7 +143,6 @@ namespace Prime31
 			purchaseFailedEvent = null;
 			consumePurchaseSucceededEvent = null;
 			consumePurchaseFailedEvent = null;
-			session++;
 		}
 	}
 }

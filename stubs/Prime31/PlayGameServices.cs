@@ -46,12 +46,12 @@ namespace Prime31
 		// The player picks the local account: signed in on the next frame.
 		public static void authenticate()
 		{
-			GPGManager.Later(SignIn);
+			Host.Post(SignIn);
 		}
 
 		public static void attemptSilentAuthentication()
 		{
-			GPGManager.Later(() =>
+			Host.Post(() =>
 			{
 				if (signedInBefore) SignIn();
 				else GPGManager.RaiseAuthenticationFailed("no account has signed in yet");
@@ -128,17 +128,7 @@ namespace Prime31
 		public static event Action<string, Dictionary<string, object>> submitScoreSucceededEvent;
 		public static event Action<string, string> submitScoreFailedEvent;
 
-		// Bumped by Clear, so that a callback posted before a Reset never reaches the next session.
-		static int session;
-
 		// Only this class may raise or clear its events, so the plug-in goes through these.
-		// Later runs the action on the next frame unless a Reset came in between.
-		internal static void Later(Action action)
-		{
-			int postedIn = session;
-			Host.Post(() => { if (postedIn == session) action(); });
-		}
-
 		internal static void RaiseAuthenticationSucceeded(string playerId)
 		{
 			if (authenticationSucceededEvent != null) authenticationSucceededEvent(playerId);
@@ -151,12 +141,12 @@ namespace Prime31
 
 		internal static void PostSubmitScoreSucceeded(string leaderboardId, Dictionary<string, object> result)
 		{
-			Later(() => { if (submitScoreSucceededEvent != null) submitScoreSucceededEvent(leaderboardId, result); });
+			Host.Post(() => { if (submitScoreSucceededEvent != null) submitScoreSucceededEvent(leaderboardId, result); });
 		}
 
 		internal static void PostSubmitScoreFailed(string leaderboardId, string error)
 		{
-			Later(() => { if (submitScoreFailedEvent != null) submitScoreFailedEvent(leaderboardId, error); });
+			Host.Post(() => { if (submitScoreFailedEvent != null) submitScoreFailedEvent(leaderboardId, error); });
 		}
 
 		internal static void Clear()
@@ -166,7 +156,6 @@ namespace Prime31
 			userSignedOutEvent = null;
 			submitScoreSucceededEvent = null;
 			submitScoreFailedEvent = null;
-			session++;
 		}
 	}
 }

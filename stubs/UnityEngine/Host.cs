@@ -33,7 +33,8 @@ namespace UnityEngine
 		static List<Collider> colliders;
 		static List<Camera> cameras;
 
-		/// Starts a new, empty scene: PlayerPrefs read from prefsFile, Random seeded.
+		/// Starts a new, empty scene: PlayerPrefs read from prefsFile, Random seeded, and nothing
+		/// posted before (a plug-in callback of the last session) left to run.
 		public static void Reset(string prefsFile, int seed)
 		{
 			foreach (GameObject g in objects) g.destroyed = true;
