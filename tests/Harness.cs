@@ -39,11 +39,22 @@ public sealed class Game : IDisposable
 	/// A second start of the app on the PlayerPrefs the first one saved when it quit.
 	public Game Restart()
 	{
+		NoErrors();
 		Host.Quit();
 		return new Game(File.ReadAllLines(prefsFile));
 	}
 
-	public void Dispose() { File.Delete(prefsFile); }
+	public void Dispose()
+	{
+		File.Delete(prefsFile);
+		NoErrors();
+	}
+
+	// The engine keeps what the game's messages and coroutines threw: a test whose game threw fails.
+	static void NoErrors()
+	{
+		Assert.True(Host.errors.Count == 0, string.Join("\n", Host.errors));
+	}
 
 	/// What the stand-ins printed so far.
 	public string Shown { get { return shown.ToString(); } }
