@@ -512,6 +512,24 @@ public class PlayTests
 		Assert.Contains(causes[1], new[] { "MONSTER", "OTHER" });
 	}
 
+	[Fact]
+	public void Death_AFireballThrownFromAfarKillsTheHero_AndTheRunIsOver()
+	{
+		using (Game game = Play())
+		{
+			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
+			Until(game, () => !hero.invincibilityGO.activeSelf, 4, "the shield fades");
+			// A SKELETON_03 throws once the hero is within 36 units, at least 2 s after it came.
+			EnemyHandler skeleton = Ambush(Hero.position.x, 80, EnemyHandler.SKELETON_03);
+			Until(game, () => Live<EnemyShootHandler>().Any(), 5, "the skeleton throws a fireball");
+			Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 2, "the fireball hits the hero");
+			// It is spent on him while its skeleton is still yards ahead, out of reach.
+			Assert.Empty(Live<EnemyShootHandler>());
+			Assert.True(Hero.position.z - skeleton.transform.position.z > 5, "the skeleton ran him down");
+			game.RunTo(LoopHandler.GAMEOVER_STATE);
+		}
+	}
+
 	static Dictionary<string, object> Settings()
 	{
 		return typeof(LevelsConfigurator).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
