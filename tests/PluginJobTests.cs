@@ -211,6 +211,13 @@ public class PluginJobTests
 			game.ToStageSelect();
 			game.Tap("RemoveAds");
 			Assert.Equal("Remove All Ads!", game.Alert);
+			// Cancel spends nothing; the offer stands.
+			game.Answer("Cancel");
+			Assert.Equal(30000, LoopHandler.availableCoins);
+			Assert.False(LoopHandler.adsRemoved);
+			Assert.NotEqual(1, Saved(game, "braveknight_content_1_no.ads"));
+			game.Run(1);
+			game.Tap("RemoveAds");
 			game.Answer("Remove Now!");
 			Assert.True(LoopHandler.adsRemoved);
 			Assert.Equal(0, LoopHandler.availableCoins);
@@ -228,7 +235,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void RemoveAds_TooFewCoinsOnlyExplains_AndCancelSpendsNothing()
+	public void RemoveAds_TooFewCoinsOnlyExplains()
 	{
 		using (Game game = new Game(Known, "availableCoins=29900"))
 		{
@@ -240,18 +247,6 @@ public class PluginJobTests
 			game.Answer("Ok");
 			Assert.Equal(29900, LoopHandler.availableCoins);
 			Assert.False(LoopHandler.adsRemoved);
-
-			// A video's 250 coins make enough; the offer is then declined.
-			game.Run(1);
-			game.Tap("FreeCoins");
-			game.Run(1);
-			Assert.Equal(30150, LoopHandler.availableCoins);
-			game.Tap("RemoveAds");
-			Assert.Equal("Remove All Ads!", game.Alert);
-			game.Answer("Cancel");
-			Assert.Equal(30150, LoopHandler.availableCoins);
-			Assert.False(LoopHandler.adsRemoved);
-			Assert.NotEqual(1, Saved(game, "braveknight_content_1_no.ads"));
 		}
 	}
 

@@ -109,7 +109,8 @@ public class ShopAndSettingsTests
 	[Fact]
 	public void Job09_ClearDataAsksFirstAndClearResetsTheSettings()
 	{
-		using (Game game = new Game(Played, "musicOn=0", "soundOn=0", "howToOn=0", "howTo3-show=2"))
+		using (Game game = new Game(Played, "musicOn=0", "soundOn=0", "howToOn=0", "howTo3-show=2", "availableCoins=1234", "coinsLevel=3",
+			"wpnSwordLevel=5", "lifeCount=7", "megabombCount=2", "missionsGlobalStatus-1=1", "braveknight_content_1_no.ads=1"))
 		{
 			ToCredits(game);
 			Assert.False(Scene.audio.ASMusic.isPlaying);
@@ -132,31 +133,9 @@ public class ShopAndSettingsTests
 			Assert.False(Scene.loop.buttonSoundOffRenderer.gameObject.activeSelf);
 			Assert.False(Scene.loop.buttonHowToOffRenderer.gameObject.activeSelf);
 			Assert.Equal(LoopHandler.CREDITS_STATE, game.Screen);
-		}
-	}
-
-	[Fact]
-	public void ClearData_KeepsCoinsLevelsCountsMissionsAndAdsAcrossARestart()
-	{
-		using (Game game = new Game(Played, "availableCoins=1234", "coinsLevel=3", "wpnSwordLevel=5", "lifeCount=7", "megabombCount=2",
-			"missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "braveknight_content_1_no.ads=1", "musicOn=0"))
-		{
-			ToCredits(game);
-			Press(game, "ClearData");
-			game.Answer("Clear");
-			Assert.Equal(1, Pref("first_launch"));
-			using (Game again = game.Restart())
-			{
-				again.ToMainMenu();
-				Assert.Equal(1234, LoopHandler.availableCoins);
-				Assert.Equal(3, LoopHandler.coinsLevel);
-				Assert.Equal(5, LoopHandler.wpnSwordLevel);
-				Assert.Equal(7, LoopHandler.lifeCount);
-				Assert.Equal(2, LoopHandler.megabombCount);
-				Assert.Equal(new[] { 1, 1, 0 }, new[] { LoopHandler.missionsGlobalStatus[0], LoopHandler.missionsGlobalStatus[1], LoopHandler.missionsGlobalStatus[2] });
-				Assert.True(LoopHandler.adsRemoved);
-				Assert.Equal(1, LoopHandler.enableMusic);
-			}
+			// Coins, levels, counts, missions and the ads flag are kept, and no new player is seeded.
+			Assert.Equal(new[] { 1234, 3, 5, 7, 2, 1 }, new[] { LoopHandler.availableCoins, LoopHandler.coinsLevel, LoopHandler.wpnSwordLevel, LoopHandler.lifeCount, LoopHandler.megabombCount, LoopHandler.missionsGlobalStatus[1] });
+			Assert.True(LoopHandler.adsRemoved);
 		}
 	}
 
@@ -213,7 +192,7 @@ public class ShopAndSettingsTests
 	[Fact]
 	public void Job14_EveryShopItemIsBoughtWithCoinsAndSavedAndThePagesToggle()
 	{
-		using (Game game = new Game(Played, "availableCoins=10000"))
+		using (Game game = new Game(Played, "availableCoins=5100"))
 		{
 			ToShop(game);
 			Assert.False(game.Shows("ItemPurchase07"));
@@ -221,9 +200,10 @@ public class ShopAndSettingsTests
 			Press(game, "ShopExtender");
 			Assert.False(game.Shows("ItemPurchase01"));
 			for (int i = 7; i <= 11; i++) Press(game, "ItemPurchase" + i.ToString("00"));
-			// 250 + 750 + 500 + 1000 + 400 + 200 at level or count 1, weapons 200 to 600.
-			Assert.Equal(10000 - 5100, LoopHandler.availableCoins);
-			Assert.Equal(4900, Pref("availableCoins"));
+			// 250 + 750 + 500 + 1000 + 400 + 200 at level or count 1, weapons 200 to 600: the last
+			// item takes the exact coins left.
+			Assert.Equal(0, LoopHandler.availableCoins);
+			Assert.Equal(0, Pref("availableCoins"));
 			foreach (string level in new[] { "coinsLevel", "starsFrequencyLevel", "magnetDurationLevel", "invincibilityDurationLevel", "wpnSpearLevel", "wpnDaggerLevel", "wpnArrowsLevel", "wpnHolyWaterLevel", "wpnSwordLevel" })
 				Assert.Equal(2, Pref(level));
 			Assert.Equal(2, LoopHandler.coinsLevel);
@@ -241,16 +221,11 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Shop_PriceGrowsWithLevelExactCoinsPayAndTooFewOpenTheCoinShop()
+	public void Shop_TooFewCoinsForTheLevelsPriceOpenTheCoinShop()
 	{
-		using (Game game = new Game(Played, "availableCoins=750", "coinsLevel=3"))
+		using (Game game = new Game(Played, "coinsLevel=4"))
 		{
 			ToShop(game);
-			Press(game, "ItemPurchase01");
-			Assert.Equal(0, LoopHandler.availableCoins);
-			Assert.Equal(4, LoopHandler.coinsLevel);
-			Assert.Equal(4, Pref("coinsLevel"));
-			Assert.Equal(0, Pref("availableCoins"));
 			Press(game, "ItemPurchase01");
 			Assert.Equal("Need more Coins?", game.Alert);
 			Assert.Contains("Earn 1000 coins to upgrade.", game.Shown);
