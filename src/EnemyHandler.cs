@@ -1382,9 +1382,10 @@ public class EnemyHandler : MonoBehaviour {
 
 			} else if (layer == StageHandler.EXPLOSION || layer == StageHandler.INVINCIBILITY_FIELD) {
 				// Explosions and the invincibility field kill every ordinary enemy outright
-				// whatever its hp; bosses instead lose 3 hp per contact and are handled by the
-				// check below.
-				if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) state = DEAD;
+				// whatever its hp; bosses instead lose 3 hp per contact, and one already running away
+				// is shielded as from a shot. Only a kill scores, as in the shot branch above.
+				if (subState == RUN_AWAY) { AudioManager.PlaySoundFX (AudioManager.ENEMY_SHIELD); return; }
+				if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) hp = 0;
 				else hp -= 3;
 				if (hp <= 0) {
 					if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) state = DEAD;
@@ -1396,56 +1397,56 @@ public class EnemyHandler : MonoBehaviour {
 						if (type == DEVIL_03_BOSS) ScoreHandler.devilBossKilledCount++;
 						else if (type == ZOMBIE_DRAGON_02_BOSS) ScoreHandler.dragonBossKilledCount++;
 					}
-				}
-				if (enemyShootScript != null) enemyShootScript.state = DEAD;
-				if (ragdollPrefab != null) {
-					if (type == DEVIL_01 || type == DEVIL_02) {
-						ragdollTransform = (Transform)Instantiate (ragdollPrefab, objectTransform.position, objectTransform.rotation);
-						ragdollTransform.parent = objectTransform.parent.parent;
-					} else {
-						ragdollTransform = (Transform)Instantiate (ragdollPrefab, objectTransform.position, objectTransform.rotation);
-						ragdollTransform.parent = objectTransform.parent;
+					if (enemyShootScript != null) enemyShootScript.state = DEAD;
+					if (ragdollPrefab != null) {
+						if (type == DEVIL_01 || type == DEVIL_02) {
+							ragdollTransform = (Transform)Instantiate (ragdollPrefab, objectTransform.position, objectTransform.rotation);
+							ragdollTransform.parent = objectTransform.parent.parent;
+						} else {
+							ragdollTransform = (Transform)Instantiate (ragdollPrefab, objectTransform.position, objectTransform.rotation);
+							ragdollTransform.parent = objectTransform.parent;
+						}
 					}
+					if (type == SKELETON_01) {
+						ScoreHandler.ComputeScore (SKELETON_01_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = SKELETON_01_SCORE;
+						ScoreHandler.skeletonsKilledCount++;
+					} else if (type == SKELETON_02) {
+						ScoreHandler.ComputeScore (SKELETON_02_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = SKELETON_02_SCORE;
+						ScoreHandler.skeletonsKilledCount++;
+					} else if (type == SKELETON_03) {
+						ScoreHandler.ComputeScore (SKELETON_03_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = SKELETON_03_SCORE;
+						ScoreHandler.skeletonsKilledCount++;
+					} else if (type == DEVIL_01) {
+						ScoreHandler.ComputeScore (DEVIL_01_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = DEVIL_01_SCORE;
+						ScoreHandler.devilsKilledCount++;
+					} else if (type == DEVIL_02) {
+						ScoreHandler.ComputeScore (DEVIL_02_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = DEVIL_02_SCORE;
+						ScoreHandler.devilsKilledCount++;
+					} else if (type == CYCLOPS_01) {
+						ScoreHandler.ComputeScore (CYCLOPS_01_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = CYCLOPS_01_SCORE;
+						ScoreHandler.cyclopsKilledCount++;
+					} else if (type == CYCLOPS_02) {
+						ScoreHandler.ComputeScore (CYCLOPS_02_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = CYCLOPS_02_SCORE;
+						ScoreHandler.cyclopsKilledCount++;
+					} else if (type == CYCLOPS_03) {
+						ScoreHandler.ComputeScore (CYCLOPS_03_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = CYCLOPS_03_SCORE;
+						ScoreHandler.cyclopsKilledCount++;
+					} else if (type == ZOMBIE_DRAGON_01) {
+						ScoreHandler.ComputeScore (ZOMBIE_DRAGON_01_SCORE, false, Vector3.zero);
+						LATEST_ENEMY_SCORE = ZOMBIE_DRAGON_01_SCORE;
+					}
+					ScoreHandler.enemiesKilledCount++;
+					if (other.CompareTag (StageHandler.WPN_FIREBALL)) ScoreHandler.enemiesKilledByFireballModeCount++;
+					if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) LoopHandler.needEnemyScoreText = true;
 				}
-				if (type == SKELETON_01) {
-					ScoreHandler.ComputeScore (SKELETON_01_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = SKELETON_01_SCORE;
-					ScoreHandler.skeletonsKilledCount++;
-				} else if (type == SKELETON_02) {
-					ScoreHandler.ComputeScore (SKELETON_02_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = SKELETON_02_SCORE;
-					ScoreHandler.skeletonsKilledCount++;
-				} else if (type == SKELETON_03) {
-					ScoreHandler.ComputeScore (SKELETON_03_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = SKELETON_03_SCORE;
-					ScoreHandler.skeletonsKilledCount++;
-				} else if (type == DEVIL_01) {
-					ScoreHandler.ComputeScore (DEVIL_01_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = DEVIL_01_SCORE;
-					ScoreHandler.devilsKilledCount++;
-				} else if (type == DEVIL_02) {
-					ScoreHandler.ComputeScore (DEVIL_02_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = DEVIL_02_SCORE;
-					ScoreHandler.devilsKilledCount++;
-				} else if (type == CYCLOPS_01) {
-					ScoreHandler.ComputeScore (CYCLOPS_01_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = CYCLOPS_01_SCORE;
-					ScoreHandler.cyclopsKilledCount++;
-				} else if (type == CYCLOPS_02) {
-					ScoreHandler.ComputeScore (CYCLOPS_02_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = CYCLOPS_02_SCORE;
-					ScoreHandler.cyclopsKilledCount++;
-				} else if (type == CYCLOPS_03) {
-					ScoreHandler.ComputeScore (CYCLOPS_03_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = CYCLOPS_03_SCORE;
-					ScoreHandler.cyclopsKilledCount++;
-				} else if (type == ZOMBIE_DRAGON_01) {
-					ScoreHandler.ComputeScore (ZOMBIE_DRAGON_01_SCORE, false, Vector3.zero);
-					LATEST_ENEMY_SCORE = ZOMBIE_DRAGON_01_SCORE;
-				}
-				ScoreHandler.enemiesKilledCount++;
-				if (other.CompareTag (StageHandler.WPN_FIREBALL)) ScoreHandler.enemiesKilledByFireballModeCount++;
-				if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) LoopHandler.needEnemyScoreText = true;
 				tmpVec = objectTransform.position;
 				if (type == DEVIL_01) tmpVec.y = objectTransform.position.y + 0.5f;
 				else if (type == DEVIL_02) tmpVec.y = objectTransform.position.y + 1f;

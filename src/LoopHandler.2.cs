@@ -2822,7 +2822,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											needLifeUpButton = false;
 											needInvincibilityButton = false;
 											needMegabombButton = false;
-											textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, ScoreHandler.currentScore)), "m"));
+											textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
 											textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
 											textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
 											self.UpdateCurrentWpnUI(true);
@@ -2859,7 +2859,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												self.ActivateUI();
 												needInGameFadeIn = true;
-												textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, ScoreHandler.currentScore)), "m"));
+												textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
 												textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
 												textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
 												if (loopPrevState == GAMEOVER_STATE)
@@ -3228,6 +3228,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		if (megabombCount > 0)
 																		{
 																			megabombCount--;
+																			UnityEngine.PlayerPrefs.SetInt("megabombCount", megabombCount);
 																		}
 																		AudioManager.PlaySoundFX(AudioManager.UI_BUTTON_SP_PRESSED);
 																	}

@@ -1170,11 +1170,11 @@ public class PlayerHandler : MonoBehaviour
 						daggerJustEnabled = false;
 					if (swordEnabled && !swordJustEnabled)
 					{
-						if (LoopHandler.wpnArrowsLevel < 3)
+						if (LoopHandler.wpnSwordLevel < 3)
 							shootTimer = SWORD_SHOOT_TTL;
-						else if (LoopHandler.wpnArrowsLevel >= 3 && LoopHandler.wpnArrowsLevel < 6)
+						else if (LoopHandler.wpnSwordLevel >= 3 && LoopHandler.wpnSwordLevel < 6)
 							shootTimer = BOOMERANG_SHOOT_LV3_TTL;
-						else if (LoopHandler.wpnArrowsLevel == 6)
+						else if (LoopHandler.wpnSwordLevel == 6)
 							shootTimer = BOOMERANG_SHOOT_LV6_TTL;
 						swordJustEnabled = true;
 					}
@@ -1808,7 +1808,7 @@ public class PlayerHandler : MonoBehaviour
 							streetPlaneTransform.position = new Vector3(streetPlaneTransform.position.x, -10, streetPlaneTransform.position.z);
 							causeOfDeath = PIT;
 						}
-						else if (elHand != null)
+						else if (other.gameObject.tag == StageHandler.MONSTER)
 							causeOfDeath = MONSTER;
 						else
 							causeOfDeath = OTHER;

@@ -669,9 +669,7 @@ public class SocialGaming : MonoBehaviour {
 			} 
 		}
 		
-		// Mission slots do not follow achievement order. This achievement reads slot 3, not slot
-		// 1.
-		if(KILL_SKELETONS_02 == 0 && LoopHandler.missionsGlobalStatus[3] == 1) {
+		if(KILL_SKELETONS_02 == 0 && LoopHandler.missionsGlobalStatus[6] == 1) {
 			KILL_SKELETONS_02 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_SKELETONS_02_ACH_ID, KILL_SKELETONS_02);
 			if(platform == PLAY_GAMES) {
@@ -695,7 +693,7 @@ public class SocialGaming : MonoBehaviour {
 			} 
 		}
 		//---------Kill all Devils 
-		if(KILL_DEVILS_01 == 0 && LoopHandler.missionsGlobalStatus[2] == 1) {
+		if(KILL_DEVILS_01 == 0 && LoopHandler.missionsGlobalStatus[5] == 1) {
 			KILL_DEVILS_01 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_DEVILS_01_ACH_ID, KILL_DEVILS_01);
 			if(platform == PLAY_GAMES) {
@@ -703,7 +701,7 @@ public class SocialGaming : MonoBehaviour {
 			} 
 		}
 
-		if(KILL_DEVILS_02 == 0 && LoopHandler.missionsGlobalStatus[10] == 1) {
+		if(KILL_DEVILS_02 == 0 && LoopHandler.missionsGlobalStatus[14] == 1) {
 			KILL_DEVILS_02 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_DEVILS_02_ACH_ID, KILL_DEVILS_02);
 			if(platform == PLAY_GAMES) {
@@ -727,7 +725,7 @@ public class SocialGaming : MonoBehaviour {
 			} 
 		}
 		//---------Kill all Cyclops 
-		if(KILL_CYCLOPS_01 == 0 && LoopHandler.missionsGlobalStatus[5] == 1) {
+		if(KILL_CYCLOPS_01 == 0 && LoopHandler.missionsGlobalStatus[4] == 1) {
 			KILL_CYCLOPS_01 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_CYCLOPS_01_ACH_ID, KILL_CYCLOPS_01);
 			if(platform == PLAY_GAMES) {
@@ -769,7 +767,7 @@ public class SocialGaming : MonoBehaviour {
 			} 
 		}
 
-		if(RUN_MILES_02 == 0 && LoopHandler.missionsGlobalStatus[4] == 1) {
+		if(RUN_MILES_02 == 0 && LoopHandler.missionsGlobalStatus[3] == 1) {
 			RUN_MILES_02 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+RUN_MILES_02_ACH_ID, RUN_MILES_02);
 			if(platform == PLAY_GAMES) {
@@ -858,7 +856,7 @@ public class SocialGaming : MonoBehaviour {
 		}
 		//-----------------------------------------------------END
 		//---------Kill Devil Boss stage01_level03
-		if(KILL_DEVIL_BOSS_01 == 0 && LoopHandler.missionsGlobalStatus[6] == 1) {
+		if(KILL_DEVIL_BOSS_01 == 0 && LoopHandler.missionsGlobalStatus[2] == 1) {
 			KILL_DEVIL_BOSS_01 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_DEVIL_BOSS_01_ACH_ID, KILL_DEVIL_BOSS_01);
 			if(platform == PLAY_GAMES) {
@@ -885,7 +883,7 @@ public class SocialGaming : MonoBehaviour {
 		}
 
 		//---------Kill Dragon Boss stage01_level03
-		if(KILL_DRAGON_BOSS_01 == 0 && LoopHandler.missionsGlobalStatus[14] == 1) {
+		if(KILL_DRAGON_BOSS_01 == 0 && LoopHandler.missionsGlobalStatus[7] == 1) {
 			KILL_DRAGON_BOSS_01 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+KILL_DRAGON_BOSS_01_ACH_ID, KILL_DRAGON_BOSS_01);
 			if(platform == PLAY_GAMES) {
@@ -957,7 +955,7 @@ public class SocialGaming : MonoBehaviour {
 		}
 
 		//------Kill Skeletons in a single fire shot Achievements
-		if(BLAST_WITH_FIREBALLS_01 == 0 && LoopHandler.missionsGlobalStatus[7] == 1) {
+		if(BLAST_WITH_FIREBALLS_01 == 0 && LoopHandler.missionsGlobalStatus[10] == 1) {
 			BLAST_WITH_FIREBALLS_01 = 1;
 			PlayerPrefs.SetInt(playerIdentifier+"-"+BLAST_WITH_FIREBALLS_01_ACH_ID, BLAST_WITH_FIREBALLS_01);
 			if(platform == PLAY_GAMES) {

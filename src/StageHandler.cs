@@ -155,6 +155,7 @@ public class StageHandler : MonoBehaviour
 	    [NonSerialized] public static Vector3 lastPlayerPos = Vector3.zero;
 	    
 	    [NonSerialized] public static int distTraveled;
+	    [NonSerialized] public static float exactDistTraveled;
 	    [NonSerialized] public static int lastDistTraveled;
 	    
 	    [NonSerialized] public static float MIN_DIST_FOR_SCORE = 2.5f;
@@ -1099,11 +1100,11 @@ public class StageHandler : MonoBehaviour
 		        // Turns are counted as distance because this is a straight-line distance in 3D
 		        // between two samples.
 		        float tempDist = Vector3.Distance(playerTransform.position, lastPlayerPos);
-		        // Distance is counted in fixed steps of 2.5. The value is cast to int, so
+		        // Distance is counted in fixed steps of 2.5 and shown cut to an int, so
 		        // distTraveled goes 2, 5, 7, 10 and so on. One point is scored for each 2.5 units
 		        // moved from the last point where the player was sampled.
 		        if(!(tempDist < MIN_DIST_FOR_SCORE)){
-		            distTraveled = (int)(distTraveled + MIN_DIST_FOR_SCORE);
+		            distTraveled = (int)(exactDistTraveled += MIN_DIST_FOR_SCORE);
 		            lastPlayerPos = playerTransform.position;
 		            ScoreHandler.ComputeScore(DIST_SCORE, false, Vector3.zero);
 		        }
@@ -1153,6 +1154,7 @@ public class StageHandler : MonoBehaviour
 		    needMessageType = MSG_NONE;
 		    
 		    distTraveled = 0;
+		    exactDistTraveled = 0;
 		    lastDistTraveled = 0;
 		    destroyedBossCount = 0;
 		    envBossLevel = 1;

@@ -113,7 +113,8 @@ public class PlayTests
 			Assert.All(Live<ElementHandler>(), o => Assert.Equal(ElementHandler.TYPE_BARREL, o.type));
 
 			// Score: a point for each 2.5 units run, 5 a skeleton, 250 a zone ended.
-			int steps = 0, zones = 0, start = ScoreHandler.currentScore, env = StageHandler.actualEnv;
+			int steps = 0, zones = 0, start = ScoreHandler.currentScore, firstDist = -1, env = StageHandler.actualEnv;
+			float firstZ = 0;
 			bool levelPlaced = false;
 			for (int i = 0; i < 60 / Host.FrameTime && !StageHandler.envBossMode && PlayerHandler.state == PlayerHandler.LIVE; i++)
 			{
@@ -122,6 +123,7 @@ public class PlayTests
 				// The HUD shows the distance of this frame or the one before (by update order).
 				Assert.Contains(Scene.loop.textPlayScore.text, new[] { dist + "m", StageHandler.distTraveled + "m" });
 				if (StageHandler.distTraveled != dist) steps++;
+				if (firstDist < 0 && StageHandler.distTraveled > 0) { firstDist = StageHandler.distTraveled; firstZ = Hero.position.z; }
 				if (StageHandler.actualEnv != env) { zones++; env = StageHandler.actualEnv; }
 				if (StageHandler.currentLevel == 2 && Live<EnemyHandler>().Any()) levelPlaced = true;
 			}
@@ -134,6 +136,8 @@ public class PlayTests
 			// Leaving the cave brings the devil boss, ahead of the hero.
 			Until(game, () => Live<EnemyHandler>().Any(e => e.type == EnemyHandler.DEVIL_03_BOSS), 2, "the boss comes");
 			Assert.True(Live<EnemyHandler>().First(e => e.type == EnemyHandler.DEVIL_03_BOSS).transform.position.z < Hero.position.z);
+			// The HUD's metres are the units run (one unit a metre, as the missions' "Run for 250m").
+			Assert.InRange(StageHandler.distTraveled - firstDist, firstZ - Hero.position.z - 3, firstZ - Hero.position.z + 3);
 		}
 	}
 
@@ -226,7 +230,7 @@ public class PlayTests
 			Until(game, () => cyclops.isFree, 2, "the cyclops dies");
 			Assert.Equal(1, ScoreHandler.enemiesKilledCount);
 			Assert.Equal(1, ScoreHandler.cyclopsKilledCount);
-			Assert.InRange(ScoreHandler.currentScore - score, 50, 50 + (StageHandler.distTraveled - dist) / 2 + 1);
+			Assert.InRange(ScoreHandler.currentScore - score, 50, 50 + (StageHandler.distTraveled - dist) / 2.5f + 1);
 			game.Frames(1);
 			Assert.Equal("Kills x1", Scene.loop.textEnemyCount.text);
 			Assert.Equal("+50pts", Scene.loop.textEnemyScore.text);
@@ -318,6 +322,27 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void Job19_AMegabombSpentStaysSpentWhenTheRunIsLeftByPauseAndMenu()
+	{
+		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=0", "megabombCount=7"))
+		{
+			game.StartRun();
+			Until(game, () => game.Shows("MegabombInGame"), 8, "the megabomb is offered");
+			game.Tap("MegabombInGame");
+			Until(game, () => StageHandler.stageState == StageHandler.UPDATING, 8, "the stage starts");
+			game.Tap("Pause");
+			game.RunTo(LoopHandler.PAUSE_STATE);
+			game.Tap("Menu01");
+			game.RunTo(LoopHandler.MAIN_STATE);
+			using (Game again = game.Restart())
+			{
+				again.ToMainMenu();
+				Assert.Equal(6, LoopHandler.megabombCount);
+			}
+		}
+	}
+
+	[Fact]
 	public void Job20_FirstRunShowsTheTwelveHowToPanels_EachClosedWithResume()
 	{
 		using (Game game = new Game())
@@ -369,6 +394,9 @@ public class PlayTests
 				Assert.True(game.Shows("Resume01") && game.Shows("Menu01"));
 				if (i == pauses.Length - 1) break;
 				game.Tap("Resume01");
+				// Back in play, the label shows the distance at once, not the score.
+				Until(game, () => game.Screen == LoopHandler.PLAY_STATE && LoopHandler.loopSubState != LoopHandler.ENTER_STATE, 2, "play resumes");
+				Assert.Equal(StageHandler.distTraveled + "m", Scene.loop.textPlayScore.text);
 				game.RunTo(LoopHandler.PLAY_STATE);
 				Assert.False(LoopHandler.gameInPause);
 				game.Run(0.5f);
@@ -471,6 +499,25 @@ public class PlayTests
 		}
 	}
 
+	[Fact]
+	public void Job23_EachMissionDoneUnlocksTheAchievementOfItsKind()
+	{
+		// Each mission done unlocks one achievement of its kind: m01-m04 (skeletons, Run for 250m,
+		// the devil boss, Run for 500m), then m01-m07 (with cyclops, devils, skeletons again).
+		string[][] unlocked = {
+			new[] { "KILL_DEVIL_BOSS_01", "KILL_SKELETONS_01", "RUN_MILES_01", "RUN_MILES_02" },
+			new[] { "KILL_CYCLOPS_01", "KILL_DEVILS_01", "KILL_DEVIL_BOSS_01", "KILL_SKELETONS_01", "KILL_SKELETONS_02", "RUN_MILES_01", "RUN_MILES_02" } };
+		foreach (string[] expected in unlocked)
+			using (Game game = new Game(new[] { "howToOn=0" }.Concat(Enumerable.Range(0, expected.Length).Select(i => "missionsGlobalStatus-" + i + "=1")).ToArray()))
+			{
+				game.ToMainMenu();
+				game.Tap("SocialGaming");
+				game.Run(1);
+				game.StartRun();
+				Assert.Equal(expected, typeof(SocialGaming).GetFields().Where(f => typeof(SocialGaming).GetField(f.Name + "_ACH_ID") != null && (int)f.GetValue(null) == 1).Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));
+			}
+	}
+
 	// The nearest open pit hole ahead in a side lane.
 	static Collider PitAhead()
 	{
@@ -485,7 +532,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Death_APitKillsARunnerOnTheFloorNotOneJumpingIt_AnEnemyKillsToo()
+	public void Death_APitKillsARunnerOnTheFloorNotOneJumpingIt_AnEnemyKillsAsAMonster()
 	{
 		string[] causes = new string[2];
 		foreach (bool jump in new[] { false, true })
@@ -508,8 +555,7 @@ public class PlayTests
 				DieByAmbush(game);
 				causes[1] = Cause(PlayerHandler.causeOfDeath);
 			}
-		Assert.Equal("PIT", causes[0]);
-		Assert.Contains(causes[1], new[] { "MONSTER", "OTHER" });
+		Assert.Equal(new[] { "PIT", "MONSTER" }, causes);
 	}
 
 	static Dictionary<string, object> Settings()
