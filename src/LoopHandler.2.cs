@@ -1879,9 +1879,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														if (devicePlatform == PLATFORM_ANDROID)
 														{
 															// If the rewarded video is not cached yet, this
-															// starts caching and sets requestVideo. The video
-															// can then be shown once it arrives instead of
-															// ignoring the tap.
+															// starts caching and sets requestVideo, so
+															// DidCacheRewardedVideoEvent shows the video once
+															// it arrives instead of ignoring the tap.
 															if (ChartboostAndroid.hasCachedRewardedVideo("Default"))
 															{
 																ChartboostAndroid.showRewardedVideo("Default");

@@ -328,6 +328,19 @@ public partial class LoopHandler : MonoBehaviour
 		ChartboostAndroid.cacheMoreApps(location);
 	}
 
+	private void DidCacheRewardedVideoEvent(string location)
+	{
+		if (!requestVideo)
+		{
+			return;
+		}
+		requestVideo = false;
+		if (loopMainState == STAGE_STATE)
+		{
+			ChartboostAndroid.showRewardedVideo(location);
+		}
+	}
+
 	private void DidFailToCacheMoreAppsEvent(string location, string error)
 	{
 		if (requestMoreApps && loopMainState == MAIN_STATE)

@@ -322,6 +322,7 @@ public partial class LoopHandler:MonoBehaviour {
 		
 				Prime31.ChartboostAndroidManager.didCacheInterstitialEvent += DidCacheInterstitialEvent;
 				Prime31.ChartboostAndroidManager.didCacheMoreAppsEvent += DidCacheMoreAppsEvent;
+				Prime31.ChartboostAndroidManager.didCacheRewardedVideoEvent += DidCacheRewardedVideoEvent;
 				Prime31.ChartboostAndroidManager.didFailToCacheInterstitialEvent += DidFailToCacheInterstitialEvent;
 				Prime31.ChartboostAndroidManager.didFailToCacheMoreAppsEvent += DidFailToCacheMoreAppsEvent;
 				Prime31.ChartboostAndroidManager.didCompleteRewardedVideoEvent += DidCompleteRewardedVideoEvent;

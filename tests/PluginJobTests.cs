@@ -185,6 +185,22 @@ public class PluginJobTests
 	}
 
 	[Fact]
+	public void Job12_FreeCoinsWithNoVideoCachedShowsItOnceItArrives()
+	{
+		// With the ads removed, entering stage select caches no video: the tap asks for one.
+		using (Game game = new Game(Known, NoAds, "availableCoins=100"))
+		{
+			game.ToStageSelect();
+			Assert.False(ChartboostAndroid.hasCachedRewardedVideo("Default"));
+			game.Tap("FreeCoins");
+			game.Frames(2);
+			Assert.Contains("[chartboost] rewarded video shown at Default", game.Shown);
+			Assert.Equal(350, LoopHandler.availableCoins);
+			Assert.Equal(350, Saved(game, "availableCoins"));
+		}
+	}
+
+	[Fact]
 	public void FreeCoins_AVideoThatFailsToLoadShowsVideoUnavailableAndAddsNothing()
 	{
 		using (Game game = new Game(Known, "availableCoins=100"))

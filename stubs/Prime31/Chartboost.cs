@@ -70,13 +70,12 @@ namespace Prime31
 			Show(moreApps, location, "more apps page");
 		}
 
-		// There is no "video cached" event: the video is simply there on a later frame.
 		public static void cacheRewardedVideo(string location)
 		{
 			if (cacheFails)
 				ChartboostAndroidManager.PostFailedToLoadRewardedVideo(location, noAd);
 			else
-				ChartboostAndroidManager.PostCachedRewardedVideo(() => rewardedVideos.Add(location));
+				ChartboostAndroidManager.PostCachedRewardedVideo(location, () => rewardedVideos.Add(location));
 		}
 
 		public static bool hasCachedRewardedVideo(string location)
@@ -120,6 +119,7 @@ namespace Prime31
 	{
 		public static event Action<string> didCacheInterstitialEvent;
 		public static event Action<string> didCacheMoreAppsEvent;
+		public static event Action<string> didCacheRewardedVideoEvent;
 		public static event Action<string, string> didFailToCacheInterstitialEvent;
 		public static event Action<string, string> didFailToCacheMoreAppsEvent;
 		public static event Action<string, string> didFailToLoadRewardedVideoEvent;
@@ -137,9 +137,9 @@ namespace Prime31
 			Host.Post(() => { fill(); if (didCacheMoreAppsEvent != null) didCacheMoreAppsEvent(location); });
 		}
 
-		internal static void PostCachedRewardedVideo(Action fill)
+		internal static void PostCachedRewardedVideo(string location, Action fill)
 		{
-			Host.Post(fill);
+			Host.Post(() => { fill(); if (didCacheRewardedVideoEvent != null) didCacheRewardedVideoEvent(location); });
 		}
 
 		internal static void PostFailedToCacheInterstitial(string location, string error)
@@ -166,6 +166,7 @@ namespace Prime31
 		{
 			didCacheInterstitialEvent = null;
 			didCacheMoreAppsEvent = null;
+			didCacheRewardedVideoEvent = null;
 			didFailToCacheInterstitialEvent = null;
 			didFailToCacheMoreAppsEvent = null;
 			didFailToLoadRewardedVideoEvent = null;
