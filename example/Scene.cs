@@ -152,6 +152,12 @@ public static class Scene
 		PlayerHandler player = p.AddComponent<PlayerHandler>();
 		player.playerBoxCollider = Box(p, new Vector3(1, 2, 1), new Vector3(0, 1, 0));
 		Child("GenPoint", p.transform, StageHandler.GEN_POINT, StageHandler.GEN_OBJECT).transform.localPosition = new Vector3(0, 0, 60);
+		// The magnet's ring, shown while the magnet is on, is the field that draws the coins in; its
+		// own body keeps what it touches from reaching the hero's OnTriggerEnter.
+		player.magnetGO1 = Child("MagnetRing", p.transform, StageHandler.MAGNET_FIELD, "Untagged");
+		Body(player.magnetGO1);
+		Box(player.magnetGO1, new Vector3(20, 4, 20), new Vector3(0, 1, 0));
+		player.magnetGO1.SetActive(false);
 		player.spearShootPrefab = Shot(StageHandler.WPN_SPEAR, false, -1);
 		player.daggerShootPrefab = Shot(StageHandler.WPN_DAGGER, false, -1);
 		player.holyWaterShootPrefab = Shot(StageHandler.WPN_HOLY_WATER, false, -1);

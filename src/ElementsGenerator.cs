@@ -54,7 +54,9 @@ public class ElementsGenerator : MonoBehaviour
 	public Transform starPrefab;
 	public Transform magnetPrefab;
 
-	// Indices of the star and the magnet among the bonuses above
+	// Indices of the coin, the star and the magnet among the bonuses above
+	[System.NonSerialized]
+	private static int COIN = 0;
 	[System.NonSerialized]
 	private static int STAR = 6;
 	[System.NonSerialized]
@@ -206,6 +208,7 @@ public class ElementsGenerator : MonoBehaviour
 		float genZ = genPointTransform.position.z;
 		float playerZ = StageHandler.playerObjectTransform.position.z;
 		FreeLeftBehind(playerZ, genZ - playerZ);
+		if (PlayerHandler.enableMagnet && PlayerHandler.state == PlayerHandler.LIVE) DrawCoins();
 
 		float step = Mathf.Abs(genZ - lastGenZ);
 		lastGenZ = genZ;
@@ -311,6 +314,18 @@ public class ElementsGenerator : MonoBehaviour
 			if (!enemy.isFree && enemy.type != EnemyHandler.DEVIL_03_BOSS && enemy.type != EnemyHandler.ZOMBIE_DRAGON_02_BOSS && IsBehind(enemy.transform, playerZ, ahead)) enemy.FreeElement();
 		foreach (Transform bonus in bonuses)
 			if (bonus.gameObject.activeSelf && IsBehind(bonus, playerZ, ahead)) bonus.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// While the magnet is on, the coins its ring (the hero's MAGNET_FIELD field) covers are drawn
+	/// onto the hero, whose own trigger then picks them up. The sweep comes down from above the
+	/// coin, as a cast that starts inside the ring does not meet it.
+	/// </summary>
+	private void DrawCoins()
+	{
+		for (int i = 0; i < bonuses.Count; ++i)
+			if (bonusKinds[i] == COIN && bonuses[i].gameObject.activeSelf && GameUtility.SphereCast(bonuses[i].position + Vector3.up * 10, 1.0f, 20, Vector3.up * -1, 1 << StageHandler.MAGNET_FIELD))
+				bonuses[i].position = StageHandler.playerObjectTransform.position;
 	}
 
 	private bool IsBehind(Transform t, float playerZ, float ahead)

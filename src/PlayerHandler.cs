@@ -1893,12 +1893,49 @@ public class PlayerHandler : MonoBehaviour
 				objectTransform.position = tmpVec;
 			}
 			/// Colliding with bonus /// 
-			else if (otherLayer == StageHandler.BONUS_COIN || otherLayer == StageHandler.BONUS_STAR)
+			else if (otherLayer == StageHandler.BONUS_COIN || otherLayer == StageHandler.BONUS_STAR || otherLayer == StageHandler.BONUS_MAGNET || otherLayer == StageHandler.BONUS_WEAPON)
 			{
 				if (otherLayer == StageHandler.BONUS_COIN)
+				{
 					ScoreHandler.coinsCollectedCount++;
-				else
+					AudioManager.PlaySoundFX(AudioManager.BONUS_COIN);
+				}
+				else if (otherLayer == StageHandler.BONUS_STAR)
+				{
 					ScoreHandler.starsPickedCount++;
+					AudioManager.PlaySoundFX(AudioManager.BONUS_STAR);
+				}
+				// The magnet's ring and time are run by Update; a new magnet starts its time again
+				else if (otherLayer == StageHandler.BONUS_MAGNET)
+				{
+					enableMagnet = true;
+					magnetTimer = 0;
+					AudioManager.PlaySoundFX(AudioManager.BONUS_MAGNET);
+				}
+				// The weapon picked up, told by its tag, is armed with a full load in place of the
+				// one in hand; its first shot is armed by Update and the HUD follows
+				else
+				{
+					spearEnabled = other.CompareTag(StageHandler.WPN_SPEAR);
+					daggerEnabled = other.CompareTag(StageHandler.WPN_DAGGER);
+					arrowsEnabled = other.CompareTag(StageHandler.WPN_ARROWS);
+					holyWaterEnabled = other.CompareTag(StageHandler.WPN_HOLY_WATER);
+					swordEnabled = other.CompareTag(StageHandler.WPN_SWORD);
+					if (spearEnabled)
+						currentSpearShoots = maxSpearShoots;
+					else if (daggerEnabled)
+						currentDaggerShoots = maxDaggerShoots;
+					else if (arrowsEnabled)
+						currentArrowsShoots = maxArrowsShoots;
+					else if (holyWaterEnabled)
+						currentHolyWaterShoots = maxHolyWaterShoots;
+					else if (swordEnabled)
+						currentSwordShoots = maxSwordShoots;
+					LoopHandler.needWpnUIUpdate = true;
+					AudioManager.PlaySoundFX(AudioManager.BONUS_WEAPON);
+				}
+				// The bonus leaves the road, back to the generator's pool
+				other.gameObject.SetActive(false);
 				fxBonusParticlesTimer = 0;
 				if (enableDragon && !fxBonusSpecialModeParticles.enableEmission)
 					fxBonusSpecialModeParticles.enableEmission = true;

@@ -1253,8 +1253,9 @@ public class StageHandler : MonoBehaviour
 		    }
 		    
 		    // save collected game items...
-		    if(ScoreHandler.coinsCollectedCount > 0){
-		        LoopHandler.availableCoins += ScoreHandler.coinsCollectedCount;
+		    // a star pays 50 coins, as the game over stats show
+		    if(ScoreHandler.coinsCollectedCount > 0 || ScoreHandler.starsPickedCount > 0){
+		        LoopHandler.availableCoins += ScoreHandler.coinsCollectedCount + ScoreHandler.starsPickedCount * 50;
 		        
 		        // replica o valor no status missao também
                 LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;

@@ -238,14 +238,71 @@ public class PlayTests
 			game.Tap("ActionShoot");
 			Until(game, () => barrel.isFree, 2, "the barrel breaks");
 
-			// Coins and stars the hero runs through are counted.
+			// Coins and stars the hero runs through are counted, and leave the road.
 			game.Run(1);
 			int coins = ScoreHandler.coinsCollectedCount;
-			Drop(StageHandler.BONUS_COIN, 15);
+			Transform coin = Drop(StageHandler.BONUS_COIN, 15);
 			Until(game, () => ScoreHandler.coinsCollectedCount == coins + 1, 2, "the coin is picked up");
+			Assert.False(coin.gameObject.activeSelf);
 			Drop(StageHandler.BONUS_STAR, 15);
 			Until(game, () => ScoreHandler.starsPickedCount == 1, 2, "the star is picked up");
 			Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+		}
+	}
+
+	[Fact]
+	public void Job18_ABarrelsWeaponDropArmsThatWeapon_TheSpearReturnsWhenItRunsDry()
+	{
+		using (Game game = Play())
+		{
+			// The shop's pictures, which the HUD's weapon icon copies, are blank in the scene: each gets its own.
+			foreach (MeshRenderer r in Scene.loop.eItemsRendererList) r.material.mainTexture = new Texture2D();
+			Func<int, bool> icon = item => Scene.loop.eCurrentWpnRenderer.material.mainTexture == Scene.loop.eItemsRendererList[item].material.mainTexture;
+			game.Run(10);
+			// This level's barrels drop holy water (the shop's item 10), five shots at level 1.
+			LevelsConfigurator.RND_NONE_PROB = LevelsConfigurator.RND_COIN_PROB = LevelsConfigurator.RND_WPN_SPEAR_PROB = 0;
+			LevelsConfigurator.RND_WPN_WATER_PROB = 100;
+			Action pickWater = () =>
+			{
+				ElementHandler barrel = Scene.stage.GetComponentsInChildren(typeof(ElementHandler), true).Cast<ElementHandler>().First(o => o.isFree && o.type == ElementHandler.TYPE_BARREL);
+				barrel.InitElement(new Vector3(Hero.position.x, 0, Hero.position.z - 40));
+				Until(game, () => barrel.state == ElementHandler.LIVE, 1, "the barrel comes into view");
+				game.Tap("ActionShoot");
+				Until(game, () => PlayerHandler.holyWaterEnabled, 3, "the hero runs through the barrel's holy water");
+				Assert.False(PlayerHandler.spearEnabled);
+				game.Frames(2);
+				Assert.Equal("x005", Scene.loop.textShootLeft.text);
+				Assert.True(icon(9), "the HUD shows the holy water");
+			};
+			pickWater();
+			int spears = PlayerHandler.currentSpearShoots;
+			game.Tap("ActionShoot");
+			game.Frames(1);
+			Assert.Contains(Live<ShootHandler>(), shot => shot.CompareTag(StageHandler.WPN_HOLY_WATER));
+			game.Frames(1);
+			Assert.Equal("x004", Scene.loop.textShootLeft.text);
+			// Run dry, it gives way to the spear; the next drop fills it again.
+			game.Tap("ActionShoot", 2.5f);
+			Assert.True(PlayerHandler.spearEnabled && !PlayerHandler.holyWaterEnabled, "the spear returns");
+			Assert.True(PlayerHandler.currentSpearShoots < spears, "the spear fires");
+			game.Frames(2);
+			Assert.Equal("x0" + PlayerHandler.currentSpearShoots, Scene.loop.textShootLeft.text);
+			Assert.True(icon(6), "the HUD shows the spear");
+			pickWater();
+		}
+	}
+
+	[Fact]
+	public void Job18_AMagnetPickedUpDrawsInTheCoinsBesideTheRoad()
+	{
+		using (Game game = Play())
+		{
+			Transform magnet = Drop(StageHandler.BONUS_MAGNET, 15);
+			Until(game, () => PlayerHandler.enableMagnet, 2, "the magnet is picked up");
+			Assert.False(magnet.gameObject.activeSelf);
+			int coins = ScoreHandler.coinsCollectedCount;
+			Drop(StageHandler.BONUS_COIN, 20).position += Vector3.right * 8;
+			Until(game, () => ScoreHandler.coinsCollectedCount == coins + 1, 2, "the magnet draws the coin in");
 		}
 	}
 
@@ -389,15 +446,18 @@ public class PlayTests
 			game.Run(3);
 			Drop(StageHandler.BONUS_COIN, 15);
 			Until(game, () => ScoreHandler.coinsCollectedCount == 1, 2, "a coin is picked up");
+			Drop(StageHandler.BONUS_STAR, 15);
+			Until(game, () => ScoreHandler.starsPickedCount == 1, 2, "a star is picked up");
 			DieByAmbush(game);
 			game.RunTo(LoopHandler.GAMEOVER_STATE);
 			Assert.Equal("Distance : " + StageHandler.distTraveled + "m", Scene.loop.textStatBonusPlaytime.text);
 			Assert.Equal("Enemies Killed : " + ScoreHandler.enemiesKilledCount, Scene.loop.textStatEnemiesKilled.text);
-			Assert.Equal(": 0 x 50 coins", Scene.loop.textStatStarsPicked.text);
+			Assert.Equal(": 1 x 50 coins", Scene.loop.textStatStarsPicked.text);
 			Assert.Equal(": +1 coins", Scene.loop.textStatCoinsCollected.text);
 			Assert.Equal("Total Score : " + ScoreHandler.currentScore + " pts", Scene.loop.textStatTotalScore.text);
 			Assert.True(ScoreHandler.currentScore > 0);
-			Assert.Equal("availableCoins=1", Saved(game, "availableCoins"));
+			// A star pays 50 coins.
+			Assert.Equal("availableCoins=51", Saved(game, "availableCoins"));
 			// Signed out, the score goes nowhere.
 			Assert.Empty(Prime31.PlayGameServices.bestScoresByLeaderboard);
 
