@@ -4,11 +4,12 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Places obstacles, enemies and bonuses at the gen point, a child of the player that runs ahead
-/// of it. Each level (Init, then every LevelUp) places LevelsConfigurator.OBSTACLE_COUNT obstacles,
-/// one every OBSTACLES_GEN_DIST units the gen point runs while generation is enabled, and
-/// ENEMY_COUNT enemies, one every ENEMIES_GEN_DIST; the kind of each is drawn from the *_PROB
-/// chances. The objects are pooled under this object: ElementHandler and EnemyHandler ones go back
-/// to the pool through FreeElement, bonuses by being deactivated.
+/// of it. While generation is enabled it places an obstacle every
+/// LevelsConfigurator.OBSTACLES_GEN_DIST units the gen point runs and an enemy every
+/// ENEMIES_GEN_DIST, as long as fewer than OBSTACLE_COUNT obstacles and ENEMY_COUNT enemies of its
+/// own are out ahead of the player; the kind of each is drawn from the *_PROB chances. The objects
+/// are pooled under this object: ElementHandler and EnemyHandler ones go back to the pool through
+/// FreeElement, bonuses by being deactivated.
 /// </summary>
 [System.Serializable]
 public class ElementsGenerator : MonoBehaviour
@@ -76,9 +77,7 @@ public class ElementsGenerator : MonoBehaviour
 	private Transform genPointTransform;
 	private float lastGenZ;
 
-	// This level's progress
-	private int obstaclesPlaced;
-	private int enemiesPlaced;
+	// Distance run since the last placement of each kind
 	private float obstaclesDist;
 	private float enemiesDist;
 	private bool needStar;
@@ -113,6 +112,9 @@ public class ElementsGenerator : MonoBehaviour
 		// The ground floor, as a START_GEN trigger on it would give
 		currentYGenPos = PlayerHandler.PLAYER_BASE_Y + 0.01f;
 		for (int i = 0; i < wpnDropTime.Length; ++i) wpnDropTime[i] = 0;
+		// After a Retry this was disabled while the player ran through the start offer; that run
+		// is not generation distance
+		lastGenZ = genPointTransform.position.z;
 		StartLevel();
 	}
 
@@ -133,8 +135,8 @@ public class ElementsGenerator : MonoBehaviour
 
 	/// <summary>
 	/// Runs after LevelsConfigurator.LevelUp has set the new level's values: starts the level's
-	/// counts again, then creates, one a frame, the spare objects each kind the level can place
-	/// still lacks, so a new kind does not stall a frame when it is first placed.
+	/// gaps and its star and magnet, then creates, one a frame, the spare objects each kind the
+	/// level can place still lacks, so a new kind does not stall a frame when it is first placed.
 	/// </summary>
 	public virtual IEnumerator LevelUp(int level)
 	{
@@ -213,24 +215,22 @@ public class ElementsGenerator : MonoBehaviour
 
 		obstaclesDist += step;
 		enemiesDist += step;
-		// A placement that finds every lane taken is tried again on the next frame
-		if (obstaclesPlaced < LevelsConfigurator.OBSTACLE_COUNT && obstaclesDist >= LevelsConfigurator.OBSTACLES_GEN_DIST && PlaceObstacle())
-		{
-			obstaclesPlaced++;
+		// A placement that finds every lane taken, or the level's count already out ahead, is
+		// tried again on the next frame
+		int obstaclesAhead = 0, enemiesAhead = 0;
+		foreach (ElementHandler element in obstacles)
+			if (!element.isFree && IsAhead(element.transform, playerZ, genZ - playerZ)) ++obstaclesAhead;
+		foreach (EnemyHandler enemy in enemies)
+			if (!enemy.isFree && !IsBoss(enemy) && IsAhead(enemy.transform, playerZ, genZ - playerZ)) ++enemiesAhead;
+		if (obstaclesAhead < LevelsConfigurator.OBSTACLE_COUNT && obstaclesDist >= LevelsConfigurator.OBSTACLES_GEN_DIST && PlaceObstacle())
 			obstaclesDist = 0;
-		}
-		if (enemiesPlaced < LevelsConfigurator.ENEMY_COUNT && enemiesDist >= LevelsConfigurator.ENEMIES_GEN_DIST && PlaceEnemy())
-		{
-			enemiesPlaced++;
+		if (enemiesAhead < LevelsConfigurator.ENEMY_COUNT && enemiesDist >= LevelsConfigurator.ENEMIES_GEN_DIST && PlaceEnemy())
 			enemiesDist = 0;
-		}
 	}
 
 
 	private void StartLevel()
 	{
-		obstaclesPlaced = 0;
-		enemiesPlaced = 0;
 		obstaclesDist = 0;
 		enemiesDist = 0;
 		needStar = Random.Range(1, 101) <= LevelsConfigurator.BONUS_STAR_PROB;
@@ -308,7 +308,7 @@ public class ElementsGenerator : MonoBehaviour
 		foreach (ElementHandler element in obstacles)
 			if (!element.isFree && IsBehind(element.transform, playerZ, ahead)) element.FreeElement();
 		foreach (EnemyHandler enemy in enemies)
-			if (!enemy.isFree && enemy.type != EnemyHandler.DEVIL_03_BOSS && enemy.type != EnemyHandler.ZOMBIE_DRAGON_02_BOSS && IsBehind(enemy.transform, playerZ, ahead)) enemy.FreeElement();
+			if (!enemy.isFree && !IsBoss(enemy) && IsBehind(enemy.transform, playerZ, ahead)) enemy.FreeElement();
 		foreach (Transform bonus in bonuses)
 			if (bonus.gameObject.activeSelf && IsBehind(bonus, playerZ, ahead)) bonus.gameObject.SetActive(false);
 	}
@@ -317,6 +317,17 @@ public class ElementsGenerator : MonoBehaviour
 	{
 		float d = t.position.z - playerZ;
 		return d * ahead < 0 && Mathf.Abs(d) > PlayerHandler.CAMERA_DIST_FROM_PLAYER;
+	}
+
+	private bool IsAhead(Transform t, float playerZ, float ahead)
+	{
+		return (t.position.z - playerZ) * ahead > 0;
+	}
+
+	// A boss is placed by GenerateBoss, not by the gaps, so it takes no place of the level's enemies
+	private bool IsBoss(EnemyHandler enemy)
+	{
+		return enemy.type == EnemyHandler.DEVIL_03_BOSS || enemy.type == EnemyHandler.ZOMBIE_DRAGON_02_BOSS;
 	}
 
 	/// <summary>

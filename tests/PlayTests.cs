@@ -138,6 +138,32 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void Job16_ObstaclesAndEnemiesKeepComingThroughALevel_NoMoreAtOnceThanItsCounts()
+	{
+		using (Game game = Play())
+		{
+			// Level 1 places a barrel and a skeleton every 25 units, at most one and two out ahead;
+			// its 20 s run 300 units.
+			List<Component> ahead = new List<Component>();
+			int placed = 0;
+			for (int i = 0; i < 20 / Host.FrameTime; i++)
+			{
+				Guard(game);
+				List<ElementHandler> obstacles = Live<ElementHandler>().Where(o => o.transform.position.z < Hero.position.z).ToList();
+				List<EnemyHandler> enemies = Live<EnemyHandler>().Where(e => e.transform.position.z < Hero.position.z).ToList();
+				Assert.InRange(obstacles.Count, 0, LevelsConfigurator.OBSTACLE_COUNT);
+				Assert.InRange(enemies.Count, 0, LevelsConfigurator.ENEMY_COUNT);
+				List<Component> now = obstacles.Cast<Component>().Concat(enemies).ToList();
+				placed += now.Count(c => !ahead.Contains(c));
+				ahead = now;
+			}
+			Assert.Equal(1, StageHandler.currentLevel);
+			Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+			Assert.True(placed > LevelsConfigurator.OBSTACLE_COUNT + LevelsConfigurator.ENEMY_COUNT, placed + " placed");
+		}
+	}
+
+	[Fact]
 	public void Job17_MoveJumpAndShootButtonsDriveTheHero()
 	{
 		using (Game game = Play())
@@ -203,8 +229,8 @@ public class PlayTests
 	{
 		using (Game game = Play())
 		{
-			// Past the level's own skeletons and barrel first.
-			game.Run(10);
+			// The road is left to the test's own enemies, as past a STOP_GEN trigger.
+			ElementsGenerator.generationEnabled = false;
 			// A shot beside a skeleton misses: it flies its range and is spent, the skeleton lives.
 			EnemyHandler skeleton = Ambush(3.5f, 40, EnemyHandler.SKELETON_01);
 			game.Tap("ActionShoot");
@@ -270,7 +296,7 @@ public class PlayTests
 			Until(game, () => Hero != first && PlayerHandler.state == PlayerHandler.LIVE, 5, "the hero is revived");
 			Assert.False(PlayerHandler.enableLifeUp);
 			Assert.True(PlayerHandler.enableInvincibility);
-			game.Run(4);
+			for (int i = 0; i < 4 / Host.FrameTime; i++) Guard(game);
 			Assert.Equal(LoopHandler.PLAY_STATE, game.Screen);
 			DieByAmbush(game);
 			game.RunTo(LoopHandler.GAMEOVER_STATE);
@@ -407,6 +433,9 @@ public class PlayTests
 			Assert.Equal(0, ScoreHandler.currentScore);
 			Assert.Equal(0, StageHandler.distTraveled);
 			Until(game, () => StageHandler.stageState == StageHandler.UPDATING, 8, "the new run starts");
+			// Its first elements come a gap into it: the run through the start offer is no gap.
+			game.Frames(1);
+			Assert.Equal(0, Live<EnemyHandler>().Count + Live<ElementHandler>().Count);
 			DieByAmbush(game);
 			game.RunTo(LoopHandler.GAMEOVER_STATE);
 			// Shop and back, then Menu.
