@@ -276,6 +276,8 @@ public static class Scene
 	}
 
 	// An enemy; flying ones hang one level under their root, bosses two (EnemyHandler.cs:300-320).
+	// The devils fly 3.5 +/- 0.5 above the road (EnemyHandler.cs:747-756): their box reaches from
+	// their body down to the road, where the hero runs and his shots fly.
 	static Transform Enemy(int type, int depth)
 	{
 		GameObject root = Prefab("Enemy" + type, StageHandler.ENEMY_01, StageHandler.MONSTER);
@@ -285,7 +287,8 @@ public static class Scene
 		e.AddComponent<Animation>();
 		e.AddComponent<AudioSource>();
 		Body(e);
-		Box(e, new Vector3(2, 2.5f, 1.5f), new Vector3(0, 1.25f, 0));
+		if (depth == 1) Box(e, new Vector3(2, 6.5f, 1.5f), new Vector3(0, -0.75f, 0));
+		else Box(e, new Vector3(2, 2.5f, 1.5f), new Vector3(0, 1.25f, 0));
 		EnemyHandler enemy = e.AddComponent<EnemyHandler>();
 		enemy.type = type;
 		enemy.fireballShootPrefab = EnemyShot();

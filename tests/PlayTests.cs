@@ -276,6 +276,19 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void Job18_ADevilFlyingOverTheHerosLaneFallsToHisSpears()
+	{
+		using (Game game = Play())
+		{
+			EnemyHandler devil = Ambush(0, 40, EnemyHandler.DEVIL_01);
+			game.Frames(2);
+			game.Tap("ActionShoot");
+			Until(game, () => devil.isFree, 2, "the devil dies");
+			Assert.Equal(1, ScoreHandler.devilsKilledCount);
+		}
+	}
+
+	[Fact]
 	public void Job19_LifeUpIsOfferedSpentAndSaved_AndRevivesTheHeroOnce()
 	{
 		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=1"))
