@@ -15,7 +15,7 @@ public static class Program
 	{
 		Scene.Build(Path.Combine(Directory.GetCurrentDirectory(), "player.prefs"), Environment.TickCount);
 		if (Array.IndexOf(args, "--log") >= 0) Host.log = Console.Error;
-		Console.WriteLine("Started. Commands: tap NAME | hold NAME SECONDS | key NAME | answer BUTTON | wait SECONDS | look | quit");
+		Console.WriteLine("Started. Commands: tap NAME | hold NAME SECONDS | key NAME | answer BUTTON | tilt DEGREES | connect [NAME] | press BUTTON [SECONDS] | stick X [SECONDS] | wait SECONDS | look | quit");
 		string line;
 		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -28,6 +28,10 @@ public static class Program
 				case "hold": Hold(arg); break;
 				case "key": Host.SetInput(new UnityEngine.Touch[0], new[] { arg.ToLowerInvariant() }); Run(1); break;
 				case "answer": Prime31.EtceteraAndroid.AnswerAlert(arg); Run(1); break;
+				case "tilt": Tilt(Seconds(arg) * Math.PI / 180); break;
+				case "connect": Host.SetDevice(Input.acceleration, new[] { arg == "" ? "Gamepad" : arg }); break;
+				case "press": Pad(arg, null); break;
+				case "stick": Pad(null, arg); break;
 				case "wait": Run(Seconds(arg)); break;
 				case "look": Look(); break;
 				case "quit": Host.quitRequested = true; break;
@@ -73,6 +77,29 @@ public static class Program
 		else Touch(arg.Substring(0, space), Seconds(arg.Substring(space + 1)));
 	}
 
+	// The phone turned from level by the angle, to the right (negative: left): gravity moves from
+	// its z axis to its x axis. It stays so until the next tilt.
+	static void Tilt(double angle)
+	{
+		Host.SetDevice(new Vector3((float)Math.Sin(angle), 0, -(float)Math.Cos(angle)), Input.GetJoystickNames());
+	}
+
+	// A gamepad button goes down for a frame and is held for the given time, or the stick is
+	// pushed to X (-1 left to 1 right) for the given time (a frame unless told); then it is let
+	// go and the game runs on for a second.
+	static void Pad(string button, string stick)
+	{
+		string[] words = (button ?? stick).Split(' ');
+		string[] held = button == null ? new string[0] : new[] { words[0] };
+		Dictionary<string, float> axes = new Dictionary<string, float> { { "Horizontal", stick == null ? 0 : Seconds(words[0]) } };
+		for (int i = 0; i <= (int)((words.Length > 1 ? Seconds(words[1]) : 0) / Host.FrameTime); i++)
+		{
+			Host.SetInput(new UnityEngine.Touch[0], new string[0], i == 0 ? held : new string[0], held, axes);
+			Frame();
+		}
+		Run(1);
+	}
+
 	static void Run(float seconds)
 	{
 		for (int i = 0; i < (int)Math.Round(seconds / Host.FrameTime) && !Host.quitRequested; i++) Frame();
@@ -112,6 +139,9 @@ public static class Program
 		foreach (GameObject g in Host.Buttons(Scene.loop.transform)) names.Add(ShortName(g));
 		Console.WriteLine("buttons: " + string.Join(", ", names));
 		foreach (TextMesh t in Host.Texts(Scene.loop.transform)) Console.WriteLine("text " + t.name + ": " + t.text);
+		// Where the hero runs, as the camera shows it (the left lane is +x).
+		if (LoopHandler.loopMainState == LoopHandler.PLAY_STATE)
+			Console.WriteLine("hero: " + Math.Abs(StageHandler.playerObjectTransform.position.x).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + (StageHandler.playerObjectTransform.position.x > 0 ? " left" : " right") + " of the middle");
 		if (Prime31.EtceteraAndroid.openAlertTitle != null)
 			Console.WriteLine("alert: " + Prime31.EtceteraAndroid.openAlertTitle + " [" + string.Join("] [", Prime31.EtceteraAndroid.openAlertButtons) + "]");
 	}

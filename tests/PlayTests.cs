@@ -199,6 +199,53 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void Job17_ATiltRunSteersByThePhonesTilt()
+	{
+		using (Game game = new Game("howToOn=0"))
+		{
+			game.StartRun(controls: "Tilt");
+			Until(game, () => StageHandler.stageState == StageHandler.UPDATING, 8, "the stage starts");
+			Assert.False(game.Shows("ActionMoveLeft"));
+			// Tilted 30 degrees to the right (half a g on x), the hero steers right at 7.5 units/s.
+			Host.SetDevice(new Vector3(0.5f, 0, -0.87f), new string[0]);
+			game.Run(0.2f);
+			Assert.Equal(-1.5f, Hero.position.x, 1);
+			// Tilted left, he steers back across the road to its edge.
+			Host.SetDevice(new Vector3(-0.5f, 0, -0.87f), new string[0]);
+			game.Run(0.8f);
+			Assert.Equal(PlayerHandler.PLAYER_LATERAL_LIMIT, Hero.position.x, 2);
+		}
+	}
+
+	[Fact]
+	public void Job17_APadConnectedAtStartShootsWithFire1AndPausesWithPause()
+	{
+		using (Game game = new Game("howToOn=0"))
+		{
+			Host.SetDevice(new Vector3(0, 0, -1), new[] { "Gamepad" });
+			game.ToStageSelect();
+			// With a pad the run starts without asking Tilt or Touch, and shows no touch controls.
+			game.Tap("RunBeginner");
+			Assert.Null(game.Alert);
+			game.RunTo(LoopHandler.PLAY_STATE);
+			Until(game, () => StageHandler.stageState == StageHandler.UPDATING, 8, "the stage starts");
+			Assert.False(game.Shows("ActionShoot"));
+			Press(game, "Fire1");
+			game.Frames(1);
+			Assert.Equal(29, PlayerHandler.currentSpearShoots);
+			Press(game, "Pause");
+			game.RunTo(LoopHandler.PAUSE_STATE);
+		}
+	}
+
+	// A pad button pressed for one frame.
+	static void Press(Game game, string button)
+	{
+		Host.SetInput(new UnityEngine.Touch[0], new string[0], new[] { button }, new[] { button });
+		game.Frames(1);
+	}
+
+	[Fact]
 	public void Job18_ShotsThatHitCostHp_KillsAndScoreCount_ObstaclesBreak_PickUpsCount()
 	{
 		using (Game game = Play())

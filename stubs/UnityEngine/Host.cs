@@ -33,8 +33,9 @@ namespace UnityEngine
 		static List<Collider> colliders;
 		static List<Camera> cameras;
 
-		/// Starts a new, empty scene: PlayerPrefs read from prefsFile, Random seeded, and nothing
-		/// posted before (a plug-in callback of the last session) left to run.
+		/// Starts a new, empty scene: PlayerPrefs read from prefsFile, Random seeded, the phone level
+		/// with no gamepad, and nothing posted before (a plug-in callback of the last session) left
+		/// to run.
 		public static void Reset(string prefsFile, int seed)
 		{
 			foreach (GameObject g in objects) g.destroyed = true;
@@ -55,6 +56,7 @@ namespace UnityEngine
 			Resources.Clear();
 			PlayerPrefs.Open(prefsFile);
 			SetInput(new Touch[0], new string[0]);
+			SetDevice(new Vector3(0, 0, -1), new string[0]);
 		}
 
 		/// Prints one line of what the stand-ins show.
@@ -63,11 +65,24 @@ namespace UnityEngine
 		/// Runs the action at the start of the next frame, as a plug-in's callback arrives.
 		public static void Post(Action action) { posted.Add(action); }
 
-		/// The input of the next frame: touches, and keys (Unity names: "escape", "up") pressed in it.
-		public static void SetInput(Touch[] touches, string[] keysDown)
+		/// The input of the next frame: touches, keys (Unity names: "escape", "up") pressed in it,
+		/// gamepad buttons (Input Manager names: "Jump", "Fire1") pressed in it and held in it, and
+		/// the gamepad's axes ("Horizontal", -1 left to 1 right). What is not given is let go.
+		public static void SetInput(Touch[] touches, string[] keysDown, string[] buttonsDown = null, string[] buttonsHeld = null, Dictionary<string, float> axes = null)
 		{
 			Input.frameTouches = touches;
 			Input.keysDown = new HashSet<string>(keysDown);
+			Input.buttonsDown = new HashSet<string>(buttonsDown ?? new string[0]);
+			Input.buttonsHeld = new HashSet<string>(buttonsHeld ?? new string[0]);
+			Input.axes = axes ?? new Dictionary<string, float>();
+		}
+
+		/// The phone's state, kept until changed: its acceleration in g (lying level it reads
+		/// (0, 0, -1); tilted to the right, x grows) and the names of the gamepads plugged in.
+		public static void SetDevice(Vector3 acceleration, string[] joystickNames)
+		{
+			Input.acceleration = acceleration;
+			Input.joystickNames = joystickNames;
 		}
 
 		/// Gives a component its placeholders now, before its object is activated, so that the

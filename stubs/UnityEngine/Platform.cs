@@ -24,7 +24,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// What the host gives for the current frame.
+		// What the host gives for the current frame; the acceleration and the joystick names stay
+		// until it changes them.
 		internal static Touch[] frameTouches = new Touch[0];
 		internal static HashSet<string> keysDown = new HashSet<string>(), keysHeld = new HashSet<string>();
 		internal static HashSet<string> buttonsDown = new HashSet<string>(), buttonsHeld = new HashSet<string>();
