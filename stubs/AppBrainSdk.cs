@@ -1,5 +1,5 @@
 // Stand-in for the AppBrain SDK (ads on the quit path). Nothing is shown here, so the
-// interstitial is printed.
+// interstitial is printed, and closed on the next frame.
 using UnityEngine;
 
 namespace AppBrainSdk
@@ -21,10 +21,17 @@ namespace AppBrainSdk
 
 	public class AdService
 	{
-		// The game passes true and discards any result; the flag changes nothing here.
-		public void ShowInterstitial(bool option)
+		// Nobody watches the ad here: it closes on the next frame, as the SDK's callback would
+		// come. With finishOnExit (the game passes true, on its quit path) the SDK then finishes
+		// the app, as Application.Quit does.
+		public void ShowInterstitial(bool finishOnExit)
 		{
 			Host.Print("[appbrain] interstitial ad shown");
+			Host.Post(() =>
+			{
+				Host.Print("[appbrain] interstitial ad closed");
+				if (finishOnExit) Application.Quit();
+			});
 		}
 	}
 }

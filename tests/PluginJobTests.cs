@@ -154,17 +154,18 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Quit_WhileAdsAreOnShowsTheAppBrainInterstitialNotTheAlert()
+	public void Quit_WhileAdsAreOnShowsTheAppBrainInterstitial_ClosingItEndsTheProgram()
 	{
 		using (Game game = new Game())
 		{
 			game.ToMainMenu();
 			game.Tap("Quit");
-			game.Run(1);
-			game.Key("escape");
-			Assert.Equal(2, Count(game.Shown, "[appbrain] interstitial ad shown"));
+			Assert.Equal(1, Count(game.Shown, "[appbrain] interstitial ad shown"));
 			Assert.Null(game.Alert);
 			Assert.False(Host.quitRequested);
+			// The ad closes on the next frame, and the SDK finishes the app (ShowInterstitial(true)).
+			game.Frames(1);
+			Assert.True(Host.quitRequested);
 		}
 	}
 
