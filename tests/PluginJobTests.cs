@@ -111,26 +111,37 @@ public class PluginJobTests
 		}
 	}
 
+	// Back to the main menu by way of the credits: a second arrival in the same start.
+	static void ToMainAgain(Game game)
+	{
+		game.Tap("Credits");
+		game.RunTo(LoopHandler.CREDITS_STATE);
+		game.Tap("Back01");
+		game.RunTo(LoopHandler.MAIN_STATE);
+	}
+
 	[Fact]
-	public void Social_EachArrivalAtMainAsksForReviewAndKeepsASignedInPlayer()
+	public void Social_TheReviewPromptShowsFromTheSecondStart_AndArrivalAtMainKeepsASignedInPlayer()
 	{
 		using (Game game = new Game())
 		{
 			game.ToMainMenu();
-			Assert.True(EtceteraAndroid.reviewAsked);
 			game.Tap("SocialGaming");
 			game.Run(1);
-			// The plug-in's counters allow another prompt; the next arrival asks again.
-			EtceteraAndroid.resetAskForReview();
-			game.Tap("Credits");
-			game.RunTo(LoopHandler.CREDITS_STATE);
-			Assert.False(EtceteraAndroid.reviewAsked);
-			game.Tap("Back01");
-			game.RunTo(LoopHandler.MAIN_STATE);
-			Assert.True(EtceteraAndroid.reviewAsked);
+			ToMainAgain(game);
 			// The Google+ check found the player signed in and kept the session.
 			Assert.Equal(SocialGaming.CONNECTED, SocialGaming.state);
 			Assert.Equal(PlayGameServices.localPlayerId, SocialGaming.playerIdentifier);
+			// askForReview(2, 0, 1, ...) on each arrival: two arrivals in one start are one launch.
+			Assert.DoesNotContain("[review]", game.Shown);
+			using (Game second = game.Restart())
+			{
+				second.ToMainMenu();
+				Assert.Equal(1, Count(second.Shown, "[review]"));
+				// At most once an hour.
+				ToMainAgain(second);
+				Assert.Equal(1, Count(second.Shown, "[review]"));
+			}
 		}
 	}
 

@@ -12,8 +12,10 @@ namespace Prime31
 		public static string openAlertTitle { get; private set; }
 		public static string[] openAlertButtons { get; private set; }
 
-		/// Whether the review prompt has been shown since the last resetAskForReview (or Reset).
-		public static bool reviewAsked { get; private set; }
+		// The review prompt's counters, kept in the player's prefs: they outlast a start of the app.
+		const string launchesKey = "etcetera.launches", firstLaunchKey = "etcetera.firstLaunchMinute", lastPromptKey = "etcetera.lastPromptMinute";
+		// Whether this start of the app has been counted as a launch.
+		static bool launchCounted;
 
 		public static void showAlert(string title, string message, string positiveButton)
 		{
@@ -56,27 +58,40 @@ namespace Prime31
 		}
 
 		// The game asks on every arrival at the main menu; the plug-in decides whether to prompt.
-		// Here it prompts once, until resetAskForReview; the counts and the last flag change
-		// nothing. The prompt is not an alert: its buttons never reach alertButtonClickedEvent.
+		// A launch is a start of the app (its first call here), not each call. The prompt shows
+		// from the launchesUntilPrompt-th launch on, once hoursUntilFirstPrompt have passed since
+		// the first, at most once per hoursBetweenPrompts; times are the wall clock's minutes. The
+		// last flag changes nothing. The prompt is not an alert: its buttons never reach
+		// alertButtonClickedEvent.
 		public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool option)
 		{
-			if (reviewAsked) return;
-			reviewAsked = true;
+			int now = (int)(DateTime.UtcNow - DateTime.UnixEpoch).TotalMinutes;
+			if (!launchCounted)
+			{
+				launchCounted = true;
+				PlayerPrefs.SetInt(launchesKey, PlayerPrefs.GetInt(launchesKey, 0) + 1);
+				if (PlayerPrefs.GetInt(launchesKey, 0) == 1) PlayerPrefs.SetInt(firstLaunchKey, now);
+			}
+			if (PlayerPrefs.GetInt(launchesKey, 0) < launchesUntilPrompt || now - PlayerPrefs.GetInt(firstLaunchKey, now) < hoursUntilFirstPrompt * 60 || now - PlayerPrefs.GetInt(lastPromptKey, 0) < hoursBetweenPrompts * 60) return;
+			PlayerPrefs.SetInt(lastPromptKey, now);
 			Host.Print("[review] " + title + ": " + message);
 		}
 
+		// The count starts again, and this start of the app is its first launch.
 		public static void resetAskForReview()
 		{
-			reviewAsked = false;
+			PlayerPrefs.SetInt(launchesKey, 0);
+			PlayerPrefs.SetInt(lastPromptKey, 0);
+			launchCounted = false;
 		}
 
-		/// Closes any alert, forgets the review prompt and the event's subscribers, for a fresh
-		/// session in the same process.
+		/// Closes any alert and forgets the event's subscribers, for a fresh start of the app in the
+		/// same process: its first call to askForReview is a new launch.
 		public static void Reset()
 		{
 			openAlertTitle = null;
 			openAlertButtons = null;
-			reviewAsked = false;
+			launchCounted = false;
 			EtceteraAndroidManager.Clear();
 		}
 	}
