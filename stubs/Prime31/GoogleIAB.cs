@@ -38,9 +38,10 @@ namespace Prime31
 		// Products paid for and not consumed yet; only MarkPaidForTest adds to it.
 		static HashSet<string> paid = new HashSet<string>();
 
-		/// For tests only: the player has paid for the product, so its purchase succeeds and the
-		/// inventory holds it until it is consumed. Nothing else marks a product paid.
-		public static void MarkPaidForTest(string productId)
+		/// For tests only (internal, seen by the tests' assembly alone): the player has paid for the
+		/// product, so its purchase succeeds and the inventory holds it until it is consumed.
+		/// Nothing else marks a product paid.
+		internal static void MarkPaidForTest(string productId)
 		{
 			paid.Add(productId);
 		}
