@@ -335,7 +335,8 @@ public class PlayTests
 			// The shop's pictures, which the HUD's weapon icon copies, are blank in the scene: each gets its own.
 			foreach (MeshRenderer r in Scene.loop.eItemsRendererList) r.material.mainTexture = new Texture2D();
 			Func<int, bool> icon = item => Scene.loop.eCurrentWpnRenderer.material.mainTexture == Scene.loop.eItemsRendererList[item].material.mainTexture;
-			game.Run(10);
+			// The road is left to the test's own barrels, as past a STOP_GEN trigger.
+			ElementsGenerator.generationEnabled = false;
 			// This level's barrels drop holy water (the shop's item 10), five shots at level 1.
 			LevelsConfigurator.RND_NONE_PROB = LevelsConfigurator.RND_COIN_PROB = LevelsConfigurator.RND_WPN_SPEAR_PROB = 0;
 			LevelsConfigurator.RND_WPN_WATER_PROB = 100;
