@@ -278,10 +278,11 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque) { }
 		public void AddTorque(Vector3 torque, ForceMode mode) { }
 
-		// Moves a non-kinematic body by its velocity, with gravity when it uses it.
+		// Moves a non-kinematic body by its velocity, with gravity when it uses it; a kinematic one
+		// is moved by its transform alone and keeps no velocity for when it is let go.
 		internal void Step(float dt)
 		{
-			if (isKinematic) return;
+			if (isKinematic) { velocity = Vector3.zero; return; }
 			if (useGravity) velocity += new Vector3(0, -9.81f * dt, 0);
 			transform.position = transform.position + velocity * dt;
 		}

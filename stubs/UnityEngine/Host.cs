@@ -231,6 +231,10 @@ namespace UnityEngine
 				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) Send(c, "OnDisable");
 			foreach (Coroutine co in coroutines)
 				if (co.owner.gameObject == g) co.done = true;
+			// A deactivated renderer is seen by no camera: a pooled object used again becomes
+			// visible anew.
+			foreach (Component c in g.components)
+				if (c is Renderer) seen.Remove((Renderer)c);
 		}
 
 		static void StartIfNeeded(MonoBehaviour b)
