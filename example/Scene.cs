@@ -297,6 +297,8 @@ public static class Scene
 		else Box(e, new Vector3(2, 2.5f, 1.5f), new Vector3(0, 1.25f, 0));
 		EnemyHandler enemy = e.AddComponent<EnemyHandler>();
 		enemy.type = type;
+		// The walk, run and cyclops' throw play at the clips' own speed (0 would hold them still).
+		enemy.basicAnimationSpeed = 1;
 		enemy.fireballShootPrefab = EnemyShot();
 		enemy.rockShootPrefab = EnemyShot();
 		return Asset(root);
