@@ -140,7 +140,7 @@ public static class Program
 		Console.WriteLine("buttons: " + string.Join(", ", names));
 		foreach (TextMesh t in Host.Texts(Scene.loop.transform)) Console.WriteLine("text " + t.name + ": " + t.text);
 		// Where the hero runs, as the camera shows it (the left lane is +x).
-		if (LoopHandler.loopMainState == LoopHandler.PLAY_STATE)
+		if (LoopHandler.loopMainState == LoopHandler.PLAY_STATE && StageHandler.playerObjectTransform != null)
 			Console.WriteLine("hero: " + Math.Abs(StageHandler.playerObjectTransform.position.x).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + (StageHandler.playerObjectTransform.position.x > 0 ? " left" : " right") + " of the middle");
 		if (Prime31.EtceteraAndroid.openAlertTitle != null)
 			Console.WriteLine("alert: " + Prime31.EtceteraAndroid.openAlertTitle + " [" + string.Join("] [", Prime31.EtceteraAndroid.openAlertButtons) + "]");
