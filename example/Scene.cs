@@ -158,6 +158,21 @@ public static class Scene
 		Body(player.magnetGO1);
 		Box(player.magnetGO1, new Vector3(20, 4, 20), new Vector3(0, 1, 0));
 		player.magnetGO1.SetActive(false);
+		// In dragon mode the hero's own box is off (PlayerHandler.cs:1209) and the dragon's box
+		// takes its place, with no body of its own, so what it touches reaches the hero. He flies 1
+		// to 4.5 above the road: at the lowest the box reaches down to the road, at the highest it
+		// clears the enemies and obstacles standing on it.
+		player.dragonGO = Child("Dragon", p.transform, StageHandler.PLAYER, "Untagged");
+		player.dragonGO.AddComponent<Animation>();
+		Box(player.dragonGO, new Vector3(2, 2.5f, 3), new Vector3(0, 0.25f, 0));
+		player.dragonGO.SetActive(false);
+		// The shield shown after a revival and when the dragon ends; its own body keeps what it
+		// touches (and kills) from reaching the hero.
+		player.invincibilityGO = Child("Shield", p.transform, StageHandler.INVINCIBILITY_FIELD, "Untagged");
+		player.invincibilityGO.AddComponent<MeshRenderer>();
+		Body(player.invincibilityGO);
+		Box(player.invincibilityGO, new Vector3(2, 2.5f, 2), new Vector3(0, 1, 0));
+		player.invincibilityGO.SetActive(false);
 		player.spearShootPrefab = Shot(StageHandler.WPN_SPEAR, false, -1);
 		player.daggerShootPrefab = Shot(StageHandler.WPN_DAGGER, false, -1);
 		player.holyWaterShootPrefab = Shot(StageHandler.WPN_HOLY_WATER, false, -1);
@@ -268,7 +283,8 @@ public static class Scene
 		gen.wpnSwordPrefab = Bonus(StageHandler.BONUS_WEAPON, StageHandler.WPN_SWORD);
 	}
 
-	// An obstacle stands on the road; its AVOID_GEN box keeps the next one off its spot.
+	// An obstacle stands on the road; its AVOID_GEN box keeps the next one off its spot (the
+	// generator's sphere cast, ElementsGenerator.cs:299).
 	static Transform Obstacle(int type, float width, string tag)
 	{
 		GameObject o = Prefab("Obstacle" + type, StageHandler.ENEMY_02, tag);
@@ -277,7 +293,10 @@ public static class Scene
 		Box(o, new Vector3(width, tag == StageHandler.OBSTACLE_SMALL ? 0.6f : 2.5f, 1.5f), new Vector3(0, 1, 0));
 		ElementHandler element = o.AddComponent<ElementHandler>();
 		element.type = type;
-		element.avoidGenCollider = Box(Child("AvoidGen", o.transform, StageHandler.AVOID_GEN, "Untagged"), new Vector3(width, 3, 6), new Vector3(0, 1.5f, 0));
+		// Its own body keeps a touch of it from reaching the obstacle as a touch of the obstacle.
+		GameObject avoid = Child("AvoidGen", o.transform, StageHandler.AVOID_GEN, "Untagged");
+		Body(avoid);
+		element.avoidGenCollider = Box(avoid, new Vector3(width, 3, 6), new Vector3(0, 1.5f, 0));
 		return Asset(o);
 	}
 

@@ -62,8 +62,8 @@ public class EnemyShootHandler : MonoBehaviour
 
 	/// <summary>
 	/// Launches the shot from (x, y, z), or from follow (the thrower's hand, keeping the thrower's
-	/// x), at the player's middle; a multiple shot aims anywhere across his lanes, so a volley
-	/// spreads.
+	/// x), at the player's middle where he will be when it meets him; a multiple shot aims anywhere
+	/// across his lanes, so a volley spreads.
 	/// </summary>
 	public virtual void InitElement(float x, float y, float z, bool multipleShoot, Transform follow)
 	{
@@ -86,6 +86,9 @@ public class EnemyShootHandler : MonoBehaviour
 		{
 			tmpVec = PlayerHandler.objectTransform.position;
 			tmpVec.y += 1;
+			// He runs on into the shot: it aims where he will be once it has closed the gap, so a
+			// shot from a devil's height comes down on him instead of passing over his head
+			tmpVec.z += PlayerHandler.objectTransform.forward.z * PlayerHandler.currentSpeed * Vector3.Distance(tmpVec, objectTransform.position) / (SPEED + PlayerHandler.currentSpeed);
 			if (multipleShoot)
 				tmpVec.x += Random.Range(-PlayerHandler.LANE_HALF_WIDTH, PlayerHandler.LANE_HALF_WIDTH);
 			dirVec = (tmpVec - objectTransform.position).normalized;

@@ -418,6 +418,11 @@ public class PlayTests
 			Until(game, () => Hero != first && PlayerHandler.state == PlayerHandler.LIVE, 5, "the hero is revived");
 			Assert.False(PlayerHandler.enableLifeUp);
 			Assert.True(PlayerHandler.enableInvincibility);
+			// The shield he wears for a while kills what it touches.
+			int kills = ScoreHandler.enemiesKilledCount;
+			EnemyHandler enemy = Ambush(Hero.position.x, 10, EnemyHandler.SKELETON_01, EnemyHandler.CYCLOPS_01);
+			Until(game, () => enemy.state == EnemyHandler.DEAD, 1, "the shield kills the enemy");
+			Assert.Equal(kills + 1, ScoreHandler.enemiesKilledCount);
 			for (int i = 0; i < 4 / Host.FrameTime; i++) Guard(game);
 			Assert.Equal(LoopHandler.PLAY_STATE, game.Screen);
 			DieByAmbush(game);
@@ -454,6 +459,16 @@ public class PlayTests
 			Assert.True(PlayerHandler.enableDragon);
 			game.Run(1);
 			Assert.True(Hero.position.y > 0.9f, "the dragon flies");
+			// Once the shield is down, the dragon runs down an enemy in its way, at 15 of its life,
+			// and picks up a coin.
+			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
+			Until(game, () => !hero.invincibilityGO.activeSelf, 2, "the shield fades");
+			float life = PlayerHandler.specialModeLife;
+			EnemyHandler cyclops = Ambush(Hero.position.x, 3, EnemyHandler.CYCLOPS_02);
+			Drop(StageHandler.BONUS_COIN, 12);
+			Until(game, () => cyclops.state == EnemyHandler.DEAD && ScoreHandler.coinsCollectedCount == 1, 0.5f, "the dragon's touch kills and picks up");
+			Assert.Equal(1, ScoreHandler.enemiesKilledInDragonModeCount);
+			Assert.True(life - PlayerHandler.specialModeLife >= 15, "the crash costs the dragon");
 			Assert.False(game.Shows("ActionShoot"));
 			Assert.Contains(Live<ShootHandler>(), shot => shot.CompareTag(StageHandler.WPN_FIREBALL));
 			Until(game, () => !PlayerHandler.enableDragon, 8, "dragon mode wears off");
@@ -723,6 +738,21 @@ public class PlayTests
 			Assert.Empty(Live<EnemyShootHandler>());
 			Assert.True(Hero.position.z - skeleton.transform.position.z > 5, "the skeleton ran him down");
 			game.RunTo(LoopHandler.GAMEOVER_STATE);
+		}
+	}
+
+	[Fact]
+	public void Death_ADevilsFireballFromAboveComesDownOnTheRunningHero()
+	{
+		using (Game game = Play())
+		{
+			ElementsGenerator.generationEnabled = false;
+			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
+			Until(game, () => !hero.invincibilityGO.activeSelf, 4, "the shield fades");
+			EnemyHandler devil = Ambush(Hero.position.x, 80, EnemyHandler.DEVIL_02);
+			Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 5, "the devil's fireball hits the hero");
+			Assert.Empty(Live<EnemyShootHandler>());
+			Assert.True(Hero.position.z - devil.transform.position.z > 5, "the devil ran him down");
 		}
 	}
 
