@@ -63,11 +63,16 @@ public class PlayTests
 		return bonus;
 	}
 
+	static void UntilShieldFades(Game game, float seconds)
+	{
+		PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
+		Until(game, () => !hero.invincibilityGO.activeSelf, seconds, "the shield fades");
+	}
+
 	// Once the hero's shield is down, a pooled enemy runs him down.
 	static void DieByAmbush(Game game)
 	{
-		PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
-		Until(game, () => !hero.invincibilityGO.activeSelf, 4, "the shield fades");
+		UntilShieldFades(game, 4);
 		Ambush(Hero.position.x, 25, EnemyHandler.SKELETON_01, EnemyHandler.CYCLOPS_01);
 		Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 5, "the skeleton runs the hero down");
 	}
@@ -461,8 +466,7 @@ public class PlayTests
 			Assert.True(Hero.position.y > 0.9f, "the dragon flies");
 			// Once the shield is down, the dragon runs down an enemy in its way, at 15 of its life,
 			// and picks up a coin.
-			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
-			Until(game, () => !hero.invincibilityGO.activeSelf, 2, "the shield fades");
+			UntilShieldFades(game, 2);
 			float life = PlayerHandler.specialModeLife;
 			EnemyHandler cyclops = Ambush(Hero.position.x, 3, EnemyHandler.CYCLOPS_02);
 			Drop(StageHandler.BONUS_COIN, 12);
@@ -723,36 +727,24 @@ public class PlayTests
 		Assert.Equal(new[] { "PIT", "MONSTER" }, causes);
 	}
 
-	[Fact]
-	public void Death_AFireballThrownFromAfarKillsTheHero_AndTheRunIsOver()
-	{
-		using (Game game = Play())
-		{
-			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
-			Until(game, () => !hero.invincibilityGO.activeSelf, 4, "the shield fades");
-			// A SKELETON_03 throws once the hero is within 36 units, at least 2 s after it came.
-			EnemyHandler skeleton = Ambush(Hero.position.x, 80, EnemyHandler.SKELETON_03);
-			Until(game, () => Live<EnemyShootHandler>().Any(), 5, "the skeleton throws a fireball");
-			Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 2, "the fireball hits the hero");
-			// It is spent on him while its skeleton is still yards ahead, out of reach.
-			Assert.Empty(Live<EnemyShootHandler>());
-			Assert.True(Hero.position.z - skeleton.transform.position.z > 5, "the skeleton ran him down");
-			game.RunTo(LoopHandler.GAMEOVER_STATE);
-		}
-	}
-
-	[Fact]
-	public void Death_ADevilsFireballFromAboveComesDownOnTheRunningHero()
+	// A SKELETON_03 throws once the hero is within 36 units, at least 2 s after it came; a
+	// DEVIL_02 throws from its flight, about 4.7 up, at a hero who runs on into the shot.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Death_AFireballThrownFromAfarOrFromAboveKillsTheRunningHero_AndTheRunIsOver(bool fromAbove)
 	{
 		using (Game game = Play())
 		{
 			ElementsGenerator.generationEnabled = false;
-			PlayerHandler hero = (PlayerHandler)Hero.GetComponent(typeof(PlayerHandler));
-			Until(game, () => !hero.invincibilityGO.activeSelf, 4, "the shield fades");
-			EnemyHandler devil = Ambush(Hero.position.x, 80, EnemyHandler.DEVIL_02);
-			Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 5, "the devil's fireball hits the hero");
+			UntilShieldFades(game, 4);
+			EnemyHandler thrower = Ambush(Hero.position.x, 80, fromAbove ? EnemyHandler.DEVIL_02 : EnemyHandler.SKELETON_03);
+			Until(game, () => Live<EnemyShootHandler>().Any(), 5, "the enemy throws a fireball");
+			Until(game, () => PlayerHandler.state == PlayerHandler.DEAD, 2, "the fireball hits the hero");
+			// It is spent on him while its thrower is still yards ahead, out of reach.
 			Assert.Empty(Live<EnemyShootHandler>());
-			Assert.True(Hero.position.z - devil.transform.position.z > 5, "the devil ran him down");
+			Assert.True(Hero.position.z - thrower.transform.position.z > 5, "the enemy ran him down");
+			game.RunTo(LoopHandler.GAMEOVER_STATE);
 		}
 	}
 
