@@ -1460,8 +1460,18 @@ public class EnemyHandler : MonoBehaviour {
 
 			} else if (layer == StageHandler.PLAYER && PlayerHandler.enableDragon) {
 				// While the player is in dragon mode, touching any enemy kills it on the spot,
-				// with no hp check and no shield states.
-				state = DEAD;
+				// with no hp check and no shield states; a boss is defeated as by the shots above,
+				// and one already running away is shielded.
+				if (subState == RUN_AWAY) { AudioManager.PlaySoundFX (AudioManager.ENEMY_SHIELD); return; }
+				if (type != ZOMBIE_DRAGON_02_BOSS && type != DEVIL_03_BOSS) state = DEAD;
+				else {
+					defeatBossParticles.emissionRate = 30f;
+					subState = RUN_AWAY;
+					StageHandler.envBossMode = false;
+					StageHandler.envBossDefeated = true;
+					if (type == DEVIL_03_BOSS) ScoreHandler.devilBossKilledCount++;
+					else ScoreHandler.dragonBossKilledCount++;
+				}
 				if (enemyShootScript != null) enemyShootScript.state = DEAD;
 				if (ragdollPrefab != null) {
 					if (type == DEVIL_01 || type == DEVIL_02) {

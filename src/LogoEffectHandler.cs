@@ -294,14 +294,15 @@ public class LogoEffectHandler : MonoBehaviour
 		}
 		else if (state == DONE)
 		{
-			// DONE is never left, so Destroy is called again each frame until this component's
-			// object is destroyed or disabled.
+			// The logo's parts are destroyed once; the component then stops updating and stays
+			// DONE until LoopHandler clears it.
 			UnityEngine.Object.Destroy(normeNixLogoRenderer.gameObject);
 			UnityEngine.Object.Destroy(normeNixName01Renderer.gameObject);
 			UnityEngine.Object.Destroy(normeNixName02Renderer.gameObject);
 			UnityEngine.Object.Destroy(normeNixNote01Renderer.gameObject);
 			UnityEngine.Object.Destroy(normeNixNote02Renderer.gameObject);
 			UnityEngine.Object.Destroy(normeNixNote03Renderer.gameObject);
+			enabled = false;
 		}
 	}
 

@@ -2042,7 +2042,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								self.UpdateShopUI();
 								shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 								angleRot1 = 0;
-								buttonRemoveAdsTransform.localScale = defaultBuyCoinsButtonScale;
+								buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale;
 								loopSubState = UPDATE_STATE;
 							}
 							else

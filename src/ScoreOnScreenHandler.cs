@@ -55,7 +55,7 @@ public class ScoreOnScreenHandler : MonoBehaviour
 		{
 			// Scale starts at 4 and falls by 10 per second, so the zoom takes about 0.3 s while
 			// alpha climbs by 4 per second and reaches about 1 in that time.
-			acceleration = 5;
+			acceleration = 4;
 			textTransform.localScale = new Vector3(4, 4, 4);
 			textRenderer.enabled = true;
 			float num = 0;

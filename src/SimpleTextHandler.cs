@@ -90,6 +90,7 @@ public class SimpleTextHandler : MonoBehaviour
 				{
 					state = COMPLETE_FADE_IN;
 					textTransform.localScale = new Vector3(1,1,1);
+					acceleration = 1;
 				}
 			}
 			else

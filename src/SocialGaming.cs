@@ -161,9 +161,8 @@ public class SocialGaming : MonoBehaviour {
 	/// </summary>
 	public static void InitGameSession(int ptf)	{
 		playerIdentifier = String.Empty;
-		// For Game Center this returns before platform or state change, so both keep their current
-		// values.
-		if(ptf == GAME_CENTER) return;
+		// Game Center only sets the platform here; its manager object does the rest.
+		if(ptf == GAME_CENTER) { platform = ptf; return; }
 		else if(ptf == PLAY_GAMES) {
 			platform = ptf;
 			state = DISCONNECTED;
@@ -179,12 +178,12 @@ public class SocialGaming : MonoBehaviour {
 		    GPGManager.submitScoreFailedEvent += SubmitScoreFailedEvent;
 
 			//------------------------------------------------------------------
-			SilentPlayerAuthentication(); //Try to authenticate silently
-			// The events are subscribed and silent sign-in is requested before init runs. A
-			// success callback that arrives during these calls still reaches
+			// The events are subscribed and the service is initialised before silent sign-in is
+			// requested. A success callback that arrives during these calls still reaches
 			// AuthenticationSucceededEvent.
 			PlayGameServices.init("YOUR_CLIENT_ID.apps.googleusercontent.com", true, false, true);
 			PlayGameServices.setToastSettings(GPGToastPlacement.Top);
+			SilentPlayerAuthentication(); //Try to authenticate silently
 
 			// If a callback has already reported success, CONNECTED is not downgraded to
 			// CONNECTING.
@@ -653,9 +652,9 @@ public class SocialGaming : MonoBehaviour {
 
 	//-----------------Triggers an achievements update
 	public static void UpdateSocialGaming () {
-		// Runs while CONNECTING as well as CONNECTED. Keys written then use the current
-		// playerIdentifier, which may still be the value InitGameSession cleared.
-		if(state == DISABLED || state == DISCONNECTED)
+		// Runs only once CONNECTED, so the keys written use the signed-in playerIdentifier and
+		// the unlocks are sent to a signed-in player.
+		if(state != CONNECTED)
 			return;
 		//-----------------------------Map completion Achievements Update-------------------
 		//---------Kill all Skeletons 

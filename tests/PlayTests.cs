@@ -473,6 +473,13 @@ public class PlayTests
 			Until(game, () => cyclops.state == EnemyHandler.DEAD && ScoreHandler.coinsCollectedCount == 1, 0.5f, "the dragon's touch kills and picks up");
 			Assert.Equal(1, ScoreHandler.enemiesKilledInDragonModeCount);
 			Assert.True(life - PlayerHandler.specialModeLife >= 15, "the crash costs the dragon");
+			// A boss it runs into is defeated: it flees still live, and the stage's boss mode ends.
+			StageHandler.envBossMode = true;
+			EnemyHandler boss = Ambush(0, -47, EnemyHandler.ZOMBIE_DRAGON_02_BOSS);
+			Until(game, () => boss.subState == EnemyHandler.RUN_AWAY, 0.5f, "the dragon defeats the boss");
+			Assert.Equal(EnemyHandler.LIVE, boss.state);
+			Assert.False(StageHandler.envBossMode);
+			Assert.Equal(1, ScoreHandler.dragonBossKilledCount);
 			Assert.False(game.Shows("ActionShoot"));
 			Assert.Contains(Live<ShootHandler>(), shot => shot.CompareTag(StageHandler.WPN_FIREBALL));
 			Until(game, () => !PlayerHandler.enableDragon, 8, "dragon mode wears off");
