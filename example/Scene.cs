@@ -74,7 +74,7 @@ public static class Scene
 		loopObject.SetActive(true);
 		// Each fading text moves its own text, of the kind the scene sets: the screen titles
 		// (pause, game over, missions: their screens take Resume, Retry, Menu and Continue once
-		// the title has settled, LoopHandler.2.cs:3679) and the ammo count stay shown once faded
+		// the title has settled, in LoopHandler.Update) and the ammo count stay shown once faded
 		// in; the notices fade out again after a while.
 		foreach (SimpleTextHandler t in loop.GetComponentsInChildren(typeof(SimpleTextHandler), true))
 		{

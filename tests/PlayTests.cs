@@ -449,7 +449,7 @@ public class PlayTests
 			"missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
 		{
 			game.StartRun("RunAdvanced");
-			Until(game, () => game.Shows("MegabombInGame"), 8, "the megabomb is offered at the run's start (LoopHandler.2.cs:3206)");
+			Until(game, () => game.Shows("MegabombInGame"), 8, "the megabomb is offered at the run's start (LoopHandler.Update)");
 			Assert.Equal("x1", Scene.loop.textMegabombCount.text);
 			game.Tap("MegabombInGame");
 			Assert.True(PlayerHandler.enableFireballs);
@@ -458,7 +458,7 @@ public class PlayTests
 			Assert.Contains(Live<ShootHandler>(), shot => shot.gameObject.layer == StageHandler.EXPLOSION);
 			Until(game, () => !PlayerHandler.enableFireballs, 4, "the megabomb's five fireballs are fired");
 
-			Until(game, () => game.Shows("InvincibilityInGame"), 4, "dragon mode is offered (LoopHandler.2.cs:3181)");
+			Until(game, () => game.Shows("InvincibilityInGame"), 4, "dragon mode is offered (LoopHandler.Update)");
 			Assert.Equal("Lv.0", Scene.loop.textInvincibilityCount.text);
 			game.Tap("InvincibilityInGame");
 			Assert.True(PlayerHandler.enableDragon);
