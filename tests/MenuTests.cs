@@ -1,11 +1,11 @@
-// The menus' own jobs: the start through the splash to the main menu, and the credits screen.
+// The menus: the start through the splash to the main menu, and the credits screen.
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
 	[Fact]
-	public void Job01_SplashAndLogoReachTheMainMenuWithMusic()
+	public void SplashAndLogoReachTheMainMenuWithMusic()
 	{
 		using (Game game = new Game())
 		{
@@ -17,7 +17,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job05_CreditsAndBackByButtonOrEscape()
+	public void CreditsAndBackByButtonOrEscape()
 	{
 		using (Game game = new Game())
 		{

@@ -1,4 +1,4 @@
-// Play jobs 16-23 (JOBS.md): a run, its controls, kills and pick-ups, the power-up offers, the
+// Play: a run, its controls, kills and pick-ups, the power-up offers, the
 // how-to panels, pause, game over and missions, played with touches on the HUD's buttons; then the
 // rules they rest on (levels, death by an enemy or a pit).
 using System;
@@ -100,7 +100,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job16_ARunCountsDistanceAndScore_LevelsRiseWithTheirElements_TheBossComes()
+	public void ARunCountsDistanceAndScore_LevelsRiseWithTheirElements_TheBossComes()
 	{
 		using (Game game = new Game("howToOn=0"))
 		{
@@ -147,7 +147,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job16_ObstaclesAndEnemiesKeepComingThroughALevel_NoMoreAtOnceThanItsCounts()
+	public void ObstaclesAndEnemiesKeepComingThroughALevel_NoMoreAtOnceThanItsCounts()
 	{
 		using (Game game = Play())
 		{
@@ -173,7 +173,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job17_MoveJumpAndShootButtonsDriveTheHero()
+	public void MoveJumpAndShootButtonsDriveTheHero()
 	{
 		using (Game game = Play())
 		{
@@ -234,7 +234,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job17_ATiltRunSteersByThePhonesTilt()
+	public void ATiltRunSteersByThePhonesTilt()
 	{
 		using (Game game = new Game("howToOn=0"))
 		{
@@ -253,7 +253,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job17_APadConnectedAtStartShootsWithFire1AndPausesWithPause()
+	public void APadConnectedAtStartShootsWithFire1AndPausesWithPause()
 	{
 		using (Game game = new Game("howToOn=0"))
 		{
@@ -281,7 +281,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job18_ShotsThatHitCostHp_KillsAndScoreCount_ObstaclesBreak_PickUpsCount()
+	public void ShotsThatHitCostHp_KillsAndScoreCount_ObstaclesBreak_PickUpsCount()
 	{
 		using (Game game = Play())
 		{
@@ -333,7 +333,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job18_ABarrelsWeaponDropArmsThatWeapon_TheSpearReturnsWhenItRunsDry()
+	public void ABarrelsWeaponDropArmsThatWeapon_TheSpearReturnsWhenItRunsDry()
 	{
 		using (Game game = Play())
 		{
@@ -376,7 +376,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job18_AMagnetPickedUpDrawsInTheCoinsBesideTheRoad()
+	public void AMagnetPickedUpDrawsInTheCoinsBesideTheRoad()
 	{
 		using (Game game = Play())
 		{
@@ -390,7 +390,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job18_ADevilFlyingOverTheHerosLaneFallsToHisSpears()
+	public void ADevilFlyingOverTheHerosLaneFallsToHisSpears()
 	{
 		using (Game game = Play())
 		{
@@ -403,7 +403,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job19_LifeUpIsOfferedSpentAndSaved_AndRevivesTheHeroOnce()
+	public void LifeUpIsOfferedSpentAndSaved_AndRevivesTheHeroOnce()
 	{
 		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=1"))
 		{
@@ -442,7 +442,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job19_MegabombAndDragonModeAreOfferedSpentAndSaved()
+	public void MegabombAndDragonModeAreOfferedSpentAndSaved()
 	{
 		// In advanced mode a level forces the dragon's offer at SPECIAL_MODE_PROB (70 at level 1).
 		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=0", "megabombCount=1", "invincibilityDurationLevel=1",
@@ -492,7 +492,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job19_AMegabombSpentStaysSpentWhenTheRunIsLeftByPauseAndMenu()
+	public void AMegabombSpentStaysSpentWhenTheRunIsLeftByPauseAndMenu()
 	{
 		using (Game game = new Game("first_launch=1", "howToOn=0", "lifeCount=0", "megabombCount=7"))
 		{
@@ -513,7 +513,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job20_FirstRunShowsTheTwelveHowToPanels_EachClosedWithResume()
+	public void FirstRunShowsTheTwelveHowToPanels_EachClosedWithResume()
 	{
 		using (Game game = new Game())
 		{
@@ -548,7 +548,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job21_PauseByButtonBackKeyOrSuspend_ResumeReturnsToPlay_MenuToMain()
+	public void PauseByButtonBackKeyOrSuspend_ResumeReturnsToPlay_MenuToMain()
 	{
 		using (Game game = Play())
 		{
@@ -580,7 +580,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job22_GameOverShowsTheRunsStats_SavesCoins_PostsTheScoreWhenSignedIn_RetryShopMenu()
+	public void GameOverShowsTheRunsStats_SavesCoins_PostsTheScoreWhenSignedIn_RetryShopMenu()
 	{
 		using (Game game = Play())
 		{
@@ -637,7 +637,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job23_AMissionMetShowsTheMissionsScreen_NotMetGoesToGameOver_AchievementsUnlock()
+	public void AMissionMetShowsTheMissionsScreen_NotMetGoesToGameOver_AchievementsUnlock()
 	{
 		using (Game game = new Game("howToOn=0", "missionsGlobalStatus-0=1"))
 		{
@@ -676,7 +676,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void Job23_EachMissionDoneUnlocksTheAchievementOfItsKind()
+	public void EachMissionDoneUnlocksTheAchievementOfItsKind()
 	{
 		// Each mission done unlocks one achievement of its kind: m01-m04 (skeletons, Run for 250m,
 		// the devil boss, Run for 500m), then m01-m07 (with cyclops, devils, skeletons again).

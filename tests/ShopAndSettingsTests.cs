@@ -1,5 +1,5 @@
-// Stage select, the item shop, the credits' settings and the progress kept between starts
-// (JOBS.md 2, 7-11, 14, 25), played with touches and alert answers.
+// Stage select, the item shop, the credits' settings and the progress kept between starts,
+// played with touches and alert answers.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -48,7 +48,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job02_StartOpensStageSelectWithTheCoinBalance()
+	public void StartOpensStageSelectWithTheCoinBalance()
 	{
 		using (Game game = new Game(Played, "availableCoins=480"))
 		{
@@ -60,7 +60,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job07_MusicAndSoundSwitchesAreSavedStopMusicAndMuteEffects()
+	public void MusicAndSoundSwitchesAreSavedStopMusicAndMuteEffects()
 	{
 		using (Game game = new Game())
 		{
@@ -90,7 +90,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job08_HowToSwitchSavesHowToOnAndEveryPanelFlag()
+	public void HowToSwitchSavesHowToOnAndEveryPanelFlag()
 	{
 		using (Game game = new Game())
 		{
@@ -107,7 +107,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job09_ClearDataAsksFirstAndClearResetsTheSettings()
+	public void ClearDataAsksFirstAndClearResetsTheSettings()
 	{
 		using (Game game = new Game(Played, "musicOn=0", "soundOn=0", "howToOn=0", "howTo3-show=2", "availableCoins=1234", "coinsLevel=3",
 			"wpnSwordLevel=5", "lifeCount=7", "megabombCount=2", "missionsGlobalStatus-1=1", "braveknight_content_1_no.ads=1"))
@@ -140,7 +140,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job10_RunBeginnerAsksTiltOrTouchAndTheAnswerStartsTheRun()
+	public void RunBeginnerAsksTiltOrTouchAndTheAnswerStartsTheRun()
 	{
 		using (Game game = new Game())
 		{
@@ -157,7 +157,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job11_RunAdvancedOnceMissionsZeroToFourAreDone()
+	public void RunAdvancedOnceMissionsZeroToFourAreDone()
 	{
 		using (Game game = new Game("missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
 		{
@@ -190,7 +190,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job14_EveryShopItemIsBoughtWithCoinsAndSavedAndThePagesToggle()
+	public void EveryShopItemIsBoughtWithCoinsAndSavedAndThePagesToggle()
 	{
 		using (Game game = new Game(Played, "availableCoins=5100"))
 		{
@@ -263,7 +263,7 @@ public class ShopAndSettingsTests
 	}
 
 	[Fact]
-	public void Job25_CoinsLevelsCountsSettingsAndMissionsAreReadBackAtTheNextStart()
+	public void CoinsLevelsCountsSettingsAndMissionsAreReadBackAtTheNextStart()
 	{
 		using (Game game = new Game(Played, "availableCoins=1000", "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1", "missionsGlobalStatus-2=1", "missionsGlobalStatus-3=1", "missionsGlobalStatus-4=1"))
 		{

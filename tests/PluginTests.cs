@@ -1,4 +1,4 @@
-// The jobs that go through the Android plug-ins: More Games, Social, Quit, Free Coins, Remove Ads,
+// What goes through the Android plug-ins: More Games, Social, Quit, Free Coins, Remove Ads,
 // the coin shop's billing and the ads, each played by touches and checked against what the game
 // computed and what it asked of the plug-in stand-ins.
 using System.IO;
@@ -6,7 +6,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-public class PluginJobTests
+public class PluginTests
 {
 	// A player who has started the game before (so InitUserData does not seed a new one).
 	const string Known = "first_launch=1";
@@ -51,7 +51,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job03_MoreGamesShowsTheCachedPageAndCachesTheNext()
+	public void MoreGamesShowsTheCachedPageAndCachesTheNext()
 	{
 		using (Game game = new Game())
 		{
@@ -93,7 +93,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job04_SocialSignsInThenShowsLeaderboardsAndAchievements()
+	public void SocialSignsInThenShowsLeaderboardsAndAchievements()
 	{
 		using (Game game = new Game())
 		{
@@ -146,7 +146,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job06_QuitWithAdsRemovedAsksAndQuitEndsTheProgram()
+	public void QuitWithAdsRemovedAsksAndQuitEndsTheProgram()
 	{
 		using (Game game = new Game(Known, NoAds))
 		{
@@ -181,7 +181,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job12_FreeCoinsVideoAddsItsRewardToTheSavedCoins()
+	public void FreeCoinsVideoAddsItsRewardToTheSavedCoins()
 	{
 		using (Game game = new Game(Known, "availableCoins=100"))
 		{
@@ -197,7 +197,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job12_FreeCoinsWithNoVideoCachedShowsItOnceItArrives()
+	public void FreeCoinsWithNoVideoCachedShowsItOnceItArrives()
 	{
 		// With the ads removed, entering stage select caches no video: the tap asks for one.
 		using (Game game = new Game(Known, NoAds, "availableCoins=100"))
@@ -232,7 +232,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job13_RemoveAdsSpendsTheCoinsSavesTheFlagAndTurnsTheAdsOff()
+	public void RemoveAdsSpendsTheCoinsSavesTheFlagAndTurnsTheAdsOff()
 	{
 		using (Game game = new Game(Known, "availableCoins=30000", "howToOn=0"))
 		{
@@ -279,7 +279,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job15_CoinPacksGoThroughBilling_UnpaidAddsNothing_PaidIsConsumedAndCredited()
+	public void CoinPacksGoThroughBilling_UnpaidAddsNothing_PaidIsConsumedAndCredited()
 	{
 		using (Game game = new Game(Known))
 		{
@@ -332,7 +332,7 @@ public class PluginJobTests
 	}
 
 	[Fact]
-	public void Job24_FirstRunShowsAnInterstitialAndTheBannerInLoadingAndPauseNotInPlay()
+	public void FirstRunShowsAnInterstitialAndTheBannerInLoadingAndPauseNotInPlay()
 	{
 		using (Game game = new Game(Known, "howToOn=0"))
 		{
