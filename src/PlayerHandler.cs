@@ -460,7 +460,7 @@ public class PlayerHandler : MonoBehaviour
 		streetPlaneTransform.position = new Vector3(streetPlaneTransform.position.x, -3.5f, streetPlaneTransform.position.z);
 		
 		// Waiting instantiations
-		int i = default(int);
+		int i = 0;
 		
 		// Generating SpearShoots
 		i = 0;
@@ -754,7 +754,7 @@ public class PlayerHandler : MonoBehaviour
 			else if (state == LIVE) 
 			{
 				// Temporary --
-				int i = default(int);
+				int i = 0;
 				
 				//** Action **//
 				// On. -- NONE
@@ -942,7 +942,7 @@ public class PlayerHandler : MonoBehaviour
 				if (isShooting && !enableDragon)
 				{
 					// SpearShoot
-					i = default(int);
+					i = 0;
 					if (spearEnabled && currentSpearShoots > 0)
 					{
 						// BasicAttack SpearShoot
@@ -1456,7 +1456,7 @@ public class PlayerHandler : MonoBehaviour
 						}
 					}
 					fxMagnetGM1.Rotate(0, 400 * deltaT, 0);
-					float scal = default(float);
+					float scal = 0f;
 					// The magnet ring pulses between scale 1 and 1.5, or 2 and 2.5 around the
 					// dragon. Its alpha pulses between 0.1 and 0.4.
 					if (!enableDragon)
@@ -1534,8 +1534,8 @@ public class PlayerHandler : MonoBehaviour
 					if (currentDir == DIR_UP || currentDir == DIR_DOWN)
 					{	
 						// Adjust camera along Y-axis
-						float deltaYMovement = default(float);
-						float deltaYCameraMovement = default(float);
+						float deltaYMovement = 0f;
+						float deltaYCameraMovement = 0f;
 						if (subState == ON_GALLERY) // higher speed during gallery descending
 							deltaYMovement = 6.0f * deltaT;
 						else
