@@ -1420,7 +1420,7 @@ public class PlayerHandler : MonoBehaviour
 					for (i = 0; i < fireballShootsPool.Length; i++)
 						if (fireballShootsPool[i].isFree)	 
 						{
-							fireballShootsPool[i].InitElement(objectTransform.position.x, objectTransform.position.y, objectTransform.position.z, 0);
+							fireballShootsPool[i].InitElement(objectTransform.position.x, objectTransform.position.y, objectTransform.position.z, ShootHandler.CENTRAL);
 							currentFireballShoots--;
 							fxSuperFireballParticles.Emit(20);
 							fxSuperFireballParticles02.Emit(10);
