@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -1249,9 +1247,9 @@ public class StageHandler : MonoBehaviour
 		public void SaveData(){
 		    // post score...
 		    if(stageMode == BEGINNER_MODE){
-		        SocialGaming.PostScore((int)ScoreHandler.currentScore, SocialGaming.BEGINNER_HIGHSCORES_LB_ID);
+		        SocialGaming.PostScore(ScoreHandler.currentScore, SocialGaming.BEGINNER_HIGHSCORES_LB_ID);
 		    }else if(stageMode == ADVANCED_MODE){
-		        SocialGaming.PostScore((int)ScoreHandler.currentScore, SocialGaming.ADVANCED_HIGHSCORES_LB_ID);
+		        SocialGaming.PostScore(ScoreHandler.currentScore, SocialGaming.ADVANCED_HIGHSCORES_LB_ID);
 		    }
 		    
 		    // save collected game items...
