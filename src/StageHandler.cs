@@ -681,8 +681,8 @@ public class StageHandler : MonoBehaviour
 		                }else{
 		                    tempBlockedEnv = tempBlockScript.GetComponentsInChildren(typeof(BlockedEnv), true);
 		                    for(int k = 0; k < tempBlockedEnv.Length; ++k){
-		                        BlockedEnv tempBlockedEnvScript2 = (BlockedEnv)tempBlockedEnv[k];
-		                        tempBlockedEnvScript2.gameObject.SetActive(false);
+		                        BlockedEnv tempBlockedEnvScript = (BlockedEnv)tempBlockedEnv[k];
+		                        tempBlockedEnvScript.gameObject.SetActive(false);
 		                        break;
 		                    }
 		                }
@@ -723,27 +723,27 @@ public class StageHandler : MonoBehaviour
 		    }
 		    
 		    // oculta envs de caverna que não estejam mais visíveis
-		    UnityScript.Lang.Array tempArray = null;
-		    UnityScript.Lang.Array tempArray2 = null;
+		    UnityScript.Lang.Array unusedBlocksList = null;
+		    UnityScript.Lang.Array otherUnusedBlocksList = null;
 		    if(envState == STAGE_01_STATE || envState == STAGE_03_STATE){
-		        tempArray = caveBlocksList;
+		        unusedBlocksList = caveBlocksList;
 		    }else if(envState == STAGE_02_STATE){
-		        tempArray = jungleBlocksList;
-		        tempArray2 = canyonBlocksList;
+		        unusedBlocksList = jungleBlocksList;
+		        otherUnusedBlocksList = canyonBlocksList;
 		    }
 		    
-		    if(tempArray != null){
-		        for(i = 0; i < tempArray.length; ++i){
-		            tempBlockScript = (BlockHandler)tempArray[i];
+		    if(unusedBlocksList != null){
+		        for(i = 0; i < unusedBlocksList.length; ++i){
+		            tempBlockScript = (BlockHandler)unusedBlocksList[i];
 		            // Zones that are not in use are hidden only once they go off screen. This
 		            // keeps the tail of the previous zone visible while the player runs out of it.
 		            if(!tempBlockScript.blockRenderer.isVisible && tempBlockScript.gameObject.activeSelf) tempBlockScript.gameObject.SetActive(false);
 		        }
 		    }
 		    
-		    if(tempArray2 != null){
-		        for(i = 0; i < tempArray2.length; ++i){
-		            tempBlockScript = (BlockHandler)tempArray2[i];
+		    if(otherUnusedBlocksList != null){
+		        for(i = 0; i < otherUnusedBlocksList.length; ++i){
+		            tempBlockScript = (BlockHandler)otherUnusedBlocksList[i];
 		            if(!tempBlockScript.blockRenderer.isVisible && tempBlockScript.gameObject.activeSelf) tempBlockScript.gameObject.SetActive(false);
 		        }
 		    }
@@ -805,10 +805,10 @@ public class StageHandler : MonoBehaviour
 			if(LoopHandler.gameInPause) return;
 			
 			// time delta function limited to 16 fps as min value
-		    float speed = Time.deltaTime;
+		    float frameDelta = Time.deltaTime;
 		    // The frame delta is capped at 0.0625 s, which is 16 fps. For example, a 0.2 s hitch
 		    // only moves the zone timer forward by 0.0625 s.
-		    if(speed > 0.0625f) speed = 0.0625f;
+		    if(frameDelta > 0.0625f) frameDelta = 0.0625f;
 		    
 		    if(stageState == INITIALIZING){
 		        startGameTextScript.Init(Simple2TextHandler.TYPE_NOTIFY_01);
@@ -870,7 +870,7 @@ public class StageHandler : MonoBehaviour
 		        
 		        // The zone timer stops while a zone switch is in progress, so a boss fight does
 		        // not eat into the next zone's time.
-		        if(envSubState == NONE) stageUpTimer += speed;
+		        if(envSubState == NONE) stageUpTimer += frameDelta;
 		        
 		        // The zone switch is a state machine that moves forward at most one step per
 		        // frame. After the timer runs out the timer stops, and envSubState drives each
@@ -1201,8 +1201,8 @@ public class StageHandler : MonoBehaviour
 		    
 		    Component[] tempChildren = GetComponentsInChildren(typeof(Transform), true);
 		    Transform tempChild = null;
-		    foreach(Component tempChildren2 in tempChildren){
-		        tempChild = (Transform)tempChildren2;
+		    foreach(Component childComponent in tempChildren){
+		        tempChild = (Transform)childComponent;
 		        // Every child of this object is destroyed, including blocks and the player, so the
 		        // pools have to be built again by BlocksPreallocation before the next run.
 		        if(tempChild != objectTransform) Destroy(tempChild.gameObject);
@@ -1233,8 +1233,8 @@ public class StageHandler : MonoBehaviour
 		public void CleanUpScene(){
 		    Component[] tempChildren = GetComponentsInChildren(typeof(Transform), true);
 		    Transform tempChild = null;
-		    foreach(Component tempChildren2 in tempChildren){
-		        tempChild = (Transform)tempChildren2;
+		    foreach(Component childComponent in tempChildren){
+		        tempChild = (Transform)childComponent;
 		        // Only children tagged need_destroy are removed here. Pooled blocks are kept.
 		        if(tempChild != objectTransform && tempChild.CompareTag(NEED_DESTROY)) Destroy(tempChild.gameObject);
 		    }
