@@ -1041,12 +1041,10 @@ public class StageHandler : MonoBehaviour
 		                        // so that jungle or canyon blocks coming into view at the cave
 		                        // exit already use the lighting for the new time of day.
 		                        LightmapData[] tempLightmaps = LightmapSettings.lightmaps;
-		                        LightmapData tempLightmap2 = null;
-		                        foreach(LightmapData lightMapData2 in tempLightmaps){
-		                            tempLightmap2 = lightMapData2;
-		                            if(envTime == ENV_DAY) tempLightmap2.lightmapFar = dayTimeLightmap;
-		                            else if(envTime == ENV_SUNSET) tempLightmap2.lightmapFar = sunsetTimeLightmap;
-		                            else tempLightmap2.lightmapFar = nightTimeLightmap;
+		                        foreach(LightmapData lightMapData in tempLightmaps){
+		                            if(envTime == ENV_DAY) lightMapData.lightmapFar = dayTimeLightmap;
+		                            else if(envTime == ENV_SUNSET) lightMapData.lightmapFar = sunsetTimeLightmap;
+		                            else lightMapData.lightmapFar = nightTimeLightmap;
 		                        }
 		                        LightmapSettings.lightmaps = tempLightmaps;
 		                    }
@@ -1283,7 +1281,6 @@ public class StageHandler : MonoBehaviour
 		private void SetupEnvRenderSettings(){
 		    Camera tempCameraGameComp = Camera.main;
 		    LightmapData[] tempLightmaps = LightmapSettings.lightmaps;
-		    LightmapData tempLightmap2 = null;
 		    
 		    if(envState == STAGE_01_STATE){
 		        if(envTime == ENV_DAY){
@@ -1299,8 +1296,7 @@ public class StageHandler : MonoBehaviour
 		            // is written back because LightmapSettings.lightmaps returns a copy of the
 		            // array.
 		            foreach(LightmapData lightMapData in tempLightmaps){
-		                tempLightmap2 = lightMapData;
-		                tempLightmap2.lightmapFar = dayTimeLightmap;
+		                lightMapData.lightmapFar = dayTimeLightmap;
 		            }
 		            LightmapSettings.lightmaps = tempLightmaps;
 		            
@@ -1315,8 +1311,7 @@ public class StageHandler : MonoBehaviour
 		            if(LoopHandler.gameGfxQuality > 0) skySunsetTransform.gameObject.SetActive(true);
 		            
 		             foreach(LightmapData lightMapData in tempLightmaps){
-		                tempLightmap2 = lightMapData;
-		                tempLightmap2.lightmapFar = sunsetTimeLightmap;
+		                lightMapData.lightmapFar = sunsetTimeLightmap;
 		            }
 		            LightmapSettings.lightmaps = tempLightmaps;
 		            
@@ -1331,8 +1326,7 @@ public class StageHandler : MonoBehaviour
 		            if(LoopHandler.gameGfxQuality > 0) skyNightTransform.gameObject.SetActive(true);
 		            
 		             foreach(LightmapData lightMapData in tempLightmaps){
-		                tempLightmap2 = lightMapData;
-		                tempLightmap2.lightmapFar = nightTimeLightmap;
+		                lightMapData.lightmapFar = nightTimeLightmap;
 		            }
 		            LightmapSettings.lightmaps = tempLightmaps;
 		            
@@ -1367,8 +1361,7 @@ public class StageHandler : MonoBehaviour
 		            if(LoopHandler.gameGfxQuality > 0) skySunsetTransform.gameObject.SetActive(true);
 		            
 		             foreach(LightmapData lightMapData in tempLightmaps){
-		                tempLightmap2 = lightMapData;
-		                tempLightmap2.lightmapFar = sunsetTimeLightmap;
+		                lightMapData.lightmapFar = sunsetTimeLightmap;
 		            }
 		            LightmapSettings.lightmaps = tempLightmaps;
 		            
@@ -1383,8 +1376,7 @@ public class StageHandler : MonoBehaviour
 		            if(LoopHandler.gameGfxQuality > 0) skyNightTransform.gameObject.SetActive(true);
 		            
 		            foreach(LightmapData lightMapData in tempLightmaps){
-		                tempLightmap2 = lightMapData;
-		                tempLightmap2.lightmapFar = nightTimeLightmap;
+		                lightMapData.lightmapFar = nightTimeLightmap;
 		            }
 		            LightmapSettings.lightmaps = tempLightmaps;
 		            
@@ -1402,10 +1394,9 @@ public class StageHandler : MonoBehaviour
 		        skyNightTransform.gameObject.SetActive(false);
 		        
 		        foreach(LightmapData lightMapData in tempLightmaps){
-		            tempLightmap2 = lightMapData;
-		            if(envTime == ENV_DAY) tempLightmap2.lightmapFar = dayTimeLightmap;
-		            else if(envTime == ENV_SUNSET) tempLightmap2.lightmapFar = sunsetTimeLightmap;
-		            else tempLightmap2.lightmapFar = nightTimeLightmap;
+		            if(envTime == ENV_DAY) lightMapData.lightmapFar = dayTimeLightmap;
+		            else if(envTime == ENV_SUNSET) lightMapData.lightmapFar = sunsetTimeLightmap;
+		            else lightMapData.lightmapFar = nightTimeLightmap;
 		        }
 		        LightmapSettings.lightmaps = tempLightmaps;
 		        
