@@ -1,7 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 public partial class LoopHandler : MonoBehaviour
 {
     /// <summary>
@@ -413,7 +410,7 @@ public partial class LoopHandler : MonoBehaviour
         {
             // The key is built as "howTo" + index + "-show", for example "howTo3-show" for index
             // 3.
-            howToTextsNeededList[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("howTo", i), "-show"), 0);
+            howToTextsNeededList[i] = PlayerPrefs.GetInt("howTo" + i + "-show", 0);
             // A stored 1 is read as 0. This means the entry counts as not done in tempBool below,
             // the same as a missing key.
             if (howToTextsNeededList[i] == 1)
@@ -468,7 +465,7 @@ public partial class LoopHandler : MonoBehaviour
         // "missionsGlobalStatus-0".
         for (i = 0; i < missionsGlobalStatus.Length; i++)
         {
-            missionsGlobalStatus[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), 0);
+            missionsGlobalStatus[i] = PlayerPrefs.GetInt("missionsGlobalStatus-" + i, 0);
         }
         PlayerPrefs.Save();
     }
@@ -514,7 +511,7 @@ public partial class LoopHandler : MonoBehaviour
             PlayerPrefs.SetInt("lifeCount", lifeCount);
             for (var i = 0; i < missionsGlobalStatus.Length; i++)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), missionsGlobalStatus[i]);
+                PlayerPrefs.SetInt("missionsGlobalStatus-" + i, missionsGlobalStatus[i]);
             }
             // Reloads the fields from the rebuilt prefs. Settings fall back to their default 1,
             // and every how-to entry falls back to 0. InitUserData ends with PlayerPrefs.Save,

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 public partial class LoopHandler : MonoBehaviour
 {
@@ -125,9 +123,9 @@ public partial class LoopHandler : MonoBehaviour
 			((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedTex;
 		}
 		// The same balance is written to all three coin labels, one per screen that shows it.
-		textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-		textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-		textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable01.text = LoopHandler.availableCoins.ToString();
+		textCoinsAvailable02.text = LoopHandler.availableCoins.ToString();
+		textCoinsAvailable03.text = LoopHandler.availableCoins.ToString();
 		// This records the balance just shown, so a later check can tell whether the labels are
 		// out of date.
 		LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
@@ -136,9 +134,9 @@ public partial class LoopHandler : MonoBehaviour
 	private void UpdateShopUI()
 	{
 		int index = 0;
-		textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-		textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-		textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+		textCoinsAvailable01.text = LoopHandler.availableCoins.ToString();
+		textCoinsAvailable02.text = LoopHandler.availableCoins.ToString();
+		textCoinsAvailable03.text = LoopHandler.availableCoins.ToString();
 		// This keeps the balance snapshot in step with the labels, as UpdateStagesUI does.
 		LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
 		if (LoopHandler.coinsLevel < MAX_POW_LEVEL)
@@ -146,14 +144,14 @@ public partial class LoopHandler : MonoBehaviour
 			// The cost grows in step with the current level. For example, with COINS_LVL_UP_COST
 			// at 100 and coinsLevel at 3, the label shows 300. At MAX_POW_LEVEL or above, it shows
 			// "max" instead of a price.
-			textItem01Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, COINS_LVL_UP_COST * LoopHandler.coinsLevel));
+			textItem01Cost.text = (COINS_LVL_UP_COST * LoopHandler.coinsLevel).ToString();
 		}
 		else
 		{
 			textItem01Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem01LevelsRendererList))
+		while (index < eItem01LevelsRendererList.Length)
 		{
 			// A level of L lights bar segments 0 to L-2, so L-1 segments in all. For example,
 			// level 3 lights segments 0 and 1, and level 1 lights none. The same rule repeats for
@@ -170,14 +168,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.starsFrequencyLevel < MAX_POW_LEVEL)
 		{
-			textItem02Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, STARS_FREQ_UP_COST * LoopHandler.starsFrequencyLevel));
+			textItem02Cost.text = (STARS_FREQ_UP_COST * LoopHandler.starsFrequencyLevel).ToString();
 		}
 		else
 		{
 			textItem02Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem02LevelsRendererList))
+		while (index < eItem02LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.starsFrequencyLevel)
 			{
@@ -191,14 +189,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.magnetDurationLevel < MAX_POW_LEVEL)
 		{
-			textItem03Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, MAGNET_DURATION_UP_COST * LoopHandler.magnetDurationLevel));
+			textItem03Cost.text = (MAGNET_DURATION_UP_COST * LoopHandler.magnetDurationLevel).ToString();
 		}
 		else
 		{
 			textItem03Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem03LevelsRendererList))
+		while (index < eItem03LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.magnetDurationLevel)
 			{
@@ -212,14 +210,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.invincibilityDurationLevel < MAX_POW_LEVEL)
 		{
-			textItem04Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, INVINCIBILITY_DURATION_UP_COST * LoopHandler.invincibilityDurationLevel));
+			textItem04Cost.text = (INVINCIBILITY_DURATION_UP_COST * LoopHandler.invincibilityDurationLevel).ToString();
 		}
 		else
 		{
 			textItem04Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem04LevelsRendererList))
+		while (index < eItem04LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.invincibilityDurationLevel)
 			{
@@ -233,14 +231,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.wpnSpearLevel < MAX_POW_LEVEL)
 		{
-			textItem05Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_SPEAR_UP_COST * LoopHandler.wpnSpearLevel));
+			textItem05Cost.text = (WPN_SPEAR_UP_COST * LoopHandler.wpnSpearLevel).ToString();
 		}
 		else
 		{
 			textItem05Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem05LevelsRendererList))
+		while (index < eItem05LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.wpnSpearLevel)
 			{
@@ -254,14 +252,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.wpnDaggerLevel < MAX_POW_LEVEL)
 		{
-			textItem06Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_DAGGER_UP_COST * LoopHandler.wpnDaggerLevel));
+			textItem06Cost.text = (WPN_DAGGER_UP_COST * LoopHandler.wpnDaggerLevel).ToString();
 		}
 		else
 		{
 			textItem06Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem06LevelsRendererList))
+		while (index < eItem06LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.wpnDaggerLevel)
 			{
@@ -275,14 +273,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.wpnArrowsLevel < MAX_POW_LEVEL)
 		{
-			textItem07Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_ARROWS_UP_COST * LoopHandler.wpnArrowsLevel));
+			textItem07Cost.text = (WPN_ARROWS_UP_COST * LoopHandler.wpnArrowsLevel).ToString();
 		}
 		else
 		{
 			textItem07Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem07LevelsRendererList))
+		while (index < eItem07LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.wpnArrowsLevel)
 			{
@@ -296,14 +294,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.wpnHolyWaterLevel < MAX_POW_LEVEL)
 		{
-			textItem08Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_WATER_UP_COST * LoopHandler.wpnHolyWaterLevel));
+			textItem08Cost.text = (WPN_WATER_UP_COST * LoopHandler.wpnHolyWaterLevel).ToString();
 		}
 		else
 		{
 			textItem08Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem08LevelsRendererList))
+		while (index < eItem08LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.wpnHolyWaterLevel)
 			{
@@ -317,14 +315,14 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		if (LoopHandler.wpnSwordLevel < MAX_POW_LEVEL)
 		{
-			textItem09Cost.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, WPN_SWORD_UP_COST * LoopHandler.wpnSwordLevel));
+			textItem09Cost.text = (WPN_SWORD_UP_COST * LoopHandler.wpnSwordLevel).ToString();
 		}
 		else
 		{
 			textItem09Cost.text = "max";
 		}
 		index = 0;
-		while (index < Extensions.get_length(eItem09LevelsRendererList))
+		while (index < eItem09LevelsRendererList.Length)
 		{
 			if (index + 1 < LoopHandler.wpnSwordLevel)
 			{
@@ -359,8 +357,8 @@ public partial class LoopHandler : MonoBehaviour
 			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[4];
 		}
 		// Counts are shown in square brackets, for example "[3]".
-		textShopMegabombCount.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", LoopHandler.megabombCount), "]");
-		textShopLifeUpCount.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", LoopHandler.lifeCount), "]");
+		textShopMegabombCount.text = "[" + LoopHandler.megabombCount + "]";
+		textShopLifeUpCount.text = "[" + LoopHandler.lifeCount + "]";
 		// Megabomb and life stock are both capped at 9 for display. From 9 upward, the cost label
 		// reads "max". Below that, the price is a flat amount that does not depend on the count.
 		if (LoopHandler.megabombCount >= 9)
@@ -369,7 +367,7 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		else
 		{
-			textShopMegabombCost.text = RuntimeServices.op_Addition(string.Empty, MEGABOMB_UP_COST);
+			textShopMegabombCost.text = MEGABOMB_UP_COST.ToString();
 		}
 		if (LoopHandler.lifeCount >= 9)
 		{
@@ -377,20 +375,20 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		else
 		{
-			textShopLifeUpCost.text = RuntimeServices.op_Addition(string.Empty, LIFE_UP_COST);
+			textShopLifeUpCost.text = LIFE_UP_COST.ToString();
 		}
 	}
 
 	private void SearchForMissions()
 	{
-		int num = default(int);
-		for (int i = 0; i < Extensions.get_length(LoopHandler.missionsGlobalStatus); i++)
+		int num = 0;
+		for (int i = 0; i < LoopHandler.missionsGlobalStatus.Length; i++)
 		{
 			// This sum reads the saved PlayerPrefs keys "missionsGlobalStatus-0",
 			// "missionsGlobalStatus-1" and so on, not the in-memory missionsGlobalStatus array.
 			// Keys that were never saved count as 0. The loop length still comes from the array's
 			// length.
-			num += PlayerPrefs.GetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", i), 0);
+			num += PlayerPrefs.GetInt("missionsGlobalStatus-" + i, 0);
 		}
 		// The mission text is wanted only while the saved statuses sum to less than 40. There are
 		// 40 missions listed in UpdateCurrentMissionText.
@@ -411,163 +409,163 @@ public partial class LoopHandler : MonoBehaviour
 		// number. When every status is nonzero, no branch runs and the previous text stays.
 		if (LoopHandler.missionsGlobalStatus[0] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m01: Destroy ", killSkeletonsTypeMissions[0]), " skeletons!"), string.Empty);
+			textCurrentMission.text = "m01: Destroy " + killSkeletonsTypeMissions[0] + " skeletons!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[1] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m02: Run for ", runForMilesTypeMissions[0]), "m!"), string.Empty);
+			textCurrentMission.text = "m02: Run for " + runForMilesTypeMissions[0] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[2] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m03: Kill ", killDevilBossTypeMissions[0]), " Devil-Boss!"), string.Empty);
+			textCurrentMission.text = "m03: Kill " + killDevilBossTypeMissions[0] + " Devil-Boss!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[3] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m04: Run for ", runForMilesTypeMissions[1]), "m!"), string.Empty);
+			textCurrentMission.text = "m04: Run for " + runForMilesTypeMissions[1] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[4] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m05: Kill ", killCyclopsTypeMissions[0]), " cyclops!"), string.Empty);
+			textCurrentMission.text = "m05: Kill " + killCyclopsTypeMissions[0] + " cyclops!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[5] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m06: Kill ", killDevilsTypeMissions[0]), " devils!"), string.Empty);
+			textCurrentMission.text = "m06: Kill " + killDevilsTypeMissions[0] + " devils!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[6] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m07: Destroy ", killSkeletonsTypeMissions[1]), " skeletons!"), string.Empty);
+			textCurrentMission.text = "m07: Destroy " + killSkeletonsTypeMissions[1] + " skeletons!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[7] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m08: Kill ", killDragonBossTypeMissions[0]), " Dragon-Boss!"), string.Empty);
+			textCurrentMission.text = "m08: Kill " + killDragonBossTypeMissions[0] + " Dragon-Boss!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[8] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m09: Run for ", runForMilesTypeMissions[2]), "m!"), string.Empty);
+			textCurrentMission.text = "m09: Run for " + runForMilesTypeMissions[2] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[9] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m10: Kill ", killInDragonModeTypeMissions[0]), " enemies! [Dragon Mode]"), string.Empty);
+			textCurrentMission.text = "m10: Kill " + killInDragonModeTypeMissions[0] + " enemies! [Dragon Mode]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[10] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m11: Blast ", blastWithFireballsTypeMissions[0]), " enemies! [Fireballs]"), string.Empty);
+			textCurrentMission.text = "m11: Blast " + blastWithFireballsTypeMissions[0] + " enemies! [Fireballs]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[11] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m12: Kill ", killCyclopsTypeMissions[1]), " cyclops!"), string.Empty);
+			textCurrentMission.text = "m12: Kill " + killCyclopsTypeMissions[1] + " cyclops!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[12] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m13: Run for ", runForMilesTypeMissions[3]), "m!"), string.Empty);
+			textCurrentMission.text = "m13: Run for " + runForMilesTypeMissions[3] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[13] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m14: Blast ", blastWithFireballsTypeMissions[1]), " enemies! [Fireballs]"), string.Empty);
+			textCurrentMission.text = "m14: Blast " + blastWithFireballsTypeMissions[1] + " enemies! [Fireballs]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[14] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m15: Kill ", killDevilsTypeMissions[1]), " devils!"), string.Empty);
+			textCurrentMission.text = "m15: Kill " + killDevilsTypeMissions[1] + " devils!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[15] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m16: Run for ", runForMilesTypeMissions[4]), "m!"), string.Empty);
+			textCurrentMission.text = "m16: Run for " + runForMilesTypeMissions[4] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[16] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m17: Destroy ", killSkeletonsTypeMissions[2]), " skeletons!"), string.Empty);
+			textCurrentMission.text = "m17: Destroy " + killSkeletonsTypeMissions[2] + " skeletons!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[17] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m18: Run for ", runForMilesTypeMissions[5]), "m!"), string.Empty);
+			textCurrentMission.text = "m18: Run for " + runForMilesTypeMissions[5] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[18] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m19: Kill ", killDevilsTypeMissions[2]), " devils!"), string.Empty);
+			textCurrentMission.text = "m19: Kill " + killDevilsTypeMissions[2] + " devils!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[19] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m20: Kill ", killInDragonModeTypeMissions[1]), " enemies! [Dragon Mode]"), string.Empty);
+			textCurrentMission.text = "m20: Kill " + killInDragonModeTypeMissions[1] + " enemies! [Dragon Mode]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[20] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m21: Run for ", runForMilesTypeMissions[6]), "m!"), string.Empty);
+			textCurrentMission.text = "m21: Run for " + runForMilesTypeMissions[6] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[21] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m22: Blast ", blastWithFireballsTypeMissions[2]), " enemies! [Fireballs]"), string.Empty);
+			textCurrentMission.text = "m22: Blast " + blastWithFireballsTypeMissions[2] + " enemies! [Fireballs]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[22] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m23: Kill ", killDevilBossTypeMissions[1]), " Devil-Boss!"), string.Empty);
+			textCurrentMission.text = "m23: Kill " + killDevilBossTypeMissions[1] + " Devil-Boss!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[23] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m24: Run for ", runForMilesTypeMissions[7]), "m!"), string.Empty);
+			textCurrentMission.text = "m24: Run for " + runForMilesTypeMissions[7] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[24] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m25: Kill ", killInDragonModeTypeMissions[2]), " enemies! [Dragon Mode]"), string.Empty);
+			textCurrentMission.text = "m25: Kill " + killInDragonModeTypeMissions[2] + " enemies! [Dragon Mode]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[25] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m26: Kill ", killCyclopsTypeMissions[2]), " cyclops!"), string.Empty);
+			textCurrentMission.text = "m26: Kill " + killCyclopsTypeMissions[2] + " cyclops!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[26] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m27: Run for ", runForMilesTypeMissions[8]), "m!"), string.Empty);
+			textCurrentMission.text = "m27: Run for " + runForMilesTypeMissions[8] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[27] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m28: Destroy ", killSkeletonsTypeMissions[3]), " skeletons!"), string.Empty);
+			textCurrentMission.text = "m28: Destroy " + killSkeletonsTypeMissions[3] + " skeletons!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[28] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m29: Kill ", killDragonBossTypeMissions[1]), " Dragon-Boss!"), string.Empty);
+			textCurrentMission.text = "m29: Kill " + killDragonBossTypeMissions[1] + " Dragon-Boss!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[29] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m30: Run for ", runForMilesTypeMissions[9]), "m!"), string.Empty);
+			textCurrentMission.text = "m30: Run for " + runForMilesTypeMissions[9] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[30] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m31: Blast ", blastWithFireballsTypeMissions[3]), " enemies! [Fireballs]"), string.Empty);
+			textCurrentMission.text = "m31: Blast " + blastWithFireballsTypeMissions[3] + " enemies! [Fireballs]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[31] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m32: Run for ", runForMilesTypeMissions[10]), "m!"), string.Empty);
+			textCurrentMission.text = "m32: Run for " + runForMilesTypeMissions[10] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[32] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m33: Kill ", killDevilsTypeMissions[3]), " devils!"), string.Empty);
+			textCurrentMission.text = "m33: Kill " + killDevilsTypeMissions[3] + " devils!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[33] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m34: Kill ", killInDragonModeTypeMissions[3]), " enemies! [Dragon Mode]"), string.Empty);
+			textCurrentMission.text = "m34: Kill " + killInDragonModeTypeMissions[3] + " enemies! [Dragon Mode]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[34] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m35: Kill ", killCyclopsTypeMissions[3]), " cyclops!"), string.Empty);
+			textCurrentMission.text = "m35: Kill " + killCyclopsTypeMissions[3] + " cyclops!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[35] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m36: Run for ", runForMilesTypeMissions[11]), "m!"), string.Empty);
+			textCurrentMission.text = "m36: Run for " + runForMilesTypeMissions[11] + "m!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[36] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m37: Kill ", killDevilBossTypeMissions[2]), " Devil-Boss!"), string.Empty);
+			textCurrentMission.text = "m37: Kill " + killDevilBossTypeMissions[2] + " Devil-Boss!";
 		}
 		else if (LoopHandler.missionsGlobalStatus[37] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m38: Blast ", blastWithFireballsTypeMissions[4]), " enemies! [Fireballs]"), string.Empty);
+			textCurrentMission.text = "m38: Blast " + blastWithFireballsTypeMissions[4] + " enemies! [Fireballs]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[38] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m39: Kill ", killInDragonModeTypeMissions[4]), " enemies! [Dragon Mode]"), string.Empty);
+			textCurrentMission.text = "m39: Kill " + killInDragonModeTypeMissions[4] + " enemies! [Dragon Mode]";
 		}
 		else if (LoopHandler.missionsGlobalStatus[39] == 0)
 		{
-			textCurrentMission.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("m40: Kill ", killDragonBossTypeMissions[2]), " Dragon-Boss!"), string.Empty);
+			textCurrentMission.text = "m40: Kill " + killDragonBossTypeMissions[2] + " Dragon-Boss!";
 		}
 	}
 
@@ -578,9 +576,9 @@ public partial class LoopHandler : MonoBehaviour
 		// purchase or Remove Ads), which avoids a string allocation every frame.
 		if (LoopHandler.availableCoins != LoopHandler.lastAvailableCoins)
 		{
-			textCoinsAvailable01.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-			textCoinsAvailable02.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
-			textCoinsAvailable03.text = RuntimeServices.op_Addition(string.Empty, RuntimeServices.op_Addition(string.Empty, LoopHandler.availableCoins));
+			textCoinsAvailable01.text = LoopHandler.availableCoins.ToString();
+			textCoinsAvailable02.text = LoopHandler.availableCoins.ToString();
+			textCoinsAvailable03.text = LoopHandler.availableCoins.ToString();
 			LoopHandler.lastAvailableCoins = LoopHandler.availableCoins;
 		}
 	}
@@ -627,11 +625,11 @@ public partial class LoopHandler : MonoBehaviour
 		int[][] targets = new int[][] { killSkeletonsTypeMissions, runForMilesTypeMissions, killDevilBossTypeMissions, killCyclopsTypeMissions, killDevilsTypeMissions, killDragonBossTypeMissions, killInDragonModeTypeMissions, blastWithFireballsTypeMissions };
 		int[] counts = new int[] { ScoreHandler.skeletonsKilledCount, StageHandler.distTraveled, ScoreHandler.devilBossKilledCount, ScoreHandler.cyclopsKilledCount, ScoreHandler.devilsKilledCount, ScoreHandler.dragonBossKilledCount, ScoreHandler.enemiesKilledInDragonModeCount, ScoreHandler.enemiesKilledByFireballModeCount };
 		int index = 0;
-		while (index < Extensions.get_length(LoopHandler.missionsGlobalStatus) && LoopHandler.missionsGlobalStatus[index] != 0)
+		while (index < LoopHandler.missionsGlobalStatus.Length && LoopHandler.missionsGlobalStatus[index] != 0)
 		{
 			index++;
 		}
-		if (index >= Extensions.get_length(LoopHandler.missionsGlobalStatus))
+		if (index >= LoopHandler.missionsGlobalStatus.Length)
 		{
 			return false;
 		}
@@ -653,7 +651,7 @@ public partial class LoopHandler : MonoBehaviour
 		UpdateCurrentMissionText();
 		textCurrentMission02.text = textCurrentMission.text;
 		LoopHandler.missionsGlobalStatus[index] = 1;
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition("missionsGlobalStatus-", index), 1);
+		PlayerPrefs.SetInt("missionsGlobalStatus-" + index, 1);
 		PlayerPrefs.Save();
 		return true;
 	}
