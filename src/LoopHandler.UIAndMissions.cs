@@ -81,8 +81,8 @@ public partial class LoopHandler : MonoBehaviour
 		coinsTexList[2] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyGreen");
 		coinsTexList[3] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyBlue");
 		coinsTexList[4] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyPurple");
-		((Renderer)buttonSocialGamingRenderer).material.mainTexture = texture2D;
-		((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedTex;
+		buttonSocialGamingRenderer.material.mainTexture = texture2D;
+		buttonRunAdvancedRenderer.material.mainTexture = buttonRunAdvancedTex;
 		// Audio for the menu is loaded after the menu textures, so both are ready together when
 		// the menu is shown.
 		AudioManager.LoadMenuAssets();
@@ -116,11 +116,11 @@ public partial class LoopHandler : MonoBehaviour
 		// are all done.
 		if (LoopHandler.missionsGlobalStatus[0] + LoopHandler.missionsGlobalStatus[1] + LoopHandler.missionsGlobalStatus[2] + LoopHandler.missionsGlobalStatus[3] + LoopHandler.missionsGlobalStatus[4] < 5)
 		{
-			((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedOffTex;
+			buttonRunAdvancedRenderer.material.mainTexture = buttonRunAdvancedOffTex;
 		}
 		else
 		{
-			((Renderer)buttonRunAdvancedRenderer).material.mainTexture = buttonRunAdvancedTex;
+			buttonRunAdvancedRenderer.material.mainTexture = buttonRunAdvancedTex;
 		}
 		// The same balance is written to all three coin labels, one per screen that shows it.
 		textCoinsAvailable01.text = LoopHandler.availableCoins.ToString();
@@ -158,11 +158,11 @@ public partial class LoopHandler : MonoBehaviour
 			// every item below.
 			if (index + 1 < LoopHandler.coinsLevel)
 			{
-				((Renderer)eItem01LevelsRendererList[index]).enabled = true;
+				eItem01LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem01LevelsRendererList[index]).enabled = false;
+				eItem01LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -179,11 +179,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.starsFrequencyLevel)
 			{
-				((Renderer)eItem02LevelsRendererList[index]).enabled = true;
+				eItem02LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem02LevelsRendererList[index]).enabled = false;
+				eItem02LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -200,11 +200,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.magnetDurationLevel)
 			{
-				((Renderer)eItem03LevelsRendererList[index]).enabled = true;
+				eItem03LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem03LevelsRendererList[index]).enabled = false;
+				eItem03LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -221,11 +221,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.invincibilityDurationLevel)
 			{
-				((Renderer)eItem04LevelsRendererList[index]).enabled = true;
+				eItem04LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem04LevelsRendererList[index]).enabled = false;
+				eItem04LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -242,11 +242,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.wpnSpearLevel)
 			{
-				((Renderer)eItem05LevelsRendererList[index]).enabled = true;
+				eItem05LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem05LevelsRendererList[index]).enabled = false;
+				eItem05LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -263,11 +263,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.wpnDaggerLevel)
 			{
-				((Renderer)eItem06LevelsRendererList[index]).enabled = true;
+				eItem06LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem06LevelsRendererList[index]).enabled = false;
+				eItem06LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -284,11 +284,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.wpnArrowsLevel)
 			{
-				((Renderer)eItem07LevelsRendererList[index]).enabled = true;
+				eItem07LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem07LevelsRendererList[index]).enabled = false;
+				eItem07LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -305,11 +305,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.wpnHolyWaterLevel)
 			{
-				((Renderer)eItem08LevelsRendererList[index]).enabled = true;
+				eItem08LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem08LevelsRendererList[index]).enabled = false;
+				eItem08LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -326,11 +326,11 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			if (index + 1 < LoopHandler.wpnSwordLevel)
 			{
-				((Renderer)eItem09LevelsRendererList[index]).enabled = true;
+				eItem09LevelsRendererList[index].enabled = true;
 			}
 			else
 			{
-				((Renderer)eItem09LevelsRendererList[index]).enabled = false;
+				eItem09LevelsRendererList[index].enabled = false;
 			}
 			index++;
 		}
@@ -338,23 +338,23 @@ public partial class LoopHandler : MonoBehaviour
 		// slot 4. A level of 0 or below leaves whatever texture was set before.
 		if (LoopHandler.coinsLevel == 1)
 		{
-			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[0];
+			eItemsRendererList[0].material.mainTexture = coinsTexList[0];
 		}
 		else if (LoopHandler.coinsLevel == 2)
 		{
-			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[1];
+			eItemsRendererList[0].material.mainTexture = coinsTexList[1];
 		}
 		else if (LoopHandler.coinsLevel == 3)
 		{
-			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[2];
+			eItemsRendererList[0].material.mainTexture = coinsTexList[2];
 		}
 		else if (LoopHandler.coinsLevel == 4)
 		{
-			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[3];
+			eItemsRendererList[0].material.mainTexture = coinsTexList[3];
 		}
 		else if (LoopHandler.coinsLevel >= 5)
 		{
-			((Renderer)eItemsRendererList[0]).material.mainTexture = coinsTexList[4];
+			eItemsRendererList[0].material.mainTexture = coinsTexList[4];
 		}
 		// Counts are shown in square brackets, for example "[3]".
 		textShopMegabombCount.text = "[" + LoopHandler.megabombCount + "]";
@@ -610,7 +610,7 @@ public partial class LoopHandler : MonoBehaviour
 				item = 10;
 			}
 		}
-		((Renderer)eCurrentWpnRenderer).material.mainTexture = ((Renderer)eItemsRendererList[item]).material.mainTexture;
+		eCurrentWpnRenderer.material.mainTexture = eItemsRendererList[item].material.mainTexture;
 		LoopHandler.needWpnUIUpdate = false;
 	}
 
