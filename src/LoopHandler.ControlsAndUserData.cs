@@ -472,9 +472,6 @@ public partial class LoopHandler : MonoBehaviour
     private void ClearUserData()
     {
         
-            // temp is the same instance as this. The InitUserData call through it reloads this
-            // object's own fields.
-            var temp = this;
             // Read before DeleteAll wipes it. The default 1 means a missing key is written back as
             // 1, so the following InitUserData skips first-launch seeding and keeps the balances
             // restored below.
@@ -516,7 +513,7 @@ public partial class LoopHandler : MonoBehaviour
             // Reloads the fields from the rebuilt prefs. Settings fall back to their default 1,
             // and every how-to entry falls back to 0. InitUserData ends with PlayerPrefs.Save,
             // which also persists the writes above.
-            temp.InitUserData();
+            InitUserData();
             // Social-gaming data is cleared as part of the reset. On Android, the ask-for-review
             // state is also reset through Prime31 Etcetera.
             SocialGaming.ClearSocialGamingData();

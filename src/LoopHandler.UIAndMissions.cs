@@ -23,11 +23,10 @@ public partial class LoopHandler : MonoBehaviour
 
 	public virtual void OnApplicationQuit()
 	{
-		LoopHandler loopHandler = this;
 		// Both menu and in-game assets are released on quit, whichever screen was active at the
 		// time.
-		loopHandler.UnloadMenuAssets();
-		loopHandler.UnloadInGameAssets();
+		UnloadMenuAssets();
+		UnloadInGameAssets();
 	}
 
 	private void UnloadUnusedGameAssets()
