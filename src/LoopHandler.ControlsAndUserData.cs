@@ -404,28 +404,28 @@ public partial class LoopHandler : MonoBehaviour
         enableMusic = PlayerPrefs.GetInt("musicOn", 1);
         enableSound = PlayerPrefs.GetInt("soundOn", 1);
         int i = 0;
-        bool tempBool = true;
+        bool allHowToFinished = true;
         howToTextsNeededList = new int[HOW_TO_COUNT];
         for (i = 0; i < howToTextsNeededList.Length; i ++)
         {
             // The key is built as "howTo" + index + "-show", for example "howTo3-show" for index
             // 3.
             howToTextsNeededList[i] = PlayerPrefs.GetInt("howTo" + i + "-show", 0);
-            // A stored 1 is read as 0. This means the entry counts as not done in tempBool below,
-            // the same as a missing key.
+            // A stored 1 is read as 0. This means the entry counts as not done in allHowToFinished
+            // below, the same as a missing key.
             if (howToTextsNeededList[i] == 1)
             {
                 howToTextsNeededList[i] = 0;
             }
-            // tempBool stays true only if every entry holds a value other than 0 or 1. If
-            // HOW_TO_COUNT is 0, the loop never runs, tempBool stays true, and how-to is switched
-            // off.
+            // allHowToFinished stays true only if every entry holds a value other than 0 or 1. If
+            // HOW_TO_COUNT is 0, the loop never runs, allHowToFinished stays true, and how-to is
+            // switched off.
             if (howToTextsNeededList[i] == 0)
-                tempBool = false;
+                allHowToFinished = false;
         }
         // Once every how-to entry is finished, the how-to setting is forced off and stored,
         // overriding the howToOn value read above.
-        if (tempBool)
+        if (allHowToFinished)
         {
             enableHowToPlay = 0;
             PlayerPrefs.SetInt("howToOn", enableHowToPlay);

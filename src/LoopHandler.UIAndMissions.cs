@@ -58,18 +58,18 @@ public partial class LoopHandler : MonoBehaviour
 	{
 		// The social button texture stays null on platforms other than Android, the editor and
 		// iOS. That null is then assigned to the button's material below.
-		Texture2D texture2D = null;
+		Texture2D socialGamingTex = null;
 		if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_ANDROID || LoopHandler.devicePlatform == LoopHandler.PLATFORM_EDITOR)
 		{
 			// Android and the editor load both Google textures. Only the sign-in one goes on the
 			// social button here, and gplayControllerTex is kept in a field for use elsewhere.
 			gplayControllerTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_PlayGames");
 			gplaySignInTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_Google+");
-			texture2D = gplaySignInTex;
+			socialGamingTex = gplaySignInTex;
 		}
 		else if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS)
 		{
-			texture2D = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_GameCenter");
+			socialGamingTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_ButtStandard_SG_GameCenter");
 		}
 		buttonRunAdvancedTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_WideButton_Run_02_Advanced");
 		buttonRunAdvancedOffTex = (Texture2D)Resources.Load("Textures/UserInterface/UI_WideButton_Run_02_Off");
@@ -80,7 +80,7 @@ public partial class LoopHandler : MonoBehaviour
 		coinsTexList[2] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyGreen");
 		coinsTexList[3] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyBlue");
 		coinsTexList[4] = (Texture2D)Resources.Load("Textures/UserInterface/UI_IconBonus_MoneyPurple");
-		buttonSocialGamingRenderer.material.mainTexture = texture2D;
+		buttonSocialGamingRenderer.material.mainTexture = socialGamingTex;
 		buttonRunAdvancedRenderer.material.mainTexture = buttonRunAdvancedTex;
 		// Audio for the menu is loaded after the menu textures, so both are ready together when
 		// the menu is shown.
@@ -380,18 +380,18 @@ public partial class LoopHandler : MonoBehaviour
 
 	private void SearchForMissions()
 	{
-		int num = 0;
+		int savedStatusSum = 0;
 		for (int i = 0; i < LoopHandler.missionsGlobalStatus.Length; i++)
 		{
 			// This sum reads the saved PlayerPrefs keys "missionsGlobalStatus-0",
 			// "missionsGlobalStatus-1" and so on, not the in-memory missionsGlobalStatus array.
 			// Keys that were never saved count as 0. The loop length still comes from the array's
 			// length.
-			num += PlayerPrefs.GetInt("missionsGlobalStatus-" + i, 0);
+			savedStatusSum += PlayerPrefs.GetInt("missionsGlobalStatus-" + i, 0);
 		}
 		// The mission text is wanted only while the saved statuses sum to less than 40. There are
 		// 40 missions listed in UpdateCurrentMissionText.
-		if (num < 40)
+		if (savedStatusSum < 40)
 		{
 			LoopHandler.needCurrentMissionText = true;
 		}
