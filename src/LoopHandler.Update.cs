@@ -12,7 +12,6 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		var self = this;
 		float frameDelta = UnityEngine.Time.deltaTime;
 		// Caps the step at 0.0625 s (1/16 s, about 16 fps). A long stall such as an app resume or
 		// an asset load then advances fades and timers by at most one small step. For example, a
@@ -1101,7 +1100,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 		{
 			if (loopSubState == ENTER_STATE)
 			{
-				self.LoadMenuAssets();
+				LoadMenuAssets();
 				logoEffectScript.Init();
 				loopSubState = UPDATE_STATE;
 			}
@@ -1196,14 +1195,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							}
 							if (!adsRemoved)
 							{
-								StartCoroutine_Auto(self.ShowBannerAd(false, 0));
+								StartCoroutine_Auto(ShowBannerAd(false, 0));
 							}
 						}
 						if (!adsRemoved)
 						{
-							self.PreCacheInterstitialAd();
+							PreCacheInterstitialAd();
 						}
-						self.ActivateUI();
+						ActivateUI();
 						mainScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 					}
 					// Resetting these every ENTER frame keeps the title pulse at rest until the
@@ -1230,7 +1229,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						// overlay is clear.
 						if (loopPrevState == CREDITS_STATE || loopPrevState == STAGE_STATE)
 						{
-							self.ActivateUI();
+							ActivateUI();
 							mainScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 						}
 						if (devicePlatform == PLATFORM_ANDROID && UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable)
@@ -1504,7 +1503,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 				{
 					if (loopSubState == ENTER_STATE)
 					{
-						self.ActivateUI();
+						ActivateUI();
 						creditsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 						angleRot1 = 0;
 						loopSubState = UPDATE_STATE;
@@ -1633,7 +1632,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															if (devicePlatform == PLATFORM_EDITOR)
 															{
-																self.ClearUserData();
+																ClearUserData();
 															}
 														}
 													}
@@ -1673,8 +1672,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					{
 						if (loopSubState == ENTER_STATE)
 						{
-							self.ActivateUI();
-							self.UpdateStagesUI();
+							ActivateUI();
+							UpdateStagesUI();
 							stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 							angleRot1 = 0;
 							// The Remove Ads button scale is reset on entry so that its pulse
@@ -1682,7 +1681,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale;
 							if (!adsRemoved && (devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_WINDOWS))
 							{
-								self.ShowAnInterstitialAd();
+								ShowAnInterstitialAd();
 							}
 							// Android pre-caches a rewarded video on entering stage select, so
 							// that Free Coins can usually play at once.
@@ -1716,7 +1715,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								// 6 rad/s.
 								scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.3f);
 								buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
-								self.UpdateCoinsEarned();
+								UpdateCoinsEarned();
 								if (buttonBack02Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 								{
 									if (stagesScreenTransitionScript.state == ScreenTransition.NONE)
@@ -1764,7 +1763,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (devicePlatform == PLATFORM_EDITOR && availableCoins >= REMOVE_ADS_COST)
 														{
-															self.UnlockItem(REMOVE_ADS_REQUEST, true);
+															UnlockItem(REMOVE_ADS_REQUEST, true);
 														}
 													}
 												}
@@ -1985,7 +1984,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													}
 													if (!adsRemoved)
 													{
-														StartCoroutine_Auto(self.ShowBannerAd(true, 0));
+														StartCoroutine_Auto(ShowBannerAd(true, 0));
 													}
 												}
 												// The black overlay fades in at 1 alpha/s in
@@ -2001,7 +2000,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												{
 													if (!adsRemoved && (devicePlatform == PLATFORM_ANDROID))
 													{
-														self.ShowAnInterstitialAd();
+														ShowAnInterstitialAd();
 													}
 													if (devicePlatform == PLATFORM_ANDROID)
 													{
@@ -2017,9 +2016,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													// the scene cleaned before in-game assets load, so
 													// the two sets are never resident together. The
 													// opaque overlay hides the swap.
-													self.UnloadMenuAssets();
+													UnloadMenuAssets();
 													CleanUp();
-													self.LoadInGameAssets();
+													LoadInGameAssets();
 													loopMainState = PLAY_STATE;
 													loopSubState = ENTER_STATE;
 													loopPrevState = STAGE_STATE;
@@ -2038,8 +2037,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						{
 							if (loopSubState == ENTER_STATE)
 							{
-								self.ActivateUI();
-								self.UpdateShopUI();
+								ActivateUI();
+								UpdateShopUI();
 								shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 								angleRot1 = 0;
 								buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale;
@@ -2052,7 +2051,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									angleRot1 += frameDelta;
 									scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.25f);
 									buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
-									self.UpdateCoinsEarned();
+									UpdateCoinsEarned();
 									if (buttonBack03Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 									{
 										if (shopItemsScreenTransitionScript.state == ScreenTransition.NONE)
@@ -2085,7 +2084,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												buttonItemPurchase01Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 												if (availableCoins >= COINS_LVL_UP_COST * coinsLevel)
 												{
-													self.UnlockItem(COINS_LVL_UP_REQUEST, true);
+													UnlockItem(COINS_LVL_UP_REQUEST, true);
 												}
 												else
 												{
@@ -2119,7 +2118,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													buttonItemPurchase02Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 													if (availableCoins >= STARS_FREQ_UP_COST * starsFrequencyLevel)
 													{
-														self.UnlockItem(STARS_FREQ_UP_REQUEST, true);
+														UnlockItem(STARS_FREQ_UP_REQUEST, true);
 													}
 													else
 													{
@@ -2151,7 +2150,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														buttonItemPurchase03Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 														if (availableCoins >= MAGNET_DURATION_UP_COST * magnetDurationLevel)
 														{
-															self.UnlockItem(MAGNET_DURATION_UP_REQUEST, true);
+															UnlockItem(MAGNET_DURATION_UP_REQUEST, true);
 														}
 														else
 														{
@@ -2183,7 +2182,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															buttonItemPurchase04Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 															if (availableCoins >= INVINCIBILITY_DURATION_UP_COST * invincibilityDurationLevel)
 															{
-																self.UnlockItem(INVINCIBILITY_DURATION_UP_REQUEST, true);
+																UnlockItem(INVINCIBILITY_DURATION_UP_REQUEST, true);
 															}
 															else
 															{
@@ -2218,7 +2217,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																buttonItemPurchase05Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																if (availableCoins >= LIFE_UP_COST)
 																{
-																	self.UnlockItem(LIFE_UP_REQUEST, true);
+																	UnlockItem(LIFE_UP_REQUEST, true);
 																}
 																else
 																{
@@ -2250,7 +2249,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	buttonItemPurchase06Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																	if (availableCoins >= MEGABOMB_UP_COST)
 																	{
-																		self.UnlockItem(MEGABOMB_UP_REQUEST, true);
+																		UnlockItem(MEGABOMB_UP_REQUEST, true);
 																	}
 																	else
 																	{
@@ -2282,7 +2281,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		buttonItemPurchase07Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																		if (availableCoins >= WPN_SPEAR_UP_COST * wpnSpearLevel)
 																		{
-																			self.UnlockItem(WPN_SPEAR_UP_REQUEST, true);
+																			UnlockItem(WPN_SPEAR_UP_REQUEST, true);
 																		}
 																		else
 																		{
@@ -2314,7 +2313,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																			buttonItemPurchase08Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																			if (availableCoins >= WPN_DAGGER_UP_COST * wpnDaggerLevel)
 																			{
-																				self.UnlockItem(WPN_DAGGER_UP_REQUEST, true);
+																				UnlockItem(WPN_DAGGER_UP_REQUEST, true);
 																			}
 																			else
 																			{
@@ -2346,7 +2345,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																				buttonItemPurchase09Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																				if (availableCoins >= WPN_ARROWS_UP_COST * wpnArrowsLevel)
 																				{
-																					self.UnlockItem(WPN_ARROWS_UP_REQUEST, true);
+																					UnlockItem(WPN_ARROWS_UP_REQUEST, true);
 																				}
 																				else
 																				{
@@ -2378,7 +2377,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																					buttonItemPurchase10Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																					if (availableCoins >= WPN_WATER_UP_COST * wpnHolyWaterLevel)
 																					{
-																						self.UnlockItem(WPN_WATER_UP_REQUEST, true);
+																						UnlockItem(WPN_WATER_UP_REQUEST, true);
 																					}
 																					else
 																					{
@@ -2410,7 +2409,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																						buttonItemPurchase11Script.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 																						if (availableCoins >= WPN_SWORD_UP_COST * wpnSwordLevel)
 																						{
-																							self.UnlockItem(WPN_SWORD_UP_REQUEST, true);
+																							UnlockItem(WPN_SWORD_UP_REQUEST, true);
 																						}
 																						else
 																						{
@@ -2568,7 +2567,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (loopSubState == ENTER_STATE)
 								{
-									self.ActivateUI();
+									ActivateUI();
 									shopCoinsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
 									loopSubState = UPDATE_STATE;
 								}
@@ -2576,7 +2575,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								{
 									if (loopSubState == UPDATE_STATE)
 									{
-										self.UpdateCoinsEarned();
+										UpdateCoinsEarned();
 										if (buttonBack04Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 										{
 											if (shopCoinsScreenTransitionScript.state == ScreenTransition.NONE)
@@ -2813,7 +2812,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										// next frame.
 										if (StageHandler.stageState == StageHandler.NONE)
 										{
-											self.ActivateUI();
+											ActivateUI();
 											StartCoroutine_Auto(stageScript.Init());
 											needInGameFadeIn = true;
 											textLoading.gameObject.SetActive(false);
@@ -2825,11 +2824,11 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
 											textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
 											textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
-											self.UpdateCurrentWpnUI(true);
+											UpdateCurrentWpnUI(true);
 											// A timer2 of -1 means the life-up countdown is idle.
 											// It starts at 0 when the life-up button is offered.
 											timer2 = -1f;
-											self.SearchForMissions();
+											SearchForMissions();
 											if (loopPrevState == STAGE_STATE)
 											{
 												AudioManager.PlayMusic(AudioManager.INGAME_MUSIC);
@@ -2842,14 +2841,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											}
 											if (!adsRemoved)
 											{
-												self.PreCacheInterstitialAd();
+												PreCacheInterstitialAd();
 											}
 											if (!adsRemoved)
 											{
 												// The banner call gets a 15 s delay on a fresh start
 												// and 5 s on resume. The meaning of the two
 												// arguments is defined by ShowBannerAd.
-												StartCoroutine_Auto(self.ShowBannerAd(false, 15f));
+												StartCoroutine_Auto(ShowBannerAd(false, 15f));
 											}
 											loopSubState = UPDATE_STATE;
 										}
@@ -2857,7 +2856,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (StageHandler.stageState == StageHandler.UPDATING)
 											{
-												self.ActivateUI();
+												ActivateUI();
 												needInGameFadeIn = true;
 												textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
 												textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
@@ -2879,7 +2878,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												}
 												if (!adsRemoved)
 												{
-													StartCoroutine_Auto(self.ShowBannerAd(false, 5f));
+													StartCoroutine_Auto(ShowBannerAd(false, 5f));
 												}
 												loopSubState = UPDATE_STATE;
 											}
@@ -2959,7 +2958,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															needGamePauseState = false;
 														}
 														loopSubState = EXIT_STATE;
-														if (!self.CheckForCompletedMission())
+														if (!CheckForCompletedMission())
 														{
 															loopNewState = GAMEOVER_STATE;
 														}
@@ -3371,7 +3370,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															{
 																needCurrentMissionText = false;
 																frameCurrentMissionScript.Init();
-																self.UpdateCurrentMissionText();
+																UpdateCurrentMissionText();
 															}
 															// The first enabled weapon in this order supplies
 															// the ammo count. With none enabled the count is 0,
@@ -3443,7 +3442,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															}
 															if (needWpnUIUpdate)
 															{
-																self.UpdateCurrentWpnUI(false);
+																UpdateCurrentWpnUI(false);
 															}
 															// The dragon mode swaps the weapon HUD for an energy
 															// bar. The swap runs once on the first dragon frame,
@@ -3594,7 +3593,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													}
 													if (!adsRemoved)
 													{
-														StartCoroutine_Auto(self.ShowBannerAd(true, 0));
+														StartCoroutine_Auto(ShowBannerAd(true, 0));
 													}
 													if (loopNewState == PAUSE_STATE)
 													{
@@ -3628,7 +3627,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									{
 										if (loopSubState == ENTER_STATE)
 										{
-											self.ActivateUI();
+											ActivateUI();
 											bgBlackRenderer.enabled = true;
 											float dimAlpha = 0.5f;
 											UnityEngine.Color dimColor;
@@ -3761,9 +3760,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// assets are released, behind a fully opaque
 																// overlay.
 																stageScript.ClearFinal();
-																self.UnloadInGameAssets();
+																UnloadInGameAssets();
 																CleanUp();
-																self.LoadMenuAssets();
+																LoadMenuAssets();
 																loopMainState = MAIN_STATE;
 																loopSubState = ENTER_STATE;
 																loopPrevState = PAUSE_STATE;
@@ -3781,7 +3780,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (loopSubState == ENTER_STATE)
 											{
-												self.ActivateUI();
+												ActivateUI();
 												// Combo stats are flushed before the statistics
 												// texts are built, presumably so the totals shown
 												// include the last combo.
@@ -3794,7 +3793,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													isInGameShopping = false;
 													if (!adsRemoved)
 													{
-														StartCoroutine_Auto(self.ShowBannerAd(true, 0));
+														StartCoroutine_Auto(ShowBannerAd(true, 0));
 													}
 												}
 												((UnityEngine.Transform) shopItemsScreenTransitionScript.GetComponent(typeof(UnityEngine.Transform))).parent = ((UnityEngine.Transform) mainScreenTransitionScript.GetComponent(typeof(UnityEngine.Transform))).parent.parent;
@@ -3842,7 +3841,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															if (devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_WINDOWS)
 															{
-																self.ShowAnInterstitialAd();
+																ShowAnInterstitialAd();
 															}
 														}
 														textGameOverScript.Clear();
@@ -3925,7 +3924,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															{
 																if (!adsRemoved && (devicePlatform == PLATFORM_ANDROID))
 																{
-																	self.ShowAnInterstitialAd();
+																	ShowAnInterstitialAd();
 																}
 																gameoverScreenTransitionScript.Clear();
 																gameInPause = false;
@@ -3965,7 +3964,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																{
 																	if (!adsRemoved && (devicePlatform == PLATFORM_ANDROID))
 																	{
-																		self.ShowAnInterstitialAd();
+																		ShowAnInterstitialAd();
 																	}
 																	gameoverScreenTransitionScript.Clear();
 																	gameInPause = false;
@@ -3976,9 +3975,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	finalColor.a = finalAlpha;
 																	bgBlackRenderer.material.color = finalColor;
 																	stageScript.ClearFinal();
-																	self.UnloadInGameAssets();
+																	UnloadInGameAssets();
 																	CleanUp();
-																	self.LoadMenuAssets();
+																	LoadMenuAssets();
 																	loopMainState = MAIN_STATE;
 																	loopSubState = ENTER_STATE;
 																	loopPrevState = GAMEOVER_STATE;
@@ -4013,7 +4012,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																			((UnityEngine.Transform) shopCoinsScreenTransitionScript.GetComponent(typeof(UnityEngine.Transform))).localScale = ((UnityEngine.Transform) gameoverScreenTransitionScript.GetComponent(typeof(UnityEngine.Transform))).localScale;
 																			if (!adsRemoved)
 																			{
-																				StartCoroutine_Auto(self.ShowBannerAd(false, 0));
+																				StartCoroutine_Auto(ShowBannerAd(false, 0));
 																			}
 																			loopMainState = SHOP_ITEMS_STATE;
 																			loopSubState = ENTER_STATE;
@@ -4034,7 +4033,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												if (loopSubState == ENTER_STATE)
 												{
-													self.ActivateUI();
+													ActivateUI();
 													bgBlackRenderer.enabled = true;
 													float dimAlpha = 0.5f;
 													UnityEngine.Color dimColor;
