@@ -23,7 +23,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 		}
 		// A negative interstitialTimer means the timer is idle. Only a value of zero or more
 		// accumulates the clamped frame time.
-		if ((interstitialTimer >= 0))
+		if (interstitialTimer >= 0)
 		{
 			interstitialTimer += frameDelta;
 		}
@@ -158,13 +158,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						// The nested else-chains below let one touch raise at most one button flag
 						// per screen. The first collider hit in the chain wins where buttons
 						// overlap. Every raycast is limited to 20 units from the camera.
-						if (buttonGPlusCloseCollider.Raycast(ray, out hit, (float)20))
+						if (buttonGPlusCloseCollider.Raycast(ray, out hit, 20f))
 						{
 							buttonGPlusCloseFlag = true;
 						}
 						else
 						{
-							if (buttonGPlusSignInCollider.Raycast(ray, out hit, (float)20))
+							if (buttonGPlusSignInCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonGPlusSignInFlag = true;
 							}
@@ -177,31 +177,31 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							// Each menu button is tested only when its handler is RELEASED. A
 							// button still playing its press animation ignores new taps, which
 							// prevents double activation during that animation.
-							if (buttonStartScript.state == ButtonStandardHandler.RELEASED && buttonStartCollider.Raycast(ray, out hit, (float)20))
+							if (buttonStartScript.state == ButtonStandardHandler.RELEASED && buttonStartCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonStartFlag = true;
 							}
 							else
 							{
-								if (buttonMoreGamesScript.state == ButtonStandardHandler.RELEASED && buttonMoreGamesCollider.Raycast(ray, out hit, (float)20))
+								if (buttonMoreGamesScript.state == ButtonStandardHandler.RELEASED && buttonMoreGamesCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonMoreGamesFlag = true;
 								}
 								else
 								{
-									if (buttonSocialGamingScript.state == ButtonStandardHandler.RELEASED && buttonSocialGamingCollider.Raycast(ray, out hit, (float)20))
+									if (buttonSocialGamingScript.state == ButtonStandardHandler.RELEASED && buttonSocialGamingCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonSocialGamingFlag = true;
 									}
 									else
 									{
-										if (buttonCreditsScript.state == ButtonStandardHandler.RELEASED && buttonCreditsCollider.Raycast(ray, out hit, (float)20))
+										if (buttonCreditsScript.state == ButtonStandardHandler.RELEASED && buttonCreditsCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonCreditsFlag = true;
 										}
 										else
 										{
-											if (buttonQuitScript.state == ButtonStandardHandler.RELEASED && buttonQuitCollider.Raycast(ray, out hit, (float)20))
+											if (buttonQuitScript.state == ButtonStandardHandler.RELEASED && buttonQuitCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonQuitFlag = true;
 											}
@@ -214,31 +214,31 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						{
 							if (loopMainState == CREDITS_STATE)
 							{
-								if (buttonClearDataScript.state == ButtonStandardHandler.RELEASED && buttonClearDataCollider.Raycast(ray, out hit, (float)20))
+								if (buttonClearDataScript.state == ButtonStandardHandler.RELEASED && buttonClearDataCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonClearDataFlag = true;
 								}
 								else
 								{
-									if (buttonHowToOnScript.state == ButtonStandardHandler.RELEASED && buttonHowToOnCollider.Raycast(ray, out hit, (float)20))
+									if (buttonHowToOnScript.state == ButtonStandardHandler.RELEASED && buttonHowToOnCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonHowToOnFlag = true;
 									}
 									else
 									{
-										if (buttonMusicOnScript.state == ButtonStandardHandler.RELEASED && buttonMusicOnCollider.Raycast(ray, out hit, (float)20))
+										if (buttonMusicOnScript.state == ButtonStandardHandler.RELEASED && buttonMusicOnCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonMusicOnFlag = true;
 										}
 										else
 										{
-											if (buttonSoundOnScript.state == ButtonStandardHandler.RELEASED && buttonSoundOnCollider.Raycast(ray, out hit, (float)20))
+											if (buttonSoundOnScript.state == ButtonStandardHandler.RELEASED && buttonSoundOnCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonSoundOnFlag = true;
 											}
 											else
 											{
-												if (buttonBack01Script.state == ButtonStandardHandler.RELEASED && buttonBack01Collider.Raycast(ray, out hit, (float)20))
+												if (buttonBack01Script.state == ButtonStandardHandler.RELEASED && buttonBack01Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonBack01Flag = true;
 												}
@@ -251,37 +251,37 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (loopMainState == STAGE_STATE)
 								{
-									if (buttonRunBeginnerScript.state == ButtonStandardHandler.RELEASED && buttonRunBeginnerCollider.Raycast(ray, out hit, (float)20))
+									if (buttonRunBeginnerScript.state == ButtonStandardHandler.RELEASED && buttonRunBeginnerCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonRunBeginnerFlag = true;
 									}
 									else
 									{
-										if (buttonRunAdvancedScript.state == ButtonStandardHandler.RELEASED && buttonRunAdvancedCollider.Raycast(ray, out hit, (float)20))
+										if (buttonRunAdvancedScript.state == ButtonStandardHandler.RELEASED && buttonRunAdvancedCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonRunAdvancedFlag = true;
 										}
 										else
 										{
-											if (buttonShopScript.state == ButtonStandardHandler.RELEASED && buttonShopCollider.Raycast(ray, out hit, (float)20))
+											if (buttonShopScript.state == ButtonStandardHandler.RELEASED && buttonShopCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonShopFlag = true;
 											}
 											else
 											{
-												if (buttonFreeCoinsScript.state == ButtonStandardHandler.RELEASED && buttonFreeCoinsCollider.Raycast(ray, out hit, (float)20))
+												if (buttonFreeCoinsScript.state == ButtonStandardHandler.RELEASED && buttonFreeCoinsCollider.Raycast(ray, out hit, 20f))
 												{
 													buttonFreeCoinsFlag = true;
 												}
 												else
 												{
-													if (buttonBack02Script.state == ButtonStandardHandler.RELEASED && buttonBack02Collider.Raycast(ray, out hit, (float)20))
+													if (buttonBack02Script.state == ButtonStandardHandler.RELEASED && buttonBack02Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonBack02Flag = true;
 													}
 													else
 													{
-														if (buttonRemoveAdsScript.state == ButtonStandardHandler.RELEASED && buttonRemoveAdsCollider.Raycast(ray, out hit, (float)20))
+														if (buttonRemoveAdsScript.state == ButtonStandardHandler.RELEASED && buttonRemoveAdsCollider.Raycast(ray, out hit, 20f))
 														{
 															buttonRemoveAdsFlag = true;
 														}
@@ -295,85 +295,85 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								{
 									if (loopMainState == SHOP_ITEMS_STATE)
 									{
-										if (buttonItemPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase01Collider.Raycast(ray, out hit, (float)20))
+										if (buttonItemPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase01Collider.Raycast(ray, out hit, 20f))
 										{
 											buttonItemPurchase01Flag = true;
 										}
 										else
 										{
-											if (buttonItemPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase02Collider.Raycast(ray, out hit, (float)20))
+											if (buttonItemPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase02Collider.Raycast(ray, out hit, 20f))
 											{
 												buttonItemPurchase02Flag = true;
 											}
 											else
 											{
-												if (buttonItemPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase03Collider.Raycast(ray, out hit, (float)20))
+												if (buttonItemPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase03Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonItemPurchase03Flag = true;
 												}
 												else
 												{
-													if (buttonItemPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase04Collider.Raycast(ray, out hit, (float)20))
+													if (buttonItemPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase04Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonItemPurchase04Flag = true;
 													}
 													else
 													{
-														if (buttonItemPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase05Collider.Raycast(ray, out hit, (float)20))
+														if (buttonItemPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase05Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonItemPurchase05Flag = true;
 														}
 														else
 														{
-															if (buttonItemPurchase06Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase06Collider.Raycast(ray, out hit, (float)20))
+															if (buttonItemPurchase06Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase06Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonItemPurchase06Flag = true;
 															}
 															else
 															{
-																if (buttonItemPurchase07Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase07Collider.Raycast(ray, out hit, (float)20))
+																if (buttonItemPurchase07Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase07Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonItemPurchase07Flag = true;
 																}
 																else
 																{
-																	if (buttonItemPurchase08Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase08Collider.Raycast(ray, out hit, (float)20))
+																	if (buttonItemPurchase08Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase08Collider.Raycast(ray, out hit, 20f))
 																	{
 																		buttonItemPurchase08Flag = true;
 																	}
 																	else
 																	{
-																		if (buttonItemPurchase09Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase09Collider.Raycast(ray, out hit, (float)20))
+																		if (buttonItemPurchase09Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase09Collider.Raycast(ray, out hit, 20f))
 																		{
 																			buttonItemPurchase09Flag = true;
 																		}
 																		else
 																		{
-																			if (buttonItemPurchase10Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase10Collider.Raycast(ray, out hit, (float)20))
+																			if (buttonItemPurchase10Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase10Collider.Raycast(ray, out hit, 20f))
 																			{
 																				buttonItemPurchase10Flag = true;
 																			}
 																			else
 																			{
-																				if (buttonItemPurchase11Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase11Collider.Raycast(ray, out hit, (float)20))
+																				if (buttonItemPurchase11Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase11Collider.Raycast(ray, out hit, 20f))
 																				{
 																					buttonItemPurchase11Flag = true;
 																				}
 																				else
 																				{
-																					if (buttonShopExtenderScript.state == ButtonStandardHandler.RELEASED && buttonShopExtenderCollider.Raycast(ray, out hit, (float)20))
+																					if (buttonShopExtenderScript.state == ButtonStandardHandler.RELEASED && buttonShopExtenderCollider.Raycast(ray, out hit, 20f))
 																					{
 																						buttonShopExtenderFlag = true;
 																					}
 																					else
 																					{
-																						if (buttonBuyCoinsScript.state == ButtonStandardHandler.RELEASED && buttonBuyCoinsCollider.Raycast(ray, out hit, (float)20))
+																						if (buttonBuyCoinsScript.state == ButtonStandardHandler.RELEASED && buttonBuyCoinsCollider.Raycast(ray, out hit, 20f))
 																						{
 																							buttonBuyCoinsFlag = true;
 																						}
 																						else
 																						{
-																							if (buttonBack03Script.state == ButtonStandardHandler.RELEASED && buttonBack03Collider.Raycast(ray, out hit, (float)20))
+																							if (buttonBack03Script.state == ButtonStandardHandler.RELEASED && buttonBack03Collider.Raycast(ray, out hit, 20f))
 																							{
 																								buttonBack03Flag = true;
 																							}
@@ -395,37 +395,37 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									{
 										if (loopMainState == SHOP_COINS_STATE)
 										{
-											if (buttonCoinsPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase01Collider.Raycast(ray, out hit, (float)20))
+											if (buttonCoinsPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase01Collider.Raycast(ray, out hit, 20f))
 											{
 												buttonCoinsPurchase01Flag = true;
 											}
 											else
 											{
-												if (buttonCoinsPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase02Collider.Raycast(ray, out hit, (float)20))
+												if (buttonCoinsPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase02Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonCoinsPurchase02Flag = true;
 												}
 												else
 												{
-													if (buttonCoinsPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase03Collider.Raycast(ray, out hit, (float)20))
+													if (buttonCoinsPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase03Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonCoinsPurchase03Flag = true;
 													}
 													else
 													{
-														if (buttonCoinsPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase04Collider.Raycast(ray, out hit, (float)20))
+														if (buttonCoinsPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase04Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonCoinsPurchase04Flag = true;
 														}
 														else
 														{
-															if (buttonCoinsPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase05Collider.Raycast(ray, out hit, (float)20))
+															if (buttonCoinsPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase05Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonCoinsPurchase05Flag = true;
 															}
 															else
 															{
-																if (buttonBack04Script.state == ButtonStandardHandler.RELEASED && buttonBack04Collider.Raycast(ray, out hit, (float)20))
+																if (buttonBack04Script.state == ButtonStandardHandler.RELEASED && buttonBack04Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonBack04Flag = true;
 																}
@@ -439,7 +439,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (loopMainState == PLAY_STATE)
 											{
-												if (buttonPauseScript.state == ButtonStandardHandler.RELEASED && buttonPauseCollider.Raycast(ray, out hit, (float)20))
+												if (buttonPauseScript.state == ButtonStandardHandler.RELEASED && buttonPauseCollider.Raycast(ray, out hit, 20f))
 												{
 													buttonPauseFlag = true;
 												}
@@ -449,49 +449,49 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													// than a press state. A hidden button stays hittable
 													// through its collider only while its object is
 													// active.
-													if (buttonResume02Renderer.gameObject.activeSelf && buttonResume02Script.state == ButtonStandardHandler.RELEASED && buttonResume02Collider.Raycast(ray, out hit, (float)20))
+													if (buttonResume02Renderer.gameObject.activeSelf && buttonResume02Script.state == ButtonStandardHandler.RELEASED && buttonResume02Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonResume02Flag = true;
 													}
 													else
 													{
-														if (buttonLifeUpInGameCollider.gameObject.activeSelf && buttonLifeUpInGameCollider.Raycast(ray, out hit, (float)20))
+														if (buttonLifeUpInGameCollider.gameObject.activeSelf && buttonLifeUpInGameCollider.Raycast(ray, out hit, 20f))
 														{
 															buttonLifeUpInGameFlag = true;
 														}
 														else
 														{
-															if (buttonInvincibilityInGameCollider.gameObject.activeSelf && buttonInvincibilityInGameCollider.Raycast(ray, out hit, (float)20))
+															if (buttonInvincibilityInGameCollider.gameObject.activeSelf && buttonInvincibilityInGameCollider.Raycast(ray, out hit, 20f))
 															{
 																buttonInvincibilityInGameFlag = true;
 															}
 															else
 															{
-																if (buttonMegabombInGameCollider.gameObject.activeSelf && buttonMegabombInGameCollider.Raycast(ray, out hit, (float)20))
+																if (buttonMegabombInGameCollider.gameObject.activeSelf && buttonMegabombInGameCollider.Raycast(ray, out hit, 20f))
 																{
 																	buttonMegabombInGameFlag = true;
 																}
 																else
 																{
-																	if (buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, (float)20))
+																	if (buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, 20f))
 																	{
 																		buttonActionJumpFlag = true;
 																	}
 																	else
 																	{
-																		if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, (float)20))
+																		if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, 20f))
 																		{
 																			buttonActionShootFlag = true;
 																		}
 																		else
 																		{
-																			if (buttonActionMoveLeftCollider.gameObject.activeSelf && buttonActionMoveLeftCollider.Raycast(ray, out hit, (float)20))
+																			if (buttonActionMoveLeftCollider.gameObject.activeSelf && buttonActionMoveLeftCollider.Raycast(ray, out hit, 20f))
 																			{
 																				buttonActionMoveLeftFlag = true;
 																			}
 																			else
 																			{
-																				if (buttonActionMoveRightCollider.gameObject.activeSelf && buttonActionMoveRightCollider.Raycast(ray, out hit, (float)20))
+																				if (buttonActionMoveRightCollider.gameObject.activeSelf && buttonActionMoveRightCollider.Raycast(ray, out hit, 20f))
 																				{
 																					buttonActionMoveRightFlag = true;
 																				}
@@ -508,13 +508,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												if (loopMainState == PAUSE_STATE)
 												{
-													if (buttonMenu01Script.state == ButtonStandardHandler.RELEASED && buttonMenu01Collider.Raycast(ray, out hit, (float)20))
+													if (buttonMenu01Script.state == ButtonStandardHandler.RELEASED && buttonMenu01Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonMenu01Flag = true;
 													}
 													else
 													{
-														if (buttonResume01Script.state == ButtonStandardHandler.RELEASED && buttonResume01Collider.Raycast(ray, out hit, (float)20))
+														if (buttonResume01Script.state == ButtonStandardHandler.RELEASED && buttonResume01Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonResume01Flag = true;
 														}
@@ -524,19 +524,19 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												{
 													if (loopMainState == GAMEOVER_STATE)
 													{
-														if (buttonMenu02Script.state == ButtonStandardHandler.RELEASED && buttonMenu02Collider.Raycast(ray, out hit, (float)20))
+														if (buttonMenu02Script.state == ButtonStandardHandler.RELEASED && buttonMenu02Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonMenu02Flag = true;
 														}
 														else
 														{
-															if (buttonRetryScript.state == ButtonStandardHandler.RELEASED && buttonRetryCollider.Raycast(ray, out hit, (float)20))
+															if (buttonRetryScript.state == ButtonStandardHandler.RELEASED && buttonRetryCollider.Raycast(ray, out hit, 20f))
 															{
 																buttonRetryFlag = true;
 															}
 															else
 															{
-																if (buttonShop02Script.state == ButtonStandardHandler.RELEASED && buttonShop02Collider.Raycast(ray, out hit, (float)20))
+																if (buttonShop02Script.state == ButtonStandardHandler.RELEASED && buttonShop02Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonShop02Flag = true;
 																}
@@ -547,7 +547,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (loopMainState == MISSIONS_STATE)
 														{
-															if (buttonResume03Script.state == ButtonStandardHandler.RELEASED && buttonResume03Collider.Raycast(ray, out hit, (float)20))
+															if (buttonResume03Script.state == ButtonStandardHandler.RELEASED && buttonResume03Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonResume03Flag = true;
 															}
@@ -575,13 +575,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						touchEndedFlag = true;
 						if (loopMainState == PLAY_STATE)
 						{
-							if (!isTiltEnabled && buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, (float)20))
+							if (!isTiltEnabled && buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonActionJumpFlag = true;
 							}
 							else
 							{
-								if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, (float)20))
+								if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonActionShootFlag = true;
 								}
@@ -609,13 +609,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					ray = mainCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
 					if (loopMainState == SPLASH_STATE)
 					{
-						if (buttonGPlusCloseCollider.Raycast(ray, out hit, (float)20))
+						if (buttonGPlusCloseCollider.Raycast(ray, out hit, 20f))
 						{
 							buttonGPlusCloseFlag = true;
 						}
 						else
 						{
-							if (buttonGPlusSignInCollider.Raycast(ray, out hit, (float)20))
+							if (buttonGPlusSignInCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonGPlusSignInFlag = true;
 							}
@@ -625,31 +625,31 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					{
 						if (loopMainState == MAIN_STATE)
 						{
-							if (buttonStartScript.state == ButtonStandardHandler.RELEASED && buttonStartCollider.Raycast(ray, out hit, (float)20))
+							if (buttonStartScript.state == ButtonStandardHandler.RELEASED && buttonStartCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonStartFlag = true;
 							}
 							else
 							{
-								if (buttonMoreGamesScript.state == ButtonStandardHandler.RELEASED && buttonMoreGamesCollider.Raycast(ray, out hit, (float)20))
+								if (buttonMoreGamesScript.state == ButtonStandardHandler.RELEASED && buttonMoreGamesCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonMoreGamesFlag = true;
 								}
 								else
 								{
-									if (buttonSocialGamingScript.state == ButtonStandardHandler.RELEASED && buttonSocialGamingCollider.Raycast(ray, out hit, (float)20))
+									if (buttonSocialGamingScript.state == ButtonStandardHandler.RELEASED && buttonSocialGamingCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonSocialGamingFlag = true;
 									}
 									else
 									{
-										if (buttonCreditsScript.state == ButtonStandardHandler.RELEASED && buttonCreditsCollider.Raycast(ray, out hit, (float)20))
+										if (buttonCreditsScript.state == ButtonStandardHandler.RELEASED && buttonCreditsCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonCreditsFlag = true;
 										}
 										else
 										{
-											if (buttonQuitScript.state == ButtonStandardHandler.RELEASED && buttonQuitCollider.Raycast(ray, out hit, (float)20))
+											if (buttonQuitScript.state == ButtonStandardHandler.RELEASED && buttonQuitCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonQuitFlag = true;
 											}
@@ -662,31 +662,31 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						{
 							if (loopMainState == CREDITS_STATE)
 							{
-								if (buttonClearDataScript.state == ButtonStandardHandler.RELEASED && buttonClearDataCollider.Raycast(ray, out hit, (float)20))
+								if (buttonClearDataScript.state == ButtonStandardHandler.RELEASED && buttonClearDataCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonClearDataFlag = true;
 								}
 								else
 								{
-									if (buttonHowToOnScript.state == ButtonStandardHandler.RELEASED && buttonHowToOnCollider.Raycast(ray, out hit, (float)20))
+									if (buttonHowToOnScript.state == ButtonStandardHandler.RELEASED && buttonHowToOnCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonHowToOnFlag = true;
 									}
 									else
 									{
-										if (buttonMusicOnScript.state == ButtonStandardHandler.RELEASED && buttonMusicOnCollider.Raycast(ray, out hit, (float)20))
+										if (buttonMusicOnScript.state == ButtonStandardHandler.RELEASED && buttonMusicOnCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonMusicOnFlag = true;
 										}
 										else
 										{
-											if (buttonSoundOnScript.state == ButtonStandardHandler.RELEASED && buttonSoundOnCollider.Raycast(ray, out hit, (float)20))
+											if (buttonSoundOnScript.state == ButtonStandardHandler.RELEASED && buttonSoundOnCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonSoundOnFlag = true;
 											}
 											else
 											{
-												if (buttonBack01Script.state == ButtonStandardHandler.RELEASED && buttonBack01Collider.Raycast(ray, out hit, (float)20))
+												if (buttonBack01Script.state == ButtonStandardHandler.RELEASED && buttonBack01Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonBack01Flag = true;
 												}
@@ -699,37 +699,37 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (loopMainState == STAGE_STATE)
 								{
-									if (buttonRunBeginnerScript.state == ButtonStandardHandler.RELEASED && buttonRunBeginnerCollider.Raycast(ray, out hit, (float)20))
+									if (buttonRunBeginnerScript.state == ButtonStandardHandler.RELEASED && buttonRunBeginnerCollider.Raycast(ray, out hit, 20f))
 									{
 										buttonRunBeginnerFlag = true;
 									}
 									else
 									{
-										if (buttonRunAdvancedScript.state == ButtonStandardHandler.RELEASED && buttonRunAdvancedCollider.Raycast(ray, out hit, (float)20))
+										if (buttonRunAdvancedScript.state == ButtonStandardHandler.RELEASED && buttonRunAdvancedCollider.Raycast(ray, out hit, 20f))
 										{
 											buttonRunAdvancedFlag = true;
 										}
 										else
 										{
-											if (buttonShopScript.state == ButtonStandardHandler.RELEASED && buttonShopCollider.Raycast(ray, out hit, (float)20))
+											if (buttonShopScript.state == ButtonStandardHandler.RELEASED && buttonShopCollider.Raycast(ray, out hit, 20f))
 											{
 												buttonShopFlag = true;
 											}
 											else
 											{
-												if (buttonFreeCoinsScript.state == ButtonStandardHandler.RELEASED && buttonFreeCoinsCollider.Raycast(ray, out hit, (float)20))
+												if (buttonFreeCoinsScript.state == ButtonStandardHandler.RELEASED && buttonFreeCoinsCollider.Raycast(ray, out hit, 20f))
 												{
 													buttonFreeCoinsFlag = true;
 												}
 												else
 												{
-													if (buttonBack02Script.state == ButtonStandardHandler.RELEASED && buttonBack02Collider.Raycast(ray, out hit, (float)20))
+													if (buttonBack02Script.state == ButtonStandardHandler.RELEASED && buttonBack02Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonBack02Flag = true;
 													}
 													else
 													{
-														if (buttonRemoveAdsScript.state == ButtonStandardHandler.RELEASED && buttonRemoveAdsCollider.Raycast(ray, out hit, (float)20))
+														if (buttonRemoveAdsScript.state == ButtonStandardHandler.RELEASED && buttonRemoveAdsCollider.Raycast(ray, out hit, 20f))
 														{
 															buttonRemoveAdsFlag = true;
 														}
@@ -743,85 +743,85 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								{
 									if (loopMainState == SHOP_ITEMS_STATE)
 									{
-										if (buttonItemPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase01Collider.Raycast(ray, out hit, (float)20))
+										if (buttonItemPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase01Collider.Raycast(ray, out hit, 20f))
 										{
 											buttonItemPurchase01Flag = true;
 										}
 										else
 										{
-											if (buttonItemPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase02Collider.Raycast(ray, out hit, (float)20))
+											if (buttonItemPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase02Collider.Raycast(ray, out hit, 20f))
 											{
 												buttonItemPurchase02Flag = true;
 											}
 											else
 											{
-												if (buttonItemPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase03Collider.Raycast(ray, out hit, (float)20))
+												if (buttonItemPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase03Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonItemPurchase03Flag = true;
 												}
 												else
 												{
-													if (buttonItemPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase04Collider.Raycast(ray, out hit, (float)20))
+													if (buttonItemPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase04Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonItemPurchase04Flag = true;
 													}
 													else
 													{
-														if (buttonItemPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase05Collider.Raycast(ray, out hit, (float)20))
+														if (buttonItemPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase05Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonItemPurchase05Flag = true;
 														}
 														else
 														{
-															if (buttonItemPurchase06Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase06Collider.Raycast(ray, out hit, (float)20))
+															if (buttonItemPurchase06Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase06Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonItemPurchase06Flag = true;
 															}
 															else
 															{
-																if (buttonItemPurchase07Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase07Collider.Raycast(ray, out hit, (float)20))
+																if (buttonItemPurchase07Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase07Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonItemPurchase07Flag = true;
 																}
 																else
 																{
-																	if (buttonItemPurchase08Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase08Collider.Raycast(ray, out hit, (float)20))
+																	if (buttonItemPurchase08Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase08Collider.Raycast(ray, out hit, 20f))
 																	{
 																		buttonItemPurchase08Flag = true;
 																	}
 																	else
 																	{
-																		if (buttonItemPurchase09Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase09Collider.Raycast(ray, out hit, (float)20))
+																		if (buttonItemPurchase09Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase09Collider.Raycast(ray, out hit, 20f))
 																		{
 																			buttonItemPurchase09Flag = true;
 																		}
 																		else
 																		{
-																			if (buttonItemPurchase10Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase10Collider.Raycast(ray, out hit, (float)20))
+																			if (buttonItemPurchase10Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase10Collider.Raycast(ray, out hit, 20f))
 																			{
 																				buttonItemPurchase10Flag = true;
 																			}
 																			else
 																			{
-																				if (buttonItemPurchase11Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase11Collider.Raycast(ray, out hit, (float)20))
+																				if (buttonItemPurchase11Script.state == ButtonStandardHandler.RELEASED && buttonItemPurchase11Collider.Raycast(ray, out hit, 20f))
 																				{
 																					buttonItemPurchase11Flag = true;
 																				}
 																				else
 																				{
-																					if (buttonShopExtenderScript.state == ButtonStandardHandler.RELEASED && buttonShopExtenderCollider.Raycast(ray, out hit, (float)20))
+																					if (buttonShopExtenderScript.state == ButtonStandardHandler.RELEASED && buttonShopExtenderCollider.Raycast(ray, out hit, 20f))
 																					{
 																						buttonShopExtenderFlag = true;
 																					}
 																					else
 																					{
-																						if (buttonBuyCoinsScript.state == ButtonStandardHandler.RELEASED && buttonBuyCoinsCollider.Raycast(ray, out hit, (float)20))
+																						if (buttonBuyCoinsScript.state == ButtonStandardHandler.RELEASED && buttonBuyCoinsCollider.Raycast(ray, out hit, 20f))
 																						{
 																							buttonBuyCoinsFlag = true;
 																						}
 																						else
 																						{
-																							if (buttonBack03Script.state == ButtonStandardHandler.RELEASED && buttonBack03Collider.Raycast(ray, out hit, (float)20))
+																							if (buttonBack03Script.state == ButtonStandardHandler.RELEASED && buttonBack03Collider.Raycast(ray, out hit, 20f))
 																							{
 																								buttonBack03Flag = true;
 																							}
@@ -843,37 +843,37 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									{
 										if (loopMainState == SHOP_COINS_STATE)
 										{
-											if (buttonCoinsPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase01Collider.Raycast(ray, out hit, (float)20))
+											if (buttonCoinsPurchase01Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase01Collider.Raycast(ray, out hit, 20f))
 											{
 												buttonCoinsPurchase01Flag = true;
 											}
 											else
 											{
-												if (buttonCoinsPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase02Collider.Raycast(ray, out hit, (float)20))
+												if (buttonCoinsPurchase02Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase02Collider.Raycast(ray, out hit, 20f))
 												{
 													buttonCoinsPurchase02Flag = true;
 												}
 												else
 												{
-													if (buttonCoinsPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase03Collider.Raycast(ray, out hit, (float)20))
+													if (buttonCoinsPurchase03Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase03Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonCoinsPurchase03Flag = true;
 													}
 													else
 													{
-														if (buttonCoinsPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase04Collider.Raycast(ray, out hit, (float)20))
+														if (buttonCoinsPurchase04Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase04Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonCoinsPurchase04Flag = true;
 														}
 														else
 														{
-															if (buttonCoinsPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase05Collider.Raycast(ray, out hit, (float)20))
+															if (buttonCoinsPurchase05Script.state == ButtonStandardHandler.RELEASED && buttonCoinsPurchase05Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonCoinsPurchase05Flag = true;
 															}
 															else
 															{
-																if (buttonBack04Script.state == ButtonStandardHandler.RELEASED && buttonBack04Collider.Raycast(ray, out hit, (float)20))
+																if (buttonBack04Script.state == ButtonStandardHandler.RELEASED && buttonBack04Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonBack04Flag = true;
 																}
@@ -887,55 +887,55 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (loopMainState == PLAY_STATE)
 											{
-												if (buttonPauseScript.state == ButtonStandardHandler.RELEASED && buttonPauseCollider.Raycast(ray, out hit, (float)20))
+												if (buttonPauseScript.state == ButtonStandardHandler.RELEASED && buttonPauseCollider.Raycast(ray, out hit, 20f))
 												{
 													buttonPauseFlag = true;
 												}
 												else
 												{
-													if (buttonResume02Renderer.gameObject.activeSelf && buttonResume02Script.state == ButtonStandardHandler.RELEASED && buttonResume02Collider.Raycast(ray, out hit, (float)20))
+													if (buttonResume02Renderer.gameObject.activeSelf && buttonResume02Script.state == ButtonStandardHandler.RELEASED && buttonResume02Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonResume02Flag = true;
 													}
 													else
 													{
-														if (buttonLifeUpInGameCollider.gameObject.activeSelf && buttonLifeUpInGameCollider.Raycast(ray, out hit, (float)20))
+														if (buttonLifeUpInGameCollider.gameObject.activeSelf && buttonLifeUpInGameCollider.Raycast(ray, out hit, 20f))
 														{
 															buttonLifeUpInGameFlag = true;
 														}
 														else
 														{
-															if (buttonInvincibilityInGameCollider.gameObject.activeSelf && buttonInvincibilityInGameCollider.Raycast(ray, out hit, (float)20))
+															if (buttonInvincibilityInGameCollider.gameObject.activeSelf && buttonInvincibilityInGameCollider.Raycast(ray, out hit, 20f))
 															{
 																buttonInvincibilityInGameFlag = true;
 															}
 															else
 															{
-																if (buttonMegabombInGameCollider.gameObject.activeSelf && buttonMegabombInGameCollider.Raycast(ray, out hit, (float)20))
+																if (buttonMegabombInGameCollider.gameObject.activeSelf && buttonMegabombInGameCollider.Raycast(ray, out hit, 20f))
 																{
 																	buttonMegabombInGameFlag = true;
 																}
 																else
 																{
-																	if (buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, (float)20))
+																	if (buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, 20f))
 																	{
 																		buttonActionJumpFlag = true;
 																	}
 																	else
 																	{
-																		if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, (float)20))
+																		if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, 20f))
 																		{
 																			buttonActionShootFlag = true;
 																		}
 																		else
 																		{
-																			if (buttonActionMoveLeftCollider.gameObject.activeSelf && buttonActionMoveLeftCollider.Raycast(ray, out hit, (float)20))
+																			if (buttonActionMoveLeftCollider.gameObject.activeSelf && buttonActionMoveLeftCollider.Raycast(ray, out hit, 20f))
 																			{
 																				buttonActionMoveLeftFlag = true;
 																			}
 																			else
 																			{
-																				if (buttonActionMoveRightCollider.gameObject.activeSelf && buttonActionMoveRightCollider.Raycast(ray, out hit, (float)20))
+																				if (buttonActionMoveRightCollider.gameObject.activeSelf && buttonActionMoveRightCollider.Raycast(ray, out hit, 20f))
 																				{
 																					buttonActionMoveRightFlag = true;
 																				}
@@ -952,13 +952,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												if (loopMainState == PAUSE_STATE)
 												{
-													if (buttonMenu01Script.state == ButtonStandardHandler.RELEASED && buttonMenu01Collider.Raycast(ray, out hit, (float)20))
+													if (buttonMenu01Script.state == ButtonStandardHandler.RELEASED && buttonMenu01Collider.Raycast(ray, out hit, 20f))
 													{
 														buttonMenu01Flag = true;
 													}
 													else
 													{
-														if (buttonResume01Script.state == ButtonStandardHandler.RELEASED && buttonResume01Collider.Raycast(ray, out hit, (float)20))
+														if (buttonResume01Script.state == ButtonStandardHandler.RELEASED && buttonResume01Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonResume01Flag = true;
 														}
@@ -968,19 +968,19 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												{
 													if (loopMainState == GAMEOVER_STATE)
 													{
-														if (buttonMenu02Script.state == ButtonStandardHandler.RELEASED && buttonMenu02Collider.Raycast(ray, out hit, (float)20))
+														if (buttonMenu02Script.state == ButtonStandardHandler.RELEASED && buttonMenu02Collider.Raycast(ray, out hit, 20f))
 														{
 															buttonMenu02Flag = true;
 														}
 														else
 														{
-															if (buttonRetryScript.state == ButtonStandardHandler.RELEASED && buttonRetryCollider.Raycast(ray, out hit, (float)20))
+															if (buttonRetryScript.state == ButtonStandardHandler.RELEASED && buttonRetryCollider.Raycast(ray, out hit, 20f))
 															{
 																buttonRetryFlag = true;
 															}
 															else
 															{
-																if (buttonShop02Script.state == ButtonStandardHandler.RELEASED && buttonShop02Collider.Raycast(ray, out hit, (float)20))
+																if (buttonShop02Script.state == ButtonStandardHandler.RELEASED && buttonShop02Collider.Raycast(ray, out hit, 20f))
 																{
 																	buttonShop02Flag = true;
 																}
@@ -991,7 +991,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (loopMainState == MISSIONS_STATE)
 														{
-															if (buttonResume03Script.state == ButtonStandardHandler.RELEASED && buttonResume03Collider.Raycast(ray, out hit, (float)20))
+															if (buttonResume03Script.state == ButtonStandardHandler.RELEASED && buttonResume03Collider.Raycast(ray, out hit, 20f))
 															{
 																buttonResume03Flag = true;
 															}
@@ -1013,13 +1013,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						ray = mainCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
 						if (loopMainState == PLAY_STATE)
 						{
-							if (!isTiltEnabled && buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, (float)20))
+							if (!isTiltEnabled && buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, 20f))
 							{
 								buttonActionJumpFlag = true;
 							}
 							else
 							{
-								if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, (float)20))
+								if (buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, 20f))
 								{
 									buttonActionShootFlag = true;
 								}
@@ -1209,7 +1209,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					// fade-in finishes.
 					timer3 = 0;
 					angleRot1 = 0;
-					eGameTitleTransform.localScale = new UnityEngine.Vector3((float)13, 6.5f, 6.5f);
+					eGameTitleTransform.localScale = new UnityEngine.Vector3(13f, 6.5f, 6.5f);
 					// The overlay fades out at 1 alpha per second. From 1 this takes about one
 					// second, longer if frameDelta is capped.
 					float fadeInAlpha = bgBlackRenderer.material.color.a - frameDelta;
@@ -1329,7 +1329,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						// The title pulses by ±0.2 around its base scale of (13, 6.5) with an
 						// angular speed of 4 rad/s, a period of about 1.57 s.
 						scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 4) * 0.2f;
-						eGameTitleTransform.localScale = new UnityEngine.Vector3((float)13, 6.5f, 6.5f) + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+						eGameTitleTransform.localScale = new UnityEngine.Vector3(13f, 6.5f, 6.5f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 						// Menu buttons act only once the screen's fade-in transition has finished
 						// (state NONE). This stops taps during the transition.
 						if (buttonStartFlag && mainScreenTransitionScript.state == ScreenTransition.NONE)
@@ -1458,7 +1458,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (mainScreenTransitionScript.state == ScreenTransition.NONE)
 								{
-									mainScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+									mainScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 								}
 								else
 								{
@@ -1478,7 +1478,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								{
 									if (mainScreenTransitionScript.state == ScreenTransition.NONE)
 									{
-										mainScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+										mainScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 									}
 									else
 									{
@@ -1520,7 +1520,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								// The special-thanks text pulses by ±0.05 at 6 rad/s, a period of
 								// about 1.05 s.
 								scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
-								((UnityEngine.Transform) textSpecialThanks.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1) + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+								((UnityEngine.Transform) textSpecialThanks.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 							}
 							if (buttonBack01Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 							{
@@ -1649,7 +1649,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (creditsScreenTransitionScript.state == ScreenTransition.NONE)
 								{
-									creditsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+									creditsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 								}
 								else
 								{
@@ -1714,7 +1714,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								// The Remove Ads button pulses by ±(0.3 × BALOON_BTN_MAX_SCALE) at
 								// 6 rad/s.
 								scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.3f);
-								buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+								buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 								UpdateCoinsEarned();
 								if (buttonBack02Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 								{
@@ -1919,7 +1919,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									{
 										if (stagesScreenTransitionScript.state == ScreenTransition.NONE)
 										{
-											stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+											stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 										}
 										else
 										{
@@ -1939,7 +1939,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (stagesScreenTransitionScript.state == ScreenTransition.NONE)
 											{
-												stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+												stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 											}
 											else
 											{
@@ -1980,7 +1980,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													textCoinsAvailable01.gameObject.SetActive(false);
 													if (stagesScreenTransitionScript.state == ScreenTransition.NONE)
 													{
-														stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+														stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 													}
 													if (!adsRemoved)
 													{
@@ -2050,7 +2050,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								{
 									angleRot1 += frameDelta;
 									scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.25f);
-									buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+									buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 									UpdateCoinsEarned();
 									if (buttonBack03Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 									{
@@ -2451,7 +2451,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																							// the arrow is rotated 180° while page one is shown.
 																							if (buttonItemPurchase01Renderer.gameObject.activeSelf)
 																							{
-																								((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+																								((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3(0f, 0f, 0f);
 																								shopExtenderExtraText.SetActive(false);
 																								buttonItemPurchase01Renderer.gameObject.SetActive(false);
 																								buttonItemPurchase02Renderer.gameObject.SetActive(false);
@@ -2467,7 +2467,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																							}
 																							else
 																							{
-																								((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)180);
+																								((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3(0f, 0f, 180f);
 																								shopExtenderExtraText.SetActive(true);
 																								buttonItemPurchase01Renderer.gameObject.SetActive(true);
 																								buttonItemPurchase02Renderer.gameObject.SetActive(true);
@@ -2506,7 +2506,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												if (shopItemsScreenTransitionScript.state == ScreenTransition.NONE)
 												{
-													shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+													shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 												}
 												else
 												{
@@ -2517,7 +2517,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														// presumably restored by UpdateShopUI on the next
 														// entry.
 														shopItemsScreenTransitionScript.Clear();
-														((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)180);
+														((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3(0f, 0f, 180f);
 														shopExtenderExtraText.SetActive(true);
 														if (!isInGameShopping)
 														{
@@ -2540,14 +2540,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												if (shopItemsScreenTransitionScript.state == ScreenTransition.NONE)
 												{
-													shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+													shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 												}
 												else
 												{
 													if (shopItemsScreenTransitionScript.state == ScreenTransition.DONE)
 													{
 														shopItemsScreenTransitionScript.Clear();
-														((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)180);
+														((UnityEngine.Transform) buttonShopExtenderScript.GetComponent(typeof(UnityEngine.Transform))).localEulerAngles = new UnityEngine.Vector3(0f, 0f, 180f);
 														shopExtenderExtraText.SetActive(true);
 														loopMainState = SHOP_COINS_STATE;
 														loopSubState = ENTER_STATE;
@@ -2781,7 +2781,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											if (shopCoinsScreenTransitionScript.state == ScreenTransition.NONE)
 											{
-												shopCoinsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+												shopCoinsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 											}
 											else
 											{
@@ -3298,7 +3298,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// in this run. Nine or more all show the top
 																// message, and a count of 0 leaves the previous text
 																// unchanged.
-																var localBossKilledCount = (int) (ScoreHandler.devilBossKilledCount + ScoreHandler.dragonBossKilledCount);
+																int localBossKilledCount = ScoreHandler.devilBossKilledCount + ScoreHandler.dragonBossKilledCount;
 																if (localBossKilledCount == 1)
 																{
 																	textBossMsg.text = "NICE!";
@@ -3375,7 +3375,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															// The first enabled weapon in this order supplies
 															// the ammo count. With none enabled the count is 0,
 															// which triggers the disarmed branch once.
-															var localWpnCurrentShoots = (int) (0);
+															int localWpnCurrentShoots = 0;
 															if (PlayerHandler.spearEnabled)
 															{
 																localWpnCurrentShoots = PlayerHandler.currentSpearShoots;
@@ -3469,7 +3469,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	eCurrentWpnRenderer.gameObject.SetActive(false);
 																	textShootLeftScript.Clear();
 																}
-																var localSpecialModeLife = (float) (0);
+																float localSpecialModeLife = 0f;
 																// specialModeLife is taken as a percentage. 100
 																// fills the bar (scale y 1.0), 50 fills half, and
 																// anything above 100 is capped at full.
@@ -3657,7 +3657,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														angleRot1 += frameDelta;
 														scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
-														((UnityEngine.Transform) textPause.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1) + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+														((UnityEngine.Transform) textPause.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 													}
 												}
 												if (buttonResume01Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
@@ -3697,7 +3697,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (pauseScreenTransitionScript.state == ScreenTransition.NONE)
 														{
-															pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+															pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 														}
 														else
 														{
@@ -3738,7 +3738,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																textPause.gameObject.SetActive(false);
 																if (pauseScreenTransitionScript.state == ScreenTransition.NONE)
 																{
-																	pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+																	pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																}
 															}
 															float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
@@ -3852,7 +3852,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															angleRot1 += frameDelta;
 															scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
-															((UnityEngine.Transform) textGameOver.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1) + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+															((UnityEngine.Transform) textGameOver.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 														}
 													}
 													if (buttonRetryFlag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
@@ -3912,7 +3912,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																}
 																if (gameoverScreenTransitionScript.state == ScreenTransition.NONE)
 																{
-																	gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+																	gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																}
 															}
 															float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
@@ -3952,7 +3952,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	((UnityEngine.Renderer) textLoading.GetComponent(typeof(UnityEngine.Renderer))).enabled = true;
 																	if (gameoverScreenTransitionScript.state == ScreenTransition.NONE)
 																	{
-																		gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+																		gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																	}
 																}
 																float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
@@ -3990,7 +3990,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																{
 																	if (gameoverScreenTransitionScript.state == ScreenTransition.NONE)
 																	{
-																		gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+																		gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																	}
 																	else
 																	{
@@ -4063,7 +4063,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// others: ±0.02 at 5 rad/s, a period of about 1.26
 																// s.
 																scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 5) * 0.02f;
-																((UnityEngine.Transform) textMissions.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1) + new UnityEngine.Vector3(scaleValue, scaleValue, (float)0);
+																((UnityEngine.Transform) textMissions.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 															}
 														}
 														// The missions screen only leads on to game over.
@@ -4085,7 +4085,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															if (missionsScreenTransitionScript.state == ScreenTransition.NONE)
 															{
-																missionsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, (float)0);
+																missionsScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 															}
 															else
 															{
