@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using Prime31;
 
 public partial class LoopHandler : UnityEngine.MonoBehaviour
@@ -1548,7 +1547,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										for (var localI = 0; localI < howToTextsNeededList.Length; localI++)
 										{
 											howToTextsNeededList[localI] = 2;
-											UnityEngine.PlayerPrefs.SetInt((RuntimeServices.op_Addition((RuntimeServices.op_Addition("howTo", localI)), "-show")), howToTextsNeededList[localI]);
+											UnityEngine.PlayerPrefs.SetInt("howTo" + localI + "-show", howToTextsNeededList[localI]);
 										}
 									}
 									else
@@ -1558,7 +1557,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										for (var localJ = 0; localJ < howToTextsNeededList.Length; localJ++)
 										{
 											howToTextsNeededList[localJ] = 0;
-											UnityEngine.PlayerPrefs.SetInt((RuntimeServices.op_Addition((RuntimeServices.op_Addition("howTo", localJ)), "-show")), howToTextsNeededList[localJ]);
+											UnityEngine.PlayerPrefs.SetInt("howTo" + localJ + "-show", howToTextsNeededList[localJ]);
 										}
 									}
 									UnityEngine.PlayerPrefs.SetInt("howToOn", enableHowToPlay);
@@ -1746,7 +1745,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												}
 												else
 												{
-													EtceteraAndroid.showAlert("Remove All Ads?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", REMOVE_ADS_COST)), " coins to remove all Ads from the game.")), "Ok");
+													EtceteraAndroid.showAlert("Remove All Ads?", "Earn " + REMOVE_ADS_COST + " coins to remove all Ads from the game.", "Ok");
 												}
 											}
 											else
@@ -2092,7 +2091,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														// The alert's second button ("Get Coins!") is
 														// handled by the alert callback elsewhere.
-														EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (COINS_LVL_UP_COST * coinsLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+														EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (COINS_LVL_UP_COST * coinsLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 													}
 													else
 													{
@@ -2124,7 +2123,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (devicePlatform == PLATFORM_ANDROID)
 														{
-															EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (STARS_FREQ_UP_COST * starsFrequencyLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+															EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (STARS_FREQ_UP_COST * starsFrequencyLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 														}
 														else
 														{
@@ -2156,7 +2155,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															if (devicePlatform == PLATFORM_ANDROID)
 															{
-																EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (MAGNET_DURATION_UP_COST * magnetDurationLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (MAGNET_DURATION_UP_COST * magnetDurationLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 															}
 															else
 															{
@@ -2188,7 +2187,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															{
 																if (devicePlatform == PLATFORM_ANDROID)
 																{
-																	EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (INVINCIBILITY_DURATION_UP_COST * invincibilityDurationLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																	EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (INVINCIBILITY_DURATION_UP_COST * invincibilityDurationLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																}
 																else
 																{
@@ -2223,7 +2222,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																{
 																	if (devicePlatform == PLATFORM_ANDROID)
 																	{
-																		EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", LIFE_UP_COST)), " coins to upgrade.")), "Ok", "Get Coins!");
+																		EtceteraAndroid.showAlert("Need more Coins?", "Earn " + LIFE_UP_COST + " coins to upgrade.", "Ok", "Get Coins!");
 																	}
 																	else
 																	{
@@ -2255,7 +2254,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	{
 																		if (devicePlatform == PLATFORM_ANDROID)
 																		{
-																			EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", MEGABOMB_UP_COST)), " coins to upgrade.")), "Ok", "Get Coins!");
+																			EtceteraAndroid.showAlert("Need more Coins?", "Earn " + MEGABOMB_UP_COST + " coins to upgrade.", "Ok", "Get Coins!");
 																		}
 																		else
 																		{
@@ -2287,7 +2286,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		{
 																			if (devicePlatform == PLATFORM_ANDROID)
 																			{
-																				EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (WPN_SPEAR_UP_COST * wpnSpearLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																				EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (WPN_SPEAR_UP_COST * wpnSpearLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																			}
 																			else
 																			{
@@ -2319,7 +2318,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																			{
 																				if (devicePlatform == PLATFORM_ANDROID)
 																				{
-																					EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (WPN_DAGGER_UP_COST * wpnDaggerLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																					EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (WPN_DAGGER_UP_COST * wpnDaggerLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																				}
 																				else
 																				{
@@ -2351,7 +2350,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																				{
 																					if (devicePlatform == PLATFORM_ANDROID)
 																					{
-																						EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (WPN_ARROWS_UP_COST * wpnArrowsLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																						EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (WPN_ARROWS_UP_COST * wpnArrowsLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																					}
 																					else
 																					{
@@ -2383,7 +2382,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																					{
 																						if (devicePlatform == PLATFORM_ANDROID)
 																						{
-																							EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (WPN_WATER_UP_COST * wpnHolyWaterLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																							EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (WPN_WATER_UP_COST * wpnHolyWaterLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																						}
 																						else
 																						{
@@ -2415,7 +2414,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																						{
 																							if (devicePlatform == PLATFORM_ANDROID)
 																							{
-																								EtceteraAndroid.showAlert("Need more Coins?", (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Earn ", (WPN_SWORD_UP_COST * wpnSwordLevel))), " coins to upgrade.")), "Ok", "Get Coins!");
+																								EtceteraAndroid.showAlert("Need more Coins?", "Earn " + (WPN_SWORD_UP_COST * wpnSwordLevel) + " coins to upgrade.", "Ok", "Get Coins!");
 																							}
 																							else
 																							{
@@ -2821,9 +2820,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											needLifeUpButton = false;
 											needInvincibilityButton = false;
 											needMegabombButton = false;
-											textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
-											textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
-											textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
+											textPlayScore.text = StageHandler.distTraveled + "m";
+											textLifeUpCount.text = "x" + lifeCount;
+											textMegabombCount.text = "x" + megabombCount;
 											UpdateCurrentWpnUI(true);
 											// A timer2 of -1 means the life-up countdown is idle.
 											// It starts at 0 when the life-up button is offered.
@@ -2858,9 +2857,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												ActivateUI();
 												needInGameFadeIn = true;
-												textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
-												textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
-												textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
+												textPlayScore.text = StageHandler.distTraveled + "m";
+												textLifeUpCount.text = "x" + lifeCount;
+												textMegabombCount.text = "x" + megabombCount;
 												if (loopPrevState == GAMEOVER_STATE)
 												{
 													// Only a retry from game over needs the player
@@ -2919,17 +2918,17 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														// "x150".
 														if (PlayerHandler.currentSpearShoots < 10)
 														{
-															textShootLeft.text = (RuntimeServices.op_Addition("x00", PlayerHandler.currentSpearShoots));
+															textShootLeft.text = "x00" + PlayerHandler.currentSpearShoots;
 														}
 														else
 														{
 															if (PlayerHandler.currentSpearShoots < 100)
 															{
-																textShootLeft.text = (RuntimeServices.op_Addition("x0", PlayerHandler.currentSpearShoots));
+																textShootLeft.text = "x0" + PlayerHandler.currentSpearShoots;
 															}
 															else
 															{
-																textShootLeft.text = (RuntimeServices.op_Addition("x", PlayerHandler.currentSpearShoots));
+																textShootLeft.text = "x" + PlayerHandler.currentSpearShoots;
 															}
 														}
 														// A lastShootCount of -1 forces the ammo text to
@@ -3120,7 +3119,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															// every frame.
 															if (StageHandler.distTraveled != StageHandler.lastDistTraveled)
 															{
-																textPlayScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(string.Empty, StageHandler.distTraveled)), "m"));
+																textPlayScore.text = StageHandler.distTraveled + "m";
 																StageHandler.lastDistTraveled = StageHandler.distTraveled;
 															}
 															// The life-up offer waits while invincibility is
@@ -3135,7 +3134,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	buttonLifeUpInGameRenderer.gameObject.SetActive(true);
 																	textLifeUpCount.gameObject.SetActive(true);
 																	textLifeUpMsg.gameObject.SetActive(true);
-																	textLifeUpCount.text = (RuntimeServices.op_Addition("x", lifeCount));
+																	textLifeUpCount.text = "x" + lifeCount;
 																	// The countdown restarts at 0 only if it was idle
 																	// (-1). A running countdown keeps its elapsed time.
 																	if (!(timer2 >= 0))
@@ -3185,7 +3184,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																textInvincibilityCount.gameObject.SetActive(true);
 																// The label shows invincibilityDurationLevel − 1.
 																// Level 1 therefore displays "Lv.0".
-																textInvincibilityCount.text = (RuntimeServices.op_Addition("Lv.", (invincibilityDurationLevel - 1)));
+																textInvincibilityCount.text = "Lv." + (invincibilityDurationLevel - 1);
 																buttonInvincibilityScript.Init(2, 3.2f);
 															}
 															else
@@ -3208,7 +3207,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																if (megabombCount > 0)
 																{
 																	showingMegabombButton = true;
-																	textMegabombCount.text = (RuntimeServices.op_Addition("x", megabombCount));
+																	textMegabombCount.text = "x" + megabombCount;
 																	buttonMegabombInGameRenderer.gameObject.SetActive(true);
 																	textMegabombCount.gameObject.SetActive(true);
 																	buttonMegabombScript.Init(2, 3.2f);
@@ -3280,8 +3279,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															if (needEnemyScoreText)
 															{
 																needEnemyScoreText = false;
-																textEnemyCount.text = (RuntimeServices.op_Addition("Kills x", ScoreHandler.enemiesKilledCount));
-																textEnemyScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition("+", EnemyHandler.LATEST_ENEMY_SCORE)), "pts"));
+																textEnemyCount.text = "Kills x" + ScoreHandler.enemiesKilledCount;
+																textEnemyScore.text = "+" + EnemyHandler.LATEST_ENEMY_SCORE + "pts";
 																textEnemyCountScript.Init(SimpleTextHandler.START_FADE_IN);
 																textEnemyScoreScript.Init(ScoreOnScreenHandler.START_FADE_IN);
 															}
@@ -3362,7 +3361,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// The shown bonus scales with the kill count. For
 																// example, the third boss shows 3 ×
 																// BOSS_ENEMY_SCORE.
-																textBossScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition("+", (EnemyHandler.BOSS_ENEMY_SCORE * localBossKilledCount))), " pts"));
+																textBossScore.text = "+" + (EnemyHandler.BOSS_ENEMY_SCORE * localBossKilledCount) + " pts";
 																textBossMsgScript.Init(SimpleTextHandler.START_FADE_IN);
 																textBossScoreScript.Init(SimpleTextHandler.START_FADE_IN);
 															}
@@ -3418,17 +3417,17 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																{
 																	if (localWpnCurrentShoots < 10)
 																	{
-																		textShootLeft.text = (RuntimeServices.op_Addition("x00", localWpnCurrentShoots));
+																		textShootLeft.text = "x00" + localWpnCurrentShoots;
 																	}
 																	else
 																	{
 																		if (localWpnCurrentShoots < 100)
 																		{
-																			textShootLeft.text = (RuntimeServices.op_Addition("x0", localWpnCurrentShoots));
+																			textShootLeft.text = "x0" + localWpnCurrentShoots;
 																		}
 																		else
 																		{
-																			textShootLeft.text = (RuntimeServices.op_Addition("x", localWpnCurrentShoots));
+																			textShootLeft.text = "x" + localWpnCurrentShoots;
 																		}
 																	}
 																}
@@ -3510,17 +3509,17 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	// it to the active weapon on the next frame.
 																	if (PlayerHandler.currentSpearShoots < 10)
 																	{
-																		textShootLeft.text = (RuntimeServices.op_Addition("x00", PlayerHandler.currentSpearShoots));
+																		textShootLeft.text = "x00" + PlayerHandler.currentSpearShoots;
 																	}
 																	else
 																	{
 																		if (PlayerHandler.currentSpearShoots < 100)
 																		{
-																			textShootLeft.text = (RuntimeServices.op_Addition("x0", PlayerHandler.currentSpearShoots));
+																			textShootLeft.text = "x0" + PlayerHandler.currentSpearShoots;
 																		}
 																		else
 																		{
-																			textShootLeft.text = (RuntimeServices.op_Addition("x", PlayerHandler.currentSpearShoots));
+																			textShootLeft.text = "x" + PlayerHandler.currentSpearShoots;
 																		}
 																	}
 																	lastShootCount = -1;
@@ -3808,14 +3807,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												// menu's root at the menu transform. The game-over
 												// exit to the shop moves them next to the game-over
 												// screen, and this undoes that move.
-												textStatBonusPlaytime.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Distance : ", StageHandler.distTraveled)), "m"));
-												textStatEnemiesKilled.text = (RuntimeServices.op_Addition("Enemies Killed : ", ScoreHandler.enemiesKilledCount));
+												textStatBonusPlaytime.text = "Distance : " + StageHandler.distTraveled + "m";
+												textStatEnemiesKilled.text = "Enemies Killed : " + ScoreHandler.enemiesKilledCount;
 												// The star line shows the count with a fixed " x 50
 												// coins" label. The value per star itself is set
 												// elsewhere.
-												textStatStarsPicked.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(": ", ScoreHandler.starsPickedCount)), " x 50 coins"));
-												textStatCoinsCollected.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition(": +", ScoreHandler.coinsCollectedCount)), " coins"));
-												textStatTotalScore.text = (RuntimeServices.op_Addition((RuntimeServices.op_Addition("Total Score : ", ScoreHandler.currentScore)), " pts"));
+												textStatStarsPicked.text = ": " + ScoreHandler.starsPickedCount + " x 50 coins";
+												textStatCoinsCollected.text = ": +" + ScoreHandler.coinsCollectedCount + " coins";
+												textStatTotalScore.text = "Total Score : " + ScoreHandler.currentScore + " pts";
 												bgBlackRenderer.enabled = true;
 												float dimAlpha = 0.5f;
 												UnityEngine.Color dimColor;
