@@ -29,114 +29,60 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 		UnityEngine.Ray ray = new UnityEngine.Ray();
 		UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 		bool touchBeganFlag = false;
-		bool touchEndedFlag;
-		touchEndedFlag = false;
-		bool buttonGPlusCloseFlag;
-		buttonGPlusCloseFlag = false;
-		bool buttonGPlusSignInFlag;
-		buttonGPlusSignInFlag = false;
-		bool buttonStartFlag;
-		buttonStartFlag = false;
-		bool buttonMoreGamesFlag;
-		buttonMoreGamesFlag = false;
-		bool buttonSocialGamingFlag;
-		buttonSocialGamingFlag = false;
-		bool buttonCreditsFlag;
-		buttonCreditsFlag = false;
-		bool buttonQuitFlag;
-		buttonQuitFlag = false;
-		bool buttonBack01Flag;
-		buttonBack01Flag = false;
-		bool buttonRunBeginnerFlag;
-		buttonRunBeginnerFlag = false;
-		bool buttonRunAdvancedFlag;
-		buttonRunAdvancedFlag = false;
-		bool buttonShopFlag;
-		buttonShopFlag = false;
-		bool buttonFreeCoinsFlag;
-		buttonFreeCoinsFlag = false;
-		bool buttonBack02Flag;
-		buttonBack02Flag = false;
-		bool buttonRemoveAdsFlag;
-		buttonRemoveAdsFlag = false;
-		bool buttonMusicOnFlag;
-		buttonMusicOnFlag = false;
-		bool buttonSoundOnFlag;
-		buttonSoundOnFlag = false;
-		bool buttonHowToOnFlag;
-		buttonHowToOnFlag = false;
-		bool buttonClearDataFlag;
-		buttonClearDataFlag = false;
-		bool buttonResume01Flag;
-		buttonResume01Flag = false;
-		bool buttonMenu01Flag;
-		buttonMenu01Flag = false;
-		bool buttonPauseFlag;
-		buttonPauseFlag = false;
-		bool buttonResume02Flag;
-		buttonResume02Flag = false;
-		bool buttonActionJumpFlag;
-		buttonActionJumpFlag = false;
-		bool buttonActionShootFlag;
-		buttonActionShootFlag = false;
-		bool buttonActionMoveLeftFlag;
-		buttonActionMoveLeftFlag = false;
-		bool buttonActionMoveRightFlag;
-		buttonActionMoveRightFlag = false;
-		bool buttonLifeUpInGameFlag;
-		buttonLifeUpInGameFlag = false;
-		bool buttonInvincibilityInGameFlag;
-		buttonInvincibilityInGameFlag = false;
-		bool buttonMegabombInGameFlag;
-		buttonMegabombInGameFlag = false;
-		bool buttonRetryFlag;
-		buttonRetryFlag = false;
-		bool buttonMenu02Flag;
-		buttonMenu02Flag = false;
-		bool buttonShop02Flag;
-		buttonShop02Flag = false;
-		bool buttonResume03Flag;
-		buttonResume03Flag = false;
-		bool buttonCoinsPurchase01Flag;
-		buttonCoinsPurchase01Flag = false;
-		bool buttonCoinsPurchase02Flag;
-		buttonCoinsPurchase02Flag = false;
-		bool buttonCoinsPurchase03Flag;
-		buttonCoinsPurchase03Flag = false;
-		bool buttonCoinsPurchase04Flag;
-		buttonCoinsPurchase04Flag = false;
-		bool buttonCoinsPurchase05Flag;
-		buttonCoinsPurchase05Flag = false;
-		bool buttonItemPurchase01Flag;
-		buttonItemPurchase01Flag = false;
-		bool buttonItemPurchase02Flag;
-		buttonItemPurchase02Flag = false;
-		bool buttonItemPurchase03Flag;
-		buttonItemPurchase03Flag = false;
-		bool buttonItemPurchase04Flag;
-		buttonItemPurchase04Flag = false;
-		bool buttonItemPurchase05Flag;
-		buttonItemPurchase05Flag = false;
-		bool buttonItemPurchase06Flag;
-		buttonItemPurchase06Flag = false;
-		bool buttonItemPurchase07Flag;
-		buttonItemPurchase07Flag = false;
-		bool buttonItemPurchase08Flag;
-		buttonItemPurchase08Flag = false;
-		bool buttonItemPurchase09Flag;
-		buttonItemPurchase09Flag = false;
-		bool buttonItemPurchase10Flag;
-		buttonItemPurchase10Flag = false;
-		bool buttonItemPurchase11Flag;
-		buttonItemPurchase11Flag = false;
-		bool buttonShopExtenderFlag;
-		buttonShopExtenderFlag = false;
-		bool buttonBuyCoinsFlag;
-		buttonBuyCoinsFlag = false;
-		bool buttonBack03Flag;
-		buttonBack03Flag = false;
-		bool buttonBack04Flag;
-		buttonBack04Flag = false;
+		bool touchEndedFlag = false;
+		bool buttonGPlusCloseFlag = false;
+		bool buttonGPlusSignInFlag = false;
+		bool buttonStartFlag = false;
+		bool buttonMoreGamesFlag = false;
+		bool buttonSocialGamingFlag = false;
+		bool buttonCreditsFlag = false;
+		bool buttonQuitFlag = false;
+		bool buttonBack01Flag = false;
+		bool buttonRunBeginnerFlag = false;
+		bool buttonRunAdvancedFlag = false;
+		bool buttonShopFlag = false;
+		bool buttonFreeCoinsFlag = false;
+		bool buttonBack02Flag = false;
+		bool buttonRemoveAdsFlag = false;
+		bool buttonMusicOnFlag = false;
+		bool buttonSoundOnFlag = false;
+		bool buttonHowToOnFlag = false;
+		bool buttonClearDataFlag = false;
+		bool buttonResume01Flag = false;
+		bool buttonMenu01Flag = false;
+		bool buttonPauseFlag = false;
+		bool buttonResume02Flag = false;
+		bool buttonActionJumpFlag = false;
+		bool buttonActionShootFlag = false;
+		bool buttonActionMoveLeftFlag = false;
+		bool buttonActionMoveRightFlag = false;
+		bool buttonLifeUpInGameFlag = false;
+		bool buttonInvincibilityInGameFlag = false;
+		bool buttonMegabombInGameFlag = false;
+		bool buttonRetryFlag = false;
+		bool buttonMenu02Flag = false;
+		bool buttonShop02Flag = false;
+		bool buttonResume03Flag = false;
+		bool buttonCoinsPurchase01Flag = false;
+		bool buttonCoinsPurchase02Flag = false;
+		bool buttonCoinsPurchase03Flag = false;
+		bool buttonCoinsPurchase04Flag = false;
+		bool buttonCoinsPurchase05Flag = false;
+		bool buttonItemPurchase01Flag = false;
+		bool buttonItemPurchase02Flag = false;
+		bool buttonItemPurchase03Flag = false;
+		bool buttonItemPurchase04Flag = false;
+		bool buttonItemPurchase05Flag = false;
+		bool buttonItemPurchase06Flag = false;
+		bool buttonItemPurchase07Flag = false;
+		bool buttonItemPurchase08Flag = false;
+		bool buttonItemPurchase09Flag = false;
+		bool buttonItemPurchase10Flag = false;
+		bool buttonItemPurchase11Flag = false;
+		bool buttonShopExtenderFlag = false;
+		bool buttonBuyCoinsFlag = false;
+		bool buttonBack03Flag = false;
+		bool buttonBack04Flag = false;
 		// The operator precedence here is && before ||. iOS and Android always take the touch
 		// path, and Windows takes it only when the device reports touch support. Windows without
 		// touch falls through to the mouse path below.
@@ -1134,8 +1080,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 				{
 					if (loopSubState == EXIT_STATE)
 					{
-						bool localWasPurchaseChartOpened;
-						localWasPurchaseChartOpened = false;
+						bool localWasPurchaseChartOpened = false;
 						if (devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_WINDOWS || devicePlatform == PLATFORM_EDITOR)
 						{
 							if (isAppLicensed)
@@ -1148,10 +1093,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							// The black overlay is forced fully opaque before switching. MAIN
 							// ENTER then starts its fade-in from alpha 1, and the alpha == 1 check
 							// there runs the one-time setup.
-							float opaqueAlpha = 1f;
-							UnityEngine.Color splashColor;
-							splashColor = bgBlackRenderer.material.color;
-							splashColor.a = opaqueAlpha;
+							UnityEngine.Color splashColor = bgBlackRenderer.material.color;
+							splashColor.a = 1f;
 							bgBlackRenderer.material.color = splashColor;
 							logoEffectScript.Clear();
 							AudioManager.PlaySoundFX(AudioManager.UI_SHOW_TITLE);
@@ -1211,17 +1154,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					eGameTitleTransform.localScale = new UnityEngine.Vector3(13f, 6.5f, 6.5f);
 					// The overlay fades out at 1 alpha per second. From 1 this takes about one
 					// second, longer if frameDelta is capped.
-					float fadeInAlpha = bgBlackRenderer.material.color.a - frameDelta;
-					UnityEngine.Color fadeInColor;
-					fadeInColor = bgBlackRenderer.material.color;
-					fadeInColor.a = fadeInAlpha;
+					UnityEngine.Color fadeInColor = bgBlackRenderer.material.color;
+					fadeInColor.a = bgBlackRenderer.material.color.a - frameDelta;
 					bgBlackRenderer.material.color = fadeInColor;
 					if (bgBlackRenderer.material.color.a <= 0)
 					{
-						float clearedAlpha = 0f;
-						UnityEngine.Color clearedColor;
-						clearedColor = bgBlackRenderer.material.color;
-						clearedColor.a = clearedAlpha;
+						UnityEngine.Color clearedColor = bgBlackRenderer.material.color;
+						clearedColor.a = 0f;
 						bgBlackRenderer.material.color = clearedColor;
 						// Returns from credits or stage keep the overlay at 0, so the alpha == 1
 						// setup above never ran. The UI is activated here instead, once the
@@ -1289,17 +1228,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						// so the button holds fully visible for the last third.
 						if (needFxState == 0)
 						{
-							float startAlpha = buttonStartRenderer.material.color.a - frameDelta * 4;
-							UnityEngine.Color startColor;
-							startColor = buttonStartRenderer.material.color;
-							startColor.a = startAlpha;
+							UnityEngine.Color startColor = buttonStartRenderer.material.color;
+							startColor.a = buttonStartRenderer.material.color.a - frameDelta * 4;
 							buttonStartRenderer.material.color = startColor;
 							if (buttonStartRenderer.material.color.a <= 0)
 							{
-								float minStartAlpha = 0f;
-								UnityEngine.Color minStartColor;
-								minStartColor = buttonStartRenderer.material.color;
-								minStartColor.a = minStartAlpha;
+								UnityEngine.Color minStartColor = buttonStartRenderer.material.color;
+								minStartColor.a = 0f;
 								buttonStartRenderer.material.color = minStartColor;
 								needFxState = 1;
 							}
@@ -1308,17 +1243,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						{
 							if (needFxState == 1)
 							{
-								float glowAlpha = buttonStartRenderer.material.color.a + frameDelta * 2;
-								UnityEngine.Color glowColor;
-								glowColor = buttonStartRenderer.material.color;
-								glowColor.a = glowAlpha;
+								UnityEngine.Color glowColor = buttonStartRenderer.material.color;
+								glowColor.a = buttonStartRenderer.material.color.a + frameDelta * 2;
 								buttonStartRenderer.material.color = glowColor;
 								if (buttonStartRenderer.material.color.a >= 1.5f)
 								{
-									float maxStartAlpha = 1.5f;
-									UnityEngine.Color maxStartColor;
-									maxStartColor = buttonStartRenderer.material.color;
-									maxStartColor.a = maxStartAlpha;
+									UnityEngine.Color maxStartColor = buttonStartRenderer.material.color;
+									maxStartColor.a = 1.5f;
 									buttonStartRenderer.material.color = maxStartColor;
 									needFxState = 0;
 								}
@@ -1336,10 +1267,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							buttonStartScript.Init(ButtonStandardHandler.SCALE_DOWN, AudioManager.UI_BUTTON_PRESSED);
 							// Pins the Start button to full opacity so its press animation does
 							// not inherit a mid-glow alpha.
-							float pressedAlpha = 1f;
-							UnityEngine.Color pressedColor;
-							pressedColor = buttonStartRenderer.material.color;
-							pressedColor.a = pressedAlpha;
+							UnityEngine.Color pressedColor = buttonStartRenderer.material.color;
+							pressedColor.a = 1f;
 							buttonStartRenderer.material.color = pressedColor;
 							loopSubState = EXIT_STATE;
 							loopNewState = STAGE_STATE;
@@ -1990,10 +1919,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												// parallel with the screen transition. The switch
 												// waits for both: the overlay at full opacity and
 												// the transition DONE.
-												float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
-												UnityEngine.Color fadeOutColor;
-												fadeOutColor = bgBlackRenderer.material.color;
-												fadeOutColor.a = fadeOutAlpha;
+												UnityEngine.Color fadeOutColor = bgBlackRenderer.material.color;
+												fadeOutColor.a = bgBlackRenderer.material.color.a + frameDelta;
 												bgBlackRenderer.material.color = fadeOutColor;
 												if (bgBlackRenderer.material.color.a >= 1f && stagesScreenTransitionScript.state == ScreenTransition.DONE)
 												{
@@ -2006,10 +1933,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														SocialGaming.CheckConnectionToGooglePlus();
 													}
 													stagesScreenTransitionScript.Clear();
-													float finalAlpha = 1f;
-													UnityEngine.Color finalColor;
-													finalColor = bgBlackRenderer.material.color;
-													finalColor.a = finalAlpha;
+													UnityEngine.Color finalColor = bgBlackRenderer.material.color;
+													finalColor.a = 1f;
 													bgBlackRenderer.material.color = finalColor;
 													// The order matters: menu assets are unloaded and
 													// the scene cleaned before in-game assets load, so
@@ -2898,19 +2823,15 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													// about 0.5 s from opaque. The overlay renderer is
 													// disabled at the end so that it costs nothing
 													// during play.
-													float fadeInAlpha = bgBlackRenderer.material.color.a - frameDelta * 2;
-													UnityEngine.Color fadeInColor;
-													fadeInColor = bgBlackRenderer.material.color;
-													fadeInColor.a = fadeInAlpha;
+													UnityEngine.Color fadeInColor = bgBlackRenderer.material.color;
+													fadeInColor.a = bgBlackRenderer.material.color.a - frameDelta * 2;
 													bgBlackRenderer.material.color = fadeInColor;
 													if (bgBlackRenderer.material.color.a <= 0)
 													{
 														needInGameFadeIn = false;
 														bgBlackRenderer.enabled = false;
-														float clearedAlpha = 0f;
-														UnityEngine.Color clearedColor;
-														clearedColor = bgBlackRenderer.material.color;
-														clearedColor.a = clearedAlpha;
+														UnityEngine.Color clearedColor = bgBlackRenderer.material.color;
+														clearedColor.a = 0f;
 														bgBlackRenderer.material.color = clearedColor;
 														textShootLeftScript.Init(SimpleTextHandler.START_FADE_IN);
 														// The ammo count is zero-padded to three digits: 7
@@ -3058,10 +2979,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		eCurrentWpnRenderer.gameObject.SetActive(true);
 																		textShootLeftScript.Init(SimpleTextHandler.START_FADE_IN);
 																		bgBlackRenderer.enabled = false;
-																		float hiddenAlpha = 0f;
-																		UnityEngine.Color hiddenColor;
-																		hiddenColor = bgBlackRenderer.material.color;
-																		hiddenColor.a = hiddenAlpha;
+																		UnityEngine.Color hiddenColor = bgBlackRenderer.material.color;
+																		hiddenColor.a = 0f;
 																		bgBlackRenderer.material.color = hiddenColor;
 																	}
 																	else
@@ -3105,10 +3024,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		eCurrentWpnRenderer.gameObject.SetActive(false);
 																		textShootLeftScript.Clear();
 																		bgBlackRenderer.enabled = true;
-																		float dimAlpha = 0.5f;
-																		UnityEngine.Color dimColor;
-																		dimColor = bgBlackRenderer.material.color;
-																		dimColor.a = dimAlpha;
+																		UnityEngine.Color dimColor = bgBlackRenderer.material.color;
+																		dimColor.a = 0.5f;
 																		bgBlackRenderer.material.color = dimColor;
 																		howToManagerScript.Init();
 																	}
@@ -3628,10 +3545,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 										{
 											ActivateUI();
 											bgBlackRenderer.enabled = true;
-											float dimAlpha = 0.5f;
-											UnityEngine.Color dimColor;
-											dimColor = bgBlackRenderer.material.color;
-											dimColor.a = dimAlpha;
+											UnityEngine.Color dimColor = bgBlackRenderer.material.color;
+											dimColor.a = 0.5f;
 											bgBlackRenderer.material.color = dimColor;
 											textPauseScript.Init(SimpleTextHandler.START_FADE_IN);
 											pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
@@ -3706,10 +3621,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																gameInPause = false;
 																needGamePauseState = false;
 																bgBlackRenderer.enabled = false;
-																float clearedAlpha = 0f;
-																UnityEngine.Color clearedColor;
-																clearedColor = bgBlackRenderer.material.color;
-																clearedColor.a = clearedAlpha;
+																UnityEngine.Color clearedColor = bgBlackRenderer.material.color;
+																clearedColor.a = 0f;
 																bgBlackRenderer.material.color = clearedColor;
 																// After the pause overlay is cleared, PLAY re-enters
 																// with the stage still UPDATING, which takes the
@@ -3740,20 +3653,16 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																}
 															}
-															float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
-															UnityEngine.Color fadeOutColor;
-															fadeOutColor = bgBlackRenderer.material.color;
-															fadeOutColor.a = fadeOutAlpha;
+															UnityEngine.Color fadeOutColor = bgBlackRenderer.material.color;
+															fadeOutColor.a = bgBlackRenderer.material.color.a + frameDelta;
 															bgBlackRenderer.material.color = fadeOutColor;
 															if (bgBlackRenderer.material.color.a >= 1f && pauseScreenTransitionScript.state == ScreenTransition.DONE)
 															{
 																pauseScreenTransitionScript.Clear();
 																gameInPause = false;
 																needGamePauseState = false;
-																float finalAlpha = 1f;
-																UnityEngine.Color finalColor;
-																finalColor = bgBlackRenderer.material.color;
-																finalColor.a = finalAlpha;
+																UnityEngine.Color finalColor = bgBlackRenderer.material.color;
+																finalColor.a = 1f;
 																bgBlackRenderer.material.color = finalColor;
 																// Menu assets load only after the stage and in-game
 																// assets are released, behind a fully opaque
@@ -3816,10 +3725,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												textStatCoinsCollected.text = ": +" + ScoreHandler.coinsCollectedCount + " coins";
 												textStatTotalScore.text = "Total Score : " + ScoreHandler.currentScore + " pts";
 												bgBlackRenderer.enabled = true;
-												float dimAlpha = 0.5f;
-												UnityEngine.Color dimColor;
-												dimColor = bgBlackRenderer.material.color;
-												dimColor.a = dimAlpha;
+												UnityEngine.Color dimColor = bgBlackRenderer.material.color;
+												dimColor.a = 0.5f;
 												bgBlackRenderer.material.color = dimColor;
 												textGameOverScript.Init(SimpleTextHandler.START_FADE_IN);
 												gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
@@ -3914,10 +3821,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																}
 															}
-															float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
-															UnityEngine.Color fadeOutColor;
-															fadeOutColor = bgBlackRenderer.material.color;
-															fadeOutColor.a = fadeOutAlpha;
+															UnityEngine.Color fadeOutColor = bgBlackRenderer.material.color;
+															fadeOutColor.a = bgBlackRenderer.material.color.a + frameDelta;
 															bgBlackRenderer.material.color = fadeOutColor;
 															if (bgBlackRenderer.material.color.a >= 1f && gameoverScreenTransitionScript.state == ScreenTransition.DONE)
 															{
@@ -3928,10 +3833,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																gameoverScreenTransitionScript.Clear();
 																gameInPause = false;
 																needGameOverState = false;
-																float finalAlpha = 1f;
-																UnityEngine.Color finalColor;
-																finalColor = bgBlackRenderer.material.color;
-																finalColor.a = finalAlpha;
+																UnityEngine.Color finalColor = bgBlackRenderer.material.color;
+																finalColor.a = 1f;
 																bgBlackRenderer.material.color = finalColor;
 																stageScript.ClearFinal();
 																CleanUp();
@@ -3954,10 +3857,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																		gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_OUT, 6f, 0f);
 																	}
 																}
-																float fadeOutAlpha = bgBlackRenderer.material.color.a + frameDelta;
-																UnityEngine.Color fadeOutColor;
-																fadeOutColor = bgBlackRenderer.material.color;
-																fadeOutColor.a = fadeOutAlpha;
+																UnityEngine.Color fadeOutColor = bgBlackRenderer.material.color;
+																fadeOutColor.a = bgBlackRenderer.material.color.a + frameDelta;
 																bgBlackRenderer.material.color = fadeOutColor;
 																if (bgBlackRenderer.material.color.a >= 1f && gameoverScreenTransitionScript.state == ScreenTransition.DONE)
 																{
@@ -3968,10 +3869,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	gameoverScreenTransitionScript.Clear();
 																	gameInPause = false;
 																	needGameOverState = false;
-																	float finalAlpha = 1f;
-																	UnityEngine.Color finalColor;
-																	finalColor = bgBlackRenderer.material.color;
-																	finalColor.a = finalAlpha;
+																	UnityEngine.Color finalColor = bgBlackRenderer.material.color;
+																	finalColor.a = 1f;
 																	bgBlackRenderer.material.color = finalColor;
 																	stageScript.ClearFinal();
 																	UnloadInGameAssets();
@@ -4034,10 +3933,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												{
 													ActivateUI();
 													bgBlackRenderer.enabled = true;
-													float dimAlpha = 0.5f;
-													UnityEngine.Color dimColor;
-													dimColor = bgBlackRenderer.material.color;
-													dimColor.a = dimAlpha;
+													UnityEngine.Color dimColor = bgBlackRenderer.material.color;
+													dimColor.a = 0.5f;
 													bgBlackRenderer.material.color = dimColor;
 													textMissionsScript.Init(SimpleTextHandler.START_FADE_IN);
 													missionsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
