@@ -29,7 +29,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 		UnityEngine.Ray ray = new UnityEngine.Ray();
 		UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 		bool touchBeganFlag = false;
-		bool touchEndedFlag = false;
+		bool touchHeldFlag = false;
 		bool buttonGPlusCloseFlag = false;
 		bool buttonGPlusSignInFlag = false;
 		bool buttonStartFlag = false;
@@ -515,9 +515,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					// further down.
 					if (touch.phase == UnityEngine.TouchPhase.Moved || touch.phase == UnityEngine.TouchPhase.Stationary)
 					{
-						// Despite its name, this flag marks a held touch in this frame, not a
-						// lifted one.
-						touchEndedFlag = true;
+						// This flag marks a held touch in this frame, not a lifted one.
+						touchHeldFlag = true;
 						if (loopMainState == PLAY_STATE)
 						{
 							if (!isTiltEnabled && buttonActionJumpCollider.gameObject.activeSelf && buttonActionJumpCollider.Raycast(ray, out hit, 20f))
@@ -1208,14 +1207,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							if (timer3 > 1f)
 							{
 								timer3 = 0;
-								var localUserAuthenticated = SocialGaming.IsPlayerAuthenticated();
-								if (localUserAuthenticated && gplayControllerTex != null && buttonSocialGamingRenderer.material.mainTexture != gplayControllerTex)
+								bool userAuthenticated = SocialGaming.IsPlayerAuthenticated();
+								if (userAuthenticated && gplayControllerTex != null && buttonSocialGamingRenderer.material.mainTexture != gplayControllerTex)
 								{
 									buttonSocialGamingRenderer.material.mainTexture = gplayControllerTex;
 								}
 								else
 								{
-									if (localUserAuthenticated == false && gplaySignInTex != null && buttonSocialGamingRenderer.material.mainTexture != gplaySignInTex)
+									if (userAuthenticated == false && gplaySignInTex != null && buttonSocialGamingRenderer.material.mainTexture != gplaySignInTex)
 									{
 										buttonSocialGamingRenderer.material.mainTexture = gplaySignInTex;
 									}
@@ -1473,20 +1472,20 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									{
 										enableHowToPlay = 0;
 										buttonHowToOffRenderer.gameObject.SetActive(true);
-										for (var localI = 0; localI < howToTextsNeededList.Length; localI++)
+										for (int i = 0; i < howToTextsNeededList.Length; i++)
 										{
-											howToTextsNeededList[localI] = 2;
-											UnityEngine.PlayerPrefs.SetInt("howTo" + localI + "-show", howToTextsNeededList[localI]);
+											howToTextsNeededList[i] = 2;
+											UnityEngine.PlayerPrefs.SetInt("howTo" + i + "-show", howToTextsNeededList[i]);
 										}
 									}
 									else
 									{
 										enableHowToPlay = 1;
 										buttonHowToOffRenderer.gameObject.SetActive(false);
-										for (var localJ = 0; localJ < howToTextsNeededList.Length; localJ++)
+										for (int i = 0; i < howToTextsNeededList.Length; i++)
 										{
-											howToTextsNeededList[localJ] = 0;
-											UnityEngine.PlayerPrefs.SetInt("howTo" + localJ + "-show", howToTextsNeededList[localJ]);
+											howToTextsNeededList[i] = 0;
+											UnityEngine.PlayerPrefs.SetInt("howTo" + i + "-show", howToTextsNeededList[i]);
 										}
 									}
 									UnityEngine.PlayerPrefs.SetInt("howToOn", enableHowToPlay);
@@ -3155,13 +3154,13 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															// A jump fires for an explicit jump press. In tilt
 															// mode it also fires on a fresh touch that is not a
 															// shoot press, or while the dragon is active on a
-															// held touch. touchEndedFlag is set for held
+															// held touch. touchHeldFlag is set for held
 															// (Moved/Stationary) touches, so with the dragon
 															// enabled a held finger keeps jumping. Any press on
 															// a power-up or pause button this frame suppresses
 															// the action, so that tap does not also move the
 															// player.
-															if ((buttonActionJumpFlag || (isTiltEnabled && ((buttonActionShootFlag == false) || touchEndedFlag) && ((touchBeganFlag) || (touchEndedFlag && PlayerHandler.enableDragon)))) && !buttonMegabombInGameFlag && !buttonInvincibilityInGameFlag && !buttonLifeUpInGameFlag && !buttonPauseFlag)
+															if ((buttonActionJumpFlag || (isTiltEnabled && ((buttonActionShootFlag == false) || touchHeldFlag) && ((touchBeganFlag) || (touchHeldFlag && PlayerHandler.enableDragon)))) && !buttonMegabombInGameFlag && !buttonInvincibilityInGameFlag && !buttonLifeUpInGameFlag && !buttonPauseFlag)
 															{
 																PlayerHandler.executeJumpAction = true;
 															}
@@ -3214,56 +3213,56 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// in this run. Nine or more all show the top
 																// message, and a count of 0 leaves the previous text
 																// unchanged.
-																int localBossKilledCount = ScoreHandler.devilBossKilledCount + ScoreHandler.dragonBossKilledCount;
-																if (localBossKilledCount == 1)
+																int bossKilledCount = ScoreHandler.devilBossKilledCount + ScoreHandler.dragonBossKilledCount;
+																if (bossKilledCount == 1)
 																{
 																	textBossMsg.text = "NICE!";
 																}
 																else
 																{
-																	if (localBossKilledCount == 2)
+																	if (bossKilledCount == 2)
 																	{
 																		textBossMsg.text = "GOOD!";
 																	}
 																	else
 																	{
-																		if (localBossKilledCount == 3)
+																		if (bossKilledCount == 3)
 																		{
 																			textBossMsg.text = "WELL DONE!";
 																		}
 																		else
 																		{
-																			if (localBossKilledCount == 4)
+																			if (bossKilledCount == 4)
 																			{
 																				textBossMsg.text = "GREAT!";
 																			}
 																			else
 																			{
-																				if (localBossKilledCount == 5)
+																				if (bossKilledCount == 5)
 																				{
 																					textBossMsg.text = "WONDERFUL!";
 																				}
 																				else
 																				{
-																					if (localBossKilledCount == 6)
+																					if (bossKilledCount == 6)
 																					{
 																						textBossMsg.text = "AWESOME!";
 																					}
 																					else
 																					{
-																						if (localBossKilledCount == 7)
+																						if (bossKilledCount == 7)
 																						{
 																							textBossMsg.text = "SUPER!";
 																						}
 																						else
 																						{
-																							if (localBossKilledCount == 8)
+																							if (bossKilledCount == 8)
 																							{
 																								textBossMsg.text = "INCREDIBLE!";
 																							}
 																							else
 																							{
-																								if (localBossKilledCount >= 9)
+																								if (bossKilledCount >= 9)
 																								{
 																									textBossMsg.text = "THE BEST!";
 																								}
@@ -3278,7 +3277,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																// The shown bonus scales with the kill count. For
 																// example, the third boss shows 3 ×
 																// BOSS_ENEMY_SCORE.
-																textBossScore.text = "+" + (EnemyHandler.BOSS_ENEMY_SCORE * localBossKilledCount) + " pts";
+																textBossScore.text = "+" + (EnemyHandler.BOSS_ENEMY_SCORE * bossKilledCount) + " pts";
 																textBossMsgScript.Init(SimpleTextHandler.START_FADE_IN);
 																textBossScoreScript.Init(SimpleTextHandler.START_FADE_IN);
 															}
@@ -3291,60 +3290,60 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 															// The first enabled weapon in this order supplies
 															// the ammo count. With none enabled the count is 0,
 															// which triggers the disarmed branch once.
-															int localWpnCurrentShoots = 0;
+															int currentWpnShoots = 0;
 															if (PlayerHandler.spearEnabled)
 															{
-																localWpnCurrentShoots = PlayerHandler.currentSpearShoots;
+																currentWpnShoots = PlayerHandler.currentSpearShoots;
 															}
 															else
 															{
 																if (PlayerHandler.daggerEnabled)
 																{
-																	localWpnCurrentShoots = PlayerHandler.currentDaggerShoots;
+																	currentWpnShoots = PlayerHandler.currentDaggerShoots;
 																}
 																else
 																{
 																	if (PlayerHandler.arrowsEnabled)
 																	{
-																		localWpnCurrentShoots = PlayerHandler.currentArrowsShoots;
+																		currentWpnShoots = PlayerHandler.currentArrowsShoots;
 																	}
 																	else
 																	{
 																		if (PlayerHandler.holyWaterEnabled)
 																		{
-																			localWpnCurrentShoots = PlayerHandler.currentHolyWaterShoots;
+																			currentWpnShoots = PlayerHandler.currentHolyWaterShoots;
 																		}
 																		else
 																		{
 																			if (PlayerHandler.swordEnabled)
 																			{
-																				localWpnCurrentShoots = PlayerHandler.currentSwordShoots;
+																				currentWpnShoots = PlayerHandler.currentSwordShoots;
 																			}
 																		}
 																	}
 																}
 															}
-															if (lastShootCount != localWpnCurrentShoots)
+															if (lastShootCount != currentWpnShoots)
 															{
-																lastShootCount = localWpnCurrentShoots;
+																lastShootCount = currentWpnShoots;
 																// The disarmed sound and the weapon UI update run
 																// once per change to zero, because lastShootCount
 																// then equals 0 until ammo changes again.
-																if (localWpnCurrentShoots > 0)
+																if (currentWpnShoots > 0)
 																{
-																	if (localWpnCurrentShoots < 10)
+																	if (currentWpnShoots < 10)
 																	{
-																		textShootLeft.text = "x00" + localWpnCurrentShoots;
+																		textShootLeft.text = "x00" + currentWpnShoots;
 																	}
 																	else
 																	{
-																		if (localWpnCurrentShoots < 100)
+																		if (currentWpnShoots < 100)
 																		{
-																			textShootLeft.text = "x0" + localWpnCurrentShoots;
+																			textShootLeft.text = "x0" + currentWpnShoots;
 																		}
 																		else
 																		{
-																			textShootLeft.text = "x" + localWpnCurrentShoots;
+																			textShootLeft.text = "x" + currentWpnShoots;
 																		}
 																	}
 																}
@@ -3385,17 +3384,16 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	eCurrentWpnRenderer.gameObject.SetActive(false);
 																	textShootLeftScript.Clear();
 																}
-																float localSpecialModeLife = 0f;
 																// specialModeLife is taken as a percentage. 100
 																// fills the bar (scale y 1.0), 50 fills half, and
 																// anything above 100 is capped at full.
-																localSpecialModeLife = PlayerHandler.specialModeLife * 0.01f;
-																if (localSpecialModeLife > 1f)
+																float energyBarFill = PlayerHandler.specialModeLife * 0.01f;
+																if (energyBarFill > 1f)
 																{
-																	localSpecialModeLife = 1f;
+																	energyBarFill = 1f;
 																}
 																UnityEngine.Vector3 barScale = energyBarForegroundTransform.localScale;
-																barScale.y = localSpecialModeLife;
+																barScale.y = energyBarFill;
 																energyBarForegroundTransform.localScale = barScale;
 															}
 															else
