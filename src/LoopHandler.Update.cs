@@ -2760,7 +2760,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											{
 												// A sleepTimeout of -1 is SleepTimeout.NeverSleep,
 												// which keeps the screen on during play.
-												UnityEngine.Screen.sleepTimeout = -1;
+												UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 											}
 											if (!adsRemoved)
 											{
@@ -2797,7 +2797,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												}
 												if (devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_WINDOWS)
 												{
-													UnityEngine.Screen.sleepTimeout = -1;
+													UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 												}
 												if (!adsRemoved)
 												{
