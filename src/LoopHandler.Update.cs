@@ -1148,8 +1148,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					}
 					// Resetting these every ENTER frame keeps the title pulse at rest until the
 					// fade-in finishes.
-					timer3 = 0;
-					angleRot1 = 0;
+					signInCheckTimer = 0;
+					pulseAngle = 0;
 					eGameTitleTransform.localScale = new UnityEngine.Vector3(13f, 6.5f, 6.5f);
 					// The overlay fades out at 1 alpha per second. From 1 this takes about one
 					// second, longer if frameDelta is capped.
@@ -1201,12 +1201,12 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					{
 						if (devicePlatform == PLATFORM_ANDROID)
 						{
-							timer3 += frameDelta;
+							signInCheckTimer += frameDelta;
 							// Checks Google Play sign-in at most once per second, not every frame,
 							// and swaps the social button texture only when it differs.
-							if (timer3 > 1f)
+							if (signInCheckTimer > 1f)
 							{
-								timer3 = 0;
+								signInCheckTimer = 0;
 								bool userAuthenticated = SocialGaming.IsPlayerAuthenticated();
 								if (userAuthenticated && gplayControllerTex != null && buttonSocialGamingRenderer.material.mainTexture != gplayControllerTex)
 								{
@@ -1225,7 +1225,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						// then up at 2 alpha/s to 1.5. One cycle lasts about 0.25 s + 0.75 s = 1
 						// s. Alpha above 1 has no extra visual effect once clamped by the shader,
 						// so the button holds fully visible for the last third.
-						if (needFxState == 0)
+						if (startGlowPhase == 0)
 						{
 							UnityEngine.Color startColor = buttonStartRenderer.material.color;
 							startColor.a = buttonStartRenderer.material.color.a - frameDelta * 4;
@@ -1235,12 +1235,12 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								UnityEngine.Color minStartColor = buttonStartRenderer.material.color;
 								minStartColor.a = 0f;
 								buttonStartRenderer.material.color = minStartColor;
-								needFxState = 1;
+								startGlowPhase = 1;
 							}
 						}
 						else
 						{
-							if (needFxState == 1)
+							if (startGlowPhase == 1)
 							{
 								UnityEngine.Color glowColor = buttonStartRenderer.material.color;
 								glowColor.a = buttonStartRenderer.material.color.a + frameDelta * 2;
@@ -1250,14 +1250,14 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 									UnityEngine.Color maxStartColor = buttonStartRenderer.material.color;
 									maxStartColor.a = 1.5f;
 									buttonStartRenderer.material.color = maxStartColor;
-									needFxState = 0;
+									startGlowPhase = 0;
 								}
 							}
 						}
-						angleRot1 += frameDelta;
+						pulseAngle += frameDelta;
 						// The title pulses by ±0.2 around its base scale of (13, 6.5) with an
 						// angular speed of 4 rad/s, a period of about 1.57 s.
-						scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 4) * 0.2f;
+						scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 4) * 0.2f;
 						eGameTitleTransform.localScale = new UnityEngine.Vector3(13f, 6.5f, 6.5f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 						// Menu buttons act only once the screen's fade-in transition has finished
 						// (state NONE). This stops taps during the transition.
@@ -1432,7 +1432,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 					{
 						ActivateUI();
 						creditsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-						angleRot1 = 0;
+						pulseAngle = 0;
 						loopSubState = UPDATE_STATE;
 					}
 					else
@@ -1443,10 +1443,10 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							// ScreenTransition.NONE. Both are used as "idle" in this file.
 							if (creditsScreenTransitionScript.state == NONE)
 							{
-								angleRot1 += frameDelta;
+								pulseAngle += frameDelta;
 								// The special-thanks text pulses by ±0.05 at 6 rad/s, a period of
 								// about 1.05 s.
-								scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
+								scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 6) * 0.05f;
 								((UnityEngine.Transform) textSpecialThanks.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 							}
 							if (buttonBack01Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
@@ -1602,7 +1602,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							ActivateUI();
 							UpdateStagesUI();
 							stagesScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-							angleRot1 = 0;
+							pulseAngle = 0;
 							// The Remove Ads button scale is reset on entry so that its pulse
 							// always starts from the default scale.
 							buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale;
@@ -1637,10 +1637,10 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 						{
 							if (loopSubState == UPDATE_STATE)
 							{
-								angleRot1 += frameDelta;
+								pulseAngle += frameDelta;
 								// The Remove Ads button pulses by ±(0.3 × BALOON_BTN_MAX_SCALE) at
 								// 6 rad/s.
-								scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.3f);
+								scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 6) * (BALOON_BTN_MAX_SCALE * 0.3f);
 								buttonRemoveAdsTransform.localScale = defaultRemoveAdsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 								UpdateCoinsEarned();
 								if (buttonBack02Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
@@ -1963,7 +1963,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 								ActivateUI();
 								UpdateShopUI();
 								shopItemsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-								angleRot1 = 0;
+								pulseAngle = 0;
 								buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale;
 								loopSubState = UPDATE_STATE;
 							}
@@ -1971,8 +1971,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 							{
 								if (loopSubState == UPDATE_STATE)
 								{
-									angleRot1 += frameDelta;
-									scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * (BALOON_BTN_MAX_SCALE * 0.25f);
+									pulseAngle += frameDelta;
+									scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 6) * (BALOON_BTN_MAX_SCALE * 0.25f);
 									buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 									UpdateCoinsEarned();
 									if (buttonBack03Flag || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
@@ -2748,9 +2748,9 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											textLifeUpCount.text = "x" + lifeCount;
 											textMegabombCount.text = "x" + megabombCount;
 											UpdateCurrentWpnUI(true);
-											// A timer2 of -1 means the life-up countdown is idle.
+											// A lifeUpOfferTimer of -1 means the life-up countdown is idle.
 											// It starts at 0 when the life-up button is offered.
-											timer2 = -1f;
+											lifeUpOfferTimer = -1f;
 											SearchForMissions();
 											if (loopPrevState == STAGE_STATE)
 											{
@@ -3053,25 +3053,25 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 																	textLifeUpCount.text = "x" + lifeCount;
 																	// The countdown restarts at 0 only if it was idle
 																	// (-1). A running countdown keeps its elapsed time.
-																	if (!(timer2 >= 0))
+																	if (!(lifeUpOfferTimer >= 0))
 																	{
-																		timer2 = 0;
+																		lifeUpOfferTimer = 0;
 																	}
 																	buttonLifeUpScript.Init(2, 3.2f);
 																}
 															}
 															else
 															{
-																if (!(timer2 < 0))
+																if (!(lifeUpOfferTimer < 0))
 																{
-																	timer2 += frameDelta;
+																	lifeUpOfferTimer += frameDelta;
 																}
 																// The life-up offer closes on a tap or after 6 s,
 																// and either way the stage starts. Only a tap spends
 																// a life and enables the life-up.
-																if (buttonLifeUpInGameFlag || timer2 >= 6f)
+																if (buttonLifeUpInGameFlag || lifeUpOfferTimer >= 6f)
 																{
-																	timer2 = -1f;
+																	lifeUpOfferTimer = -1f;
 																	if (buttonLifeUpInGameFlag)
 																	{
 																		PlayerHandler.enableLifeUp = true;
@@ -3548,7 +3548,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 											bgBlackRenderer.material.color = dimColor;
 											textPauseScript.Init(SimpleTextHandler.START_FADE_IN);
 											pauseScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-											angleRot1 = 0;
+											pulseAngle = 0;
 											loopSubState = UPDATE_STATE;
 										}
 										else
@@ -3567,8 +3567,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												{
 													if (textPauseScript.state == NONE)
 													{
-														angleRot1 += frameDelta;
-														scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
+														pulseAngle += frameDelta;
+														scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 6) * 0.05f;
 														((UnityEngine.Transform) textPause.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 													}
 												}
@@ -3728,7 +3728,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 												bgBlackRenderer.material.color = dimColor;
 												textGameOverScript.Init(SimpleTextHandler.START_FADE_IN);
 												gameoverScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-												angleRot1 = 0;
+												pulseAngle = 0;
 												loopSubState = UPDATE_STATE;
 											}
 											else
@@ -3754,8 +3754,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													{
 														if (textGameOverScript.state == NONE)
 														{
-															angleRot1 += frameDelta;
-															scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 6) * 0.05f;
+															pulseAngle += frameDelta;
+															scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 6) * 0.05f;
 															((UnityEngine.Transform) textGameOver.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 														}
 													}
@@ -3936,7 +3936,7 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 													bgBlackRenderer.material.color = dimColor;
 													textMissionsScript.Init(SimpleTextHandler.START_FADE_IN);
 													missionsScreenTransitionScript.Init(ScreenTransition.START_FADE_IN, 4f, 0.7f);
-													angleRot1 = 0;
+													pulseAngle = 0;
 													loopSubState = UPDATE_STATE;
 												}
 												else
@@ -3952,11 +3952,11 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 														{
 															if (textMissionsScript.state == NONE)
 															{
-																angleRot1 += frameDelta;
+																pulseAngle += frameDelta;
 																// The missions title pulses more gently than the
 																// others: ±0.02 at 5 rad/s, a period of about 1.26
 																// s.
-																scaleValue = UnityEngine.Mathf.Sin(angleRot1 * 5) * 0.02f;
+																scaleValue = UnityEngine.Mathf.Sin(pulseAngle * 5) * 0.02f;
 																((UnityEngine.Transform) textMissions.GetComponent(typeof(UnityEngine.Transform))).localScale = new UnityEngine.Vector3(1f, 1f, 1f) + new UnityEngine.Vector3(scaleValue, scaleValue, 0f);
 															}
 														}

@@ -155,11 +155,11 @@ public partial class LoopHandler : MonoBehaviour
 
 	//Animation
 	private float timer1;
-	private float timer2;
-	private float timer3;
-	private float angleRot1;
+	private float lifeUpOfferTimer;
+	private float signInCheckTimer;
+	private float pulseAngle;
 	private float scaleValue;
-	private int needFxState;
+	private int startGlowPhase;
 
 	//Resize
 	[System.NonSerialized]

@@ -1535,24 +1535,24 @@ public class PlayerHandler : MonoBehaviour
 					{	
 						// Adjust camera along Y-axis
 						float deltaYMovement = 0f;
-						float deltaYCameraMovement = 0f;
+						float cameraDistFromPlayer = 0f;
 						if (subState == ON_GALLERY) // higher speed during gallery descending
 							deltaYMovement = 6.0f * deltaT;
 						else
 							deltaYMovement = 3.0f * deltaT;
 						if (!enableDragon) // normal camera mode
 						{
-							deltaYCameraMovement = Mathf.Abs(objectTransform.position.z - cameraTransform.position.z);
+							cameraDistFromPlayer = Mathf.Abs(objectTransform.position.z - cameraTransform.position.z);
 							
 							// Adjust position along Z-axis
 							objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y, objectTransform.position.z + objectTransform.forward.z * currentSpeed * deltaT);
 							// If the camera has fallen more than 5 units behind, it catches up at
 							// 1.2× the hero's speed. Otherwise it is locked exactly 5 units
 							// behind.
-							if (deltaYCameraMovement > CAMERA_DIST_FROM_PLAYER)
+							if (cameraDistFromPlayer > CAMERA_DIST_FROM_PLAYER)
 							{
 								cameraTransform.position = new Vector3(cameraTransform.position.x, cameraTransform.position.y, cameraTransform.position.z + objectTransform.forward.z * currentSpeed * 1.2f * deltaT);
-								if (deltaYCameraMovement < CAMERA_DIST_FROM_PLAYER)
+								if (cameraDistFromPlayer < CAMERA_DIST_FROM_PLAYER)
 									cameraTransform.position = new Vector3(cameraTransform.position.x, cameraTransform.position.y, objectTransform.position.z - objectTransform.forward.z * CAMERA_DIST_FROM_PLAYER);
 							}
 							else
@@ -1568,13 +1568,13 @@ public class PlayerHandler : MonoBehaviour
 						}
 						else // special mode camera mode
 						{
-							deltaYCameraMovement = Mathf.Abs(objectTransform.position.z - cameraTransform.position.z);
+							cameraDistFromPlayer = Mathf.Abs(objectTransform.position.z - cameraTransform.position.z);
 							
 							// Adjust position along Z-axis
 							objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y, objectTransform.position.z + objectTransform.forward.z * currentSpeed * deltaT);
 							// The dragon camera sits 9 units behind and 5.5 above. It only follows
 							// height while heading to the lower floor (descentGallery).
-							if (deltaYCameraMovement >= CAMERA_Z_SPECIAL_MODE)
+							if (cameraDistFromPlayer >= CAMERA_Z_SPECIAL_MODE)
 								cameraTransform.position = new Vector3(cameraTransform.position.x, cameraTransform.position.y, objectTransform.position.z - objectTransform.forward.z * CAMERA_Z_SPECIAL_MODE);
 							if (descentGallery)
 								if (cameraTransform.position.y < objectTransform.position.y + CAMERA_BASE_Y_SPECIAL_MODE - deltaYMovement)
