@@ -339,21 +339,18 @@ public class EnemyHandler : MonoBehaviour {
 			else verse = -1;
 			devilDifferentiator = !devilDifferentiator;
 			acceleration = 0f;
-			float h = 3.5f;
 			Vector3 v = objectTransform.localPosition;
-			v.y = h;
+			v.y = 3.5f;
 			objectTransform.localPosition = v;
-			float sy = PlayerHandler.PLAYER_BASE_Y + 0.05f;
 			Vector3 sv = shadowTransform.position;
-			sv.y = sy;
+			sv.y = PlayerHandler.PLAYER_BASE_Y + 0.05f;
 			shadowTransform.position = sv;
 			if (type == DEVIL_03_BOSS) AudioManager.PlaySoundFX (AudioManager.ENEMY_DEVIL_ENTER);
 		} else if (type == CYCLOPS_01 || type == CYCLOPS_02 || type == CYCLOPS_03) {
 			if (type == CYCLOPS_01) {
 				acceleration = 0.6f;
-				float z = objectTransform.position.z - 5;
 				Vector3 v = objectTransform.position;
-				v.z = z;
+				v.z = objectTransform.position.z - 5;
 				objectTransform.position = v;
 			} else {
 				acceleration = 0.6f;
@@ -379,9 +376,8 @@ public class EnemyHandler : MonoBehaviour {
 			fireballNumber = 0;
 			onBreath = false;
 			dragonFlyY = 0f;
-			float sy = PlayerHandler.PLAYER_BASE_Y + 0.05f;
 			Vector3 sv = shadowTransform.position;
-			sv.y = sy;
+			sv.y = PlayerHandler.PLAYER_BASE_Y + 0.05f;
 			shadowTransform.position = sv;
 			AudioManager.PlaySoundFX (AudioManager.ENEMY_DRAGON_ENTER);
 		}
@@ -392,8 +388,7 @@ public class EnemyHandler : MonoBehaviour {
 			objectCollider.enabled = true;
 			gameObject.layer = StageHandler.ENEMY_01;
 			if (type == DEVIL_01 || type == DEVIL_02) {
-				BoxCollider b = (BoxCollider)objectCollider;
-				b.isTrigger = true;
+				((BoxCollider)objectCollider).isTrigger = true;
 			}
 		}
 
@@ -801,9 +796,8 @@ public class EnemyHandler : MonoBehaviour {
 					if (!objectAnimation.IsPlaying ("Fly")) objectAnimation.CrossFade ("Fly", 0.3f);
 					// While approaching, the boss moves forward at the player's speed plus its own
 					// z, closing the 50-unit gap; it starts fighting once within 10 units.
-					float z = objectTransform.position.z + PlayerHandler.currentSpeed * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z + PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 					d = Mathf.Abs (objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 					if (d < 10) subState = FLOAT;
@@ -822,9 +816,8 @@ public class EnemyHandler : MonoBehaviour {
 
 					// In combat the boss moves back at the player's speed, which keeps it in front
 					// of the player while the player runs.
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 					tmpVec = objectParentTransform.localPosition;
 					tmpVec.z = 0f;
@@ -866,9 +859,8 @@ public class EnemyHandler : MonoBehaviour {
 						}
 						subState = FLOAT;
 					}
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 
 				} else if (subState == MULTIPLE_ATTACK) {
@@ -882,18 +874,16 @@ public class EnemyHandler : MonoBehaviour {
 						}
 						subState = FLOAT;
 					}
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 
 				} else if (subState == RUN_AWAY) {
 					if (!objectAnimation.IsPlaying ("ReverseFly")) objectAnimation.CrossFade ("ReverseFly", 0.3f);
 					// Running away at three times the player's speed; once 100 units away the boss
 					// is freed through the DEAD state.
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * 3 * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * 3 * dT;
 					objectTransform.position = v;
 					d = Mathf.Abs (objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 					if (d >= 100) state = DEAD;
@@ -979,15 +969,12 @@ public class EnemyHandler : MonoBehaviour {
 						if (dragonFlareTransform.localScale.x < 0) dragonFlareTransform.localScale = Vector3.zero;
 					}
 					if (dragonBreathTransform.localScale.z > 0) {
-						float delta = 2 * dT;
-						float z = dragonBreathTransform.localScale.z - delta;
 						Vector3 v = dragonBreathTransform.localScale;
-						v.z = z;
+						v.z = dragonBreathTransform.localScale.z - 2 * dT;
 						dragonBreathTransform.localScale = v;
 						if (dragonBreathTransform.localScale.z < 0) {
-							z = 0;
 							v = dragonBreathTransform.localScale;
-							v.z = z;
+							v.z = 0;
 							dragonBreathTransform.localScale = v;
 						}
 					}
@@ -995,9 +982,8 @@ public class EnemyHandler : MonoBehaviour {
 
 				if (subState == REACH_PLAYER) {
 					if (!objectAnimation.IsPlaying ("Run")) objectAnimation.CrossFade ("Run", 0.3f);
-					float z = objectTransform.position.z + PlayerHandler.currentSpeed * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z + PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 					d = Mathf.Abs (objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 					if (d < 10) subState = FLOAT;
@@ -1024,9 +1010,8 @@ public class EnemyHandler : MonoBehaviour {
 
 					objectTransform.localEulerAngles = new Vector3 (0f, 0f, Mathf.Sin (yRotAcc * 3f) * 5f * verse);
 
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v;
 					tmpVec = objectParentTransform.localPosition;
 					tmpVec.z = 0f;
@@ -1095,9 +1080,8 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					}
 
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					Vector3 v2 = objectTransform.position;
-					v2.z = z;
+					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v2;
 
 				} else if (subState == MULTIPLE_ATTACK) {
@@ -1143,9 +1127,8 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					}
 
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					Vector3 v2 = objectTransform.position;
-					v2.z = z;
+					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v2;
 
 				} else if (subState == BREATH_ATTACK) {
@@ -1169,29 +1152,24 @@ public class EnemyHandler : MonoBehaviour {
 
 					} else if (onBreath) {
 						if (dragonBreathTransform.localScale.z < 0.5f) {
-							float delta = 0.6f * dT;
-							float sz = dragonBreathTransform.localScale.z + delta;
 							Vector3 sv = dragonBreathTransform.localScale;
-							sv.z = sz;
+							sv.z = dragonBreathTransform.localScale.z + 0.6f * dT;
 							dragonBreathTransform.localScale = sv;
 							if (dragonBreathTransform.localScale.z >= 0.5f) {
-								sz = 0.5f;
 								sv = dragonBreathTransform.localScale;
-								sv.z = sz;
+								sv.z = 0.5f;
 								dragonBreathTransform.localScale = sv;
 							}
 						}
 						// Scrolling the texture offset and spinning the breath give it the look of
 						// moving fire.
-						float c = dragonBreathRenderer.material.mainTextureOffset.x - dT * 3;
-						Vector2 dirVec = dragonBreathRenderer.material.mainTextureOffset;
-						dirVec.x = c;
-						dragonBreathRenderer.material.mainTextureOffset = dirVec;
+						Vector2 textureOffset = dragonBreathRenderer.material.mainTextureOffset;
+						textureOffset.x = dragonBreathRenderer.material.mainTextureOffset.x - dT * 3;
+						dragonBreathRenderer.material.mainTextureOffset = textureOffset;
 						if (dragonBreathRenderer.material.mainTextureOffset.x > 1) {
-							c = dragonBreathRenderer.material.mainTextureOffset.x - 1;
-							dirVec = dragonBreathRenderer.material.mainTextureOffset;
-							dirVec.x = c;
-							dragonBreathRenderer.material.mainTextureOffset = dirVec;
+							textureOffset = dragonBreathRenderer.material.mainTextureOffset;
+							textureOffset.x = dragonBreathRenderer.material.mainTextureOffset.x - 1;
+							dragonBreathRenderer.material.mainTextureOffset = textureOffset;
 						}
 						dragonBreathTransform.Rotate (0f, 0f, 30f * dT);
 						shootTimer += dT;
@@ -1222,17 +1200,15 @@ public class EnemyHandler : MonoBehaviour {
 						else if (randomInt == 2) pointToReach = point10;
 					}
 
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					Vector3 v2 = objectTransform.position;
-					v2.z = z;
+					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
 					objectTransform.position = v2;
 
 				} else if (subState == RUN_AWAY) {
 					if (!objectAnimation.IsPlaying ("ReverseFly")) objectAnimation.CrossFade ("ReverseFly", 0.3f);
 					if (dragonChargeParticles.emissionRate > 0) dragonChargeParticles.emissionRate = 0f;
-					float z = objectTransform.position.z - PlayerHandler.currentSpeed * 3 * dT;
 					Vector3 v = objectTransform.position;
-					v.z = z;
+					v.z = objectTransform.position.z - PlayerHandler.currentSpeed * 3 * dT;
 					objectTransform.position = v;
 					d = Mathf.Abs (objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 					if (d >= 100) state = DEAD;
