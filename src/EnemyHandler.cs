@@ -638,9 +638,9 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					} else if (type == SKELETON_02) {
 						ray.origin = objectTransform.position;
-						Vector3 o = ray.origin;
-						o.y = o.y + 1f;
-						ray.origin = o;
+						Vector3 origin = ray.origin;
+						origin.y = origin.y + 1f;
+						ray.origin = origin;
 						ray.direction = objectTransform.forward;
 						// After a defence roll the skeleton waits 3 s before it may roll again, so
 						// it does not check for shots every frame.
@@ -670,9 +670,9 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					} else if (type == SKELETON_03) {
 						ray.origin = objectTransform.position;
-						Vector3 o = ray.origin;
-						o.y = o.y + 1f;
-						ray.origin = o;
+						Vector3 origin = ray.origin;
+						origin.y = origin.y + 1f;
+						ray.origin = origin;
 						ray.direction = objectTransform.forward;
 						if (!tryDefend) {
 							tryDefendTimer += dT;
@@ -694,9 +694,9 @@ public class EnemyHandler : MonoBehaviour {
 							if ((shootTimer >= WPN_SHOOT_TTL + 1) && (playerCheckTimer >= PLAYER_CHECK_TTL)) {
 								playerCheckTimer = 0f;
 								ray.origin = objectTransform.position;
-								o = ray.origin;
-								o.y = 1f;
-								ray.origin = o;
+								origin = ray.origin;
+								origin.y = 1f;
+								ray.origin = origin;
 								ray.direction = objectTransform.forward;
 								if (Physics.SphereCast (ray, 1f, SHOOT_MAX_DISTANCE * 3, layerMask1)) {
 									shootTimer = 0f;
@@ -759,9 +759,9 @@ public class EnemyHandler : MonoBehaviour {
 						if ((shootTimer >= WPN_SHOOT_TTL) && (playerCheckTimer >= PLAYER_CHECK_TTL)) {
 							playerCheckTimer = 0f;
 							ray.origin = objectTransform.position;
-							Vector3 o = ray.origin;
-							o.y = 1f;
-							ray.origin = o;
+							Vector3 origin = ray.origin;
+							origin.y = 1f;
+							ray.origin = origin;
 							ray.direction = objectTransform.forward;
 							if (Physics.SphereCast (ray, 1f, SHOOT_MAX_DISTANCE * 3, layerMask1)) {
 								shootTimer = 0f;
@@ -940,10 +940,10 @@ public class EnemyHandler : MonoBehaviour {
 					// subState.
 					if ((type == ZOMBIE_DRAGON_01) && !objectAnimation.IsPlaying ("Run")) objectAnimation.CrossFade ("Run", 0.5f);
 					yRotAcc += dT;
-					float v1 = 1.5f;
-					float v2 = 12f;
-					if (currentDir == DIR_LEFT) tmpVec.y = -Mathf.Sin (yRotAcc * v1) * v2;
-					else tmpVec.y = Mathf.Sin (yRotAcc * v1) * v2;
+					float weaveRate = 1.5f;
+					float weaveAngle = 12f;
+					if (currentDir == DIR_LEFT) tmpVec.y = -Mathf.Sin (yRotAcc * weaveRate) * weaveAngle;
+					else tmpVec.y = Mathf.Sin (yRotAcc * weaveRate) * weaveAngle;
 					tmpVec.x = tmpVec.z = 0f;	
 					objectTransform.localEulerAngles = tmpVec;
 					objectTransform.position += objectTransform.forward * currentSpeed * dT;
@@ -1080,9 +1080,9 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					}
 
-					Vector3 v2 = objectTransform.position;
-					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
-					objectTransform.position = v2;
+					Vector3 pos = objectTransform.position;
+					pos.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
+					objectTransform.position = pos;
 
 				} else if (subState == MULTIPLE_ATTACK) {
 					if (!objectAnimation.IsPlaying ("ReverseFly")) objectAnimation.CrossFade ("ReverseFly", 0.3f);
@@ -1127,9 +1127,9 @@ public class EnemyHandler : MonoBehaviour {
 						}
 					}
 
-					Vector3 v2 = objectTransform.position;
-					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
-					objectTransform.position = v2;
+					Vector3 pos = objectTransform.position;
+					pos.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
+					objectTransform.position = pos;
 
 				} else if (subState == BREATH_ATTACK) {
 					if (!objectAnimation.IsPlaying ("ReverseFly")) objectAnimation.CrossFade ("ReverseFly", 0.3f);
@@ -1189,10 +1189,10 @@ public class EnemyHandler : MonoBehaviour {
 
 					tmpVec = objectParentTransform.localPosition;
 					tmpVec.z = 0f;
-					Vector3 dirVec2 = pointToReach - tmpVec;
+					Vector3 dirVec = pointToReach - tmpVec;
 					float speed = 5f * dT;
 					randomInt = 0;
-					if (dirVec2.magnitude >= speed) objectParentTransform.localPosition += dirVec2.normalized * speed;
+					if (dirVec.magnitude >= speed) objectParentTransform.localPosition += dirVec.normalized * speed;
 					else {
 						// During the breath the dragon wanders only between point9 and point10.
 						randomInt = Random.Range(1, 3);
@@ -1200,9 +1200,9 @@ public class EnemyHandler : MonoBehaviour {
 						else if (randomInt == 2) pointToReach = point10;
 					}
 
-					Vector3 v2 = objectTransform.position;
-					v2.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
-					objectTransform.position = v2;
+					Vector3 pos = objectTransform.position;
+					pos.z = objectTransform.position.z - PlayerHandler.currentSpeed * dT;
+					objectTransform.position = pos;
 
 				} else if (subState == RUN_AWAY) {
 					if (!objectAnimation.IsPlaying ("ReverseFly")) objectAnimation.CrossFade ("ReverseFly", 0.3f);
