@@ -465,25 +465,19 @@ public class ElementHandler : MonoBehaviour
 				// Ignis fatus
 				else if(type == TYPE_IGNIS_FATUS)
 				{
-					float newX;
-					float newY;
-					
 					// Arriba-abajo
 					if(subType == TYPE_IGNIS_01)
 					{
 						yRotAcc += dt;
-						// Despite its name, newX holds a y value here. rotDir of -1 only reverses
-						// the phase, so the range stays base±1.5.
-						newX = baseYValue + (Mathf.Sin(yRotAcc * 2 * rotDir) * 1.5f);
+						// rotDir of -1 only reverses the phase, so the range stays base±1.5.
 						tmpVec = objectTransform.position;
-						tmpVec.y = newX;
+						tmpVec.y = baseYValue + (Mathf.Sin(yRotAcc * 2 * rotDir) * 1.5f);
 						objectTransform.position = tmpVec;
 						
 						// The shadow is kept on the generation ground height, 0.01 above it, while
 						// the wisp moves.
-						newY = ElementsGenerator.currentYGenPos + 0.01f;
 						tmpVec = shadowTransform.position;
-						tmpVec.y = newY;
+						tmpVec.y = ElementsGenerator.currentYGenPos + 0.01f;
 						shadowTransform.position = tmpVec;
 					}
 					// Hacia izquierda
@@ -491,16 +485,14 @@ public class ElementHandler : MonoBehaviour
 					{
 						yRotAcc += dt;
 						
-						newX = baseXValue + (Mathf.Sin(yRotAcc * 2 * rotDir) * 1.5f);
 						tmpVec = objectTransform.position;
-						tmpVec.x = newX;
+						tmpVec.x = baseXValue + (Mathf.Sin(yRotAcc * 2 * rotDir) * 1.5f);
 						objectTransform.position = tmpVec;
 						
 						// Sombra falsa
 						// Actualizamos la coordenada x de la sombra
-						newX = objectTransform.position.x;
 						tmpVec = shadowTransform.position;
-						tmpVec.x = newX;
+						tmpVec.x = objectTransform.position.x;
 						shadowTransform.position = tmpVec;
 						
 						// Vemos si hay un enemigo detrás de la sombra para ocultarla
@@ -527,9 +519,8 @@ public class ElementHandler : MonoBehaviour
 																		 objectTransform.position.z
 																	 );
 					
-						newY = ElementsGenerator.currentYGenPos + 0.01f;
 						tmpVec = shadowTransform.position;
-						tmpVec.y = newY;
+						tmpVec.y = ElementsGenerator.currentYGenPos + 0.01f;
 						shadowTransform.position = tmpVec;
 						
 						// Sombra falsa
