@@ -87,7 +87,7 @@ public class ElementHandler : MonoBehaviour
 	private Renderer objectRenderer;							// Renderer del elemento
 	private Transform objectTransform;							// Transform del elemento
 	private Transform objectParent;								// Objeto o elemento al que pertenece este elemento
-	new private AudioSource objectAudioSource;					// AudioSource del elemento
+	private AudioSource objectAudioSource;					// AudioSource del elemento
 	private Rigidbody objectRigidbody;							// Rigidbody del elemento
 	private Collider objectCollider;							// Collider del elemento
 	
