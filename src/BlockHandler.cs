@@ -60,7 +60,7 @@ public class BlockHandler : MonoBehaviour {
 		blockTransform = (Transform) GetComponent(typeof(Transform));
 		// The cast to MeshRenderer fails if the root renderer is any other kind, such as a
 		// SkinnedMeshRenderer.
-		if ((Renderer) GetComponent(typeof(Renderer)) != null) blockRenderer = (MeshRenderer) (Renderer) GetComponent(typeof(Renderer));
+		if ((Renderer) GetComponent(typeof(Renderer)) != null) blockRenderer = (MeshRenderer) GetComponent(typeof(Renderer));
 		objectsRendererList = blockTransform.GetComponentsInChildren(typeof(Renderer), true);
 		if (pitsRendererList.Length >= 1) pitsColliderList01 = pitsRendererList[0].GetComponentsInChildren(typeof(Collider), true);
 		if (pitsRendererList.Length >= 2) pitsColliderList02 = pitsRendererList[1].GetComponentsInChildren(typeof(Collider), true);
