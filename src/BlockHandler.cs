@@ -125,9 +125,9 @@ public class BlockHandler : MonoBehaviour {
 	/// Sets every detail renderer except ENV_BASIC ones in one step, without the distance or layer
 	/// rules that Update applies.
 	/// </summary>
-	public void EnableBlockDetails (bool b) {
+	public void EnableBlockDetails (bool enable) {
 		foreach (Renderer renderer in objectsRendererList) {
-			if (renderer.CompareTag(StageHandler.ENV_BASIC) == false) renderer.enabled = b;
+			if (renderer.CompareTag(StageHandler.ENV_BASIC) == false) renderer.enabled = enable;
 		}
 	}
 
@@ -135,10 +135,10 @@ public class BlockHandler : MonoBehaviour {
 	/// Scans child lights on every call, inactive ones included. Lights tagged LIGHT_FX_2 are left
 	/// as they are.
 	/// </summary>
-	public void EnableLightSources (bool b) {
+	public void EnableLightSources (bool enable) {
 		var lights = blockTransform.GetComponentsInChildren(typeof(Light), true);
 		foreach (Light light in lights) {
-			if (light.CompareTag(StageHandler.LIGHT_FX_2) == false) light.enabled = b;
+			if (light.CompareTag(StageHandler.LIGHT_FX_2) == false) light.enabled = enable;
 		}
 	}
 
@@ -146,30 +146,30 @@ public class BlockHandler : MonoBehaviour {
 	/// At quality 2 or higher every LIGHT_FX object is activated. At quality 1 each has a 50%
 	/// chance. At quality 0 none is turned on. Turning off always applies to all of them.
 	/// </summary>
-	public void EnableLightsFx (bool b) {
+	public void EnableLightsFx (bool enable) {
 		foreach (Renderer renderer in objectsRendererList) {
 			if (renderer.CompareTag(StageHandler.LIGHT_FX) == true) {
-				if (b == true) {
+				if (enable == true) {
 					// Uses SetActive, so the whole object with its children changes state, not
 					// just the renderer.
-					if (LoopHandler.gameGfxQuality >= 2) renderer.gameObject.SetActive(b);
-					else if (LoopHandler.gameGfxQuality == 1 && Random.Range(0, 2) == 1) renderer.gameObject.SetActive(b);
+					if (LoopHandler.gameGfxQuality >= 2) renderer.gameObject.SetActive(enable);
+					else if (LoopHandler.gameGfxQuality == 1 && Random.Range(0, 2) == 1) renderer.gameObject.SetActive(enable);
 				}
-				else renderer.gameObject.SetActive(b);
+				else renderer.gameObject.SetActive(enable);
 			} 
 		}
 	}
 	public void EnablePits () {
 		Collider pitCollider = null;
-		int num;
+		int roll;
 		// For these blocks each pit is rolled on its own. Hiding a pit's renderer turns on its two
 		// colliders and its water, so a hidden mesh means an open hazard.
 		if (blockType == StageHandler.STAGE_BLOCK_01A || blockType == StageHandler.STAGE_BLOCK_03A || blockType == StageHandler.STAGE_BLOCK_02) {
 			foreach (MeshRenderer pitRenderer in pitsRendererList) {
 				// Range(0, 101) gives 0 to 100, and 0 is excluded, so the hazard chance is
 				// PIT_PROB out of 101. For example, PIT_PROB 30 gives 30/101.
-				num = Random.Range(0, 101);
-				if (num > 0 && num <= LevelsConfigurator.PIT_PROB) {
+				roll = Random.Range(0, 101);
+				if (roll > 0 && roll <= LevelsConfigurator.PIT_PROB) {
 					pitRenderer.enabled = false;
 					// Only the first three slots have water and collider handling, and only when
 					// the slot holds exactly two colliders. Other slots just have their renderer
@@ -225,14 +225,14 @@ public class BlockHandler : MonoBehaviour {
 		else if (blockType == StageHandler.STAGE_BLOCK_01B || blockType == StageHandler.STAGE_BLOCK_03B) {	
 			// Range(1, 101) gives 1 to 100, so each of the four 25-wide bands has an equal 25%
 			// chance.
-			num = Random.Range(1, 101);
+			roll = Random.Range(1, 101);
 			// Up to level 9 only the first or last variant of the group can appear, each with a
 			// 50% chance.
 			if (StageHandler.currentLevel <= 9) {
-				if (Random.Range(0, 2) == 0) num = 25; else num = 100;
+				if (Random.Range(0, 2) == 0) roll = 25; else roll = 100;
 			}
 			
-			if (num <= 25) {				
+			if (roll <= 25) {				
 				pitsRendererList[0].enabled = true;
 				pitsRendererList[1].enabled = false;
 				pitsRendererList[2].enabled = false;
@@ -260,7 +260,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList04[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 25 && num <= 50) {				
+			else if (roll > 25 && roll <= 50) {				
 				pitsRendererList[0].enabled = false;
 				pitsRendererList[1].enabled = true;
 				pitsRendererList[2].enabled = false;
@@ -286,7 +286,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList04[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 50 && num <= 75) {				
+			else if (roll > 50 && roll <= 75) {				
 				pitsRendererList[0].enabled = false;
 				pitsRendererList[1].enabled = false;
 				pitsRendererList[2].enabled = true;
@@ -312,7 +312,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList04[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 75 && num <= 100) {				
+			else if (roll > 75 && roll <= 100) {				
 				pitsRendererList[0].enabled = false;
 				pitsRendererList[1].enabled = false;
 				pitsRendererList[2].enabled = false;
@@ -339,12 +339,12 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider.enabled = true;
 			}
 			
-			num = Random.Range(1, 101);
+			roll = Random.Range(1, 101);
 			if (StageHandler.currentLevel <= 9) {
-				if (Random.Range(0, 2) == 0) num = 25; else num = 100;
+				if (Random.Range(0, 2) == 0) roll = 25; else roll = 100;
 			}
 			
-			if (num <= 25) {				
+			if (roll <= 25) {				
 				pitsRendererList[4].enabled = true;
 				pitsRendererList[5].enabled = false;
 				pitsRendererList[6].enabled = false;
@@ -370,7 +370,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList08[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 25 && num <= 50) {				
+			else if (roll > 25 && roll <= 50) {				
 				pitsRendererList[4].enabled = false;
 				pitsRendererList[5].enabled = true;
 				pitsRendererList[6].enabled = false;
@@ -396,7 +396,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList08[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 50 && num <= 75) {				
+			else if (roll > 50 && roll <= 75) {				
 				pitsRendererList[4].enabled = false;
 				pitsRendererList[5].enabled = false;
 				pitsRendererList[6].enabled = true;
@@ -422,7 +422,7 @@ public class BlockHandler : MonoBehaviour {
 				pitCollider = (Collider) pitsColliderList08[1];
 				pitCollider.enabled = false;
 			}
-			else if (num > 75 && num <= 100) {				
+			else if (roll > 75 && roll <= 100) {				
 				pitsRendererList[4].enabled = false;
 				pitsRendererList[5].enabled = false;
 				pitsRendererList[6].enabled = false;
