@@ -95,10 +95,10 @@ public class LogoEffectHandler : MonoBehaviour
 	{
 		// Frame time is capped at 0.0625 s so a long hitch cannot skip a fade; every step below
 		// uses the capped value.
-		float num = Time.deltaTime;
-		if (!(num <= 0.0625f))
+		float frameDelta = Time.deltaTime;
+		if (!(frameDelta <= 0.0625f))
 		{
-			num = 0.0625f;
+			frameDelta = 0.0625f;
 		}
 		if (state == FADEIN_TEXT_START)
 		{
@@ -106,24 +106,21 @@ public class LogoEffectHandler : MonoBehaviour
 			normeNixName02Renderer.enabled = true;
 			// Both names are made visible at alpha 0 in the same frame so neither flashes at its
 			// material's stored alpha.
-			float num2 = 0;
-			Color color = normeNixName01Renderer.material.color;
-			color.a = num2;
-			normeNixName01Renderer.material.color = color;
-			float num3 = 0;
-			Color color3 = normeNixName02Renderer.material.color;
-			color3.a = num3;
-			normeNixName02Renderer.material.color = color3;
+			Color name01Color = normeNixName01Renderer.material.color;
+			name01Color.a = 0;
+			normeNixName01Renderer.material.color = name01Color;
+			Color name02Color = normeNixName02Renderer.material.color;
+			name02Color.a = 0;
+			normeNixName02Renderer.material.color = name02Color;
 			state = FADEIN_TEXT_UPDATE;
 		}
 		else if (state == FADEIN_TEXT_UPDATE)
 		{
 			// Only the first name fades here, at 0.7 per second; from 0 it reaches 0.4 after about
 			// 0.57 s, and only then does the second name begin.
-			float num4 = normeNixName01Renderer.material.color.a + num * 0.7f;
-			Color color5 = normeNixName01Renderer.material.color;
-			color5.a = num4;
-			normeNixName01Renderer.material.color = color5;
+			Color name01Color = normeNixName01Renderer.material.color;
+			name01Color.a = normeNixName01Renderer.material.color.a + frameDelta * 0.7f;
+			normeNixName01Renderer.material.color = name01Color;
 			if (!(normeNixName01Renderer.material.color.a < 0.4f))
 			{
 				state = FADEIN_TEXT_DONE;
@@ -135,29 +132,27 @@ public class LogoEffectHandler : MonoBehaviour
 			// exactly 1, so alpha never stays above 1.
 			if (!(normeNixName02Renderer.material.color.a >= 1f))
 			{
-				float num5 = normeNixName02Renderer.material.color.a + num * 0.7f;
-				Color color7 = normeNixName02Renderer.material.color;
-				color7.a = num5;
-				normeNixName02Renderer.material.color = color7;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = normeNixName02Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			else if (!(normeNixName02Renderer.material.color.a <= 1f))
 			{
-				Color color9 = normeNixName02Renderer.material.color;
-				color9.a = 1f;
-				normeNixName02Renderer.material.color = color9;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = 1f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			if (!(normeNixName01Renderer.material.color.a >= 1f))
 			{
-				float num6 = normeNixName01Renderer.material.color.a + num * 0.7f;
-				Color color11 = normeNixName01Renderer.material.color;
-				color11.a = num6;
-				normeNixName01Renderer.material.color = color11;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = normeNixName01Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			else if (!(normeNixName01Renderer.material.color.a <= 1f))
 			{
-				Color color13 = normeNixName01Renderer.material.color;
-				color13.a = 1f;
-				normeNixName01Renderer.material.color = color13;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = 1f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			// The logo starts once the second name reaches 0.6, about 0.86 s after it began, while
 			// both names keep fading in.
@@ -173,29 +168,27 @@ public class LogoEffectHandler : MonoBehaviour
 			normeNixLogoScript.Init();
 			if (!(normeNixName02Renderer.material.color.a >= 1f))
 			{
-				float num7 = normeNixName02Renderer.material.color.a + num * 0.7f;
-				Color color15 = normeNixName02Renderer.material.color;
-				color15.a = num7;
-				normeNixName02Renderer.material.color = color15;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = normeNixName02Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			else if (!(normeNixName02Renderer.material.color.a <= 1f))
 			{
-				Color color17 = normeNixName02Renderer.material.color;
-				color17.a = 1f;
-				normeNixName02Renderer.material.color = color17;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = 1f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			if (!(normeNixName01Renderer.material.color.a >= 1f))
 			{
-				float num8 = normeNixName01Renderer.material.color.a + num * 0.7f;
-				Color color19 = normeNixName01Renderer.material.color;
-				color19.a = num8;
-				normeNixName01Renderer.material.color = color19;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = normeNixName01Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			else if (!(normeNixName01Renderer.material.color.a <= 1f))
 			{
-				Color color21 = normeNixName01Renderer.material.color;
-				color21.a = 1f;
-				normeNixName01Renderer.material.color = color21;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = 1f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			state = FADEIN_LOGO_UPDATE;
 		}
@@ -203,35 +196,33 @@ public class LogoEffectHandler : MonoBehaviour
 		{
 			if (!(normeNixName02Renderer.material.color.a >= 1f))
 			{
-				float num9 = normeNixName02Renderer.material.color.a + num * 0.7f;
-				Color color23 = normeNixName02Renderer.material.color;
-				color23.a = num9;
-				normeNixName02Renderer.material.color = color23;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = normeNixName02Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			else if (!(normeNixName02Renderer.material.color.a <= 1f))
 			{
-				Color color25 = normeNixName02Renderer.material.color;
-				color25.a = 1f;
-				normeNixName02Renderer.material.color = color25;
+				Color name02Color = normeNixName02Renderer.material.color;
+				name02Color.a = 1f;
+				normeNixName02Renderer.material.color = name02Color;
 			}
 			if (!(normeNixName01Renderer.material.color.a >= 1f))
 			{
-				float num10 = normeNixName01Renderer.material.color.a + num * 0.7f;
-				Color color27 = normeNixName01Renderer.material.color;
-				color27.a = num10;
-				normeNixName01Renderer.material.color = color27;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = normeNixName01Renderer.material.color.a + frameDelta * 0.7f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			else if (!(normeNixName01Renderer.material.color.a <= 1f))
 			{
-				Color color29 = normeNixName01Renderer.material.color;
-				color29.a = 1f;
-				normeNixName01Renderer.material.color = color29;
+				Color name01Color = normeNixName01Renderer.material.color;
+				name01Color.a = 1f;
+				normeNixName01Renderer.material.color = name01Color;
 			}
 			// The notes wait until the logo's BounceEffect has disabled itself and the second name
 			// is fully opaque; from then on the timer only runs while both stay true.
 			if (!normeNixLogoScript.enabled && !(normeNixName02Renderer.material.color.a < 1f))
 			{
-				timer += num;
+				timer += frameDelta;
 				// Note 1 starts at once, note 2 when the timer reaches 0.2 s and note 3 at 0.4 s;
 				// bounceCount keeps each from starting twice.
 				if (bounceCount == 0)
@@ -263,30 +254,24 @@ public class LogoEffectHandler : MonoBehaviour
 		{
 			// All six fade out at 0.5 per second; from full opacity the logo reaches 0 after about
 			// 2 s, and only the logo's alpha ends the state.
-			float num11 = normeNixLogoRenderer.material.color.a - num * 0.5f;
-			Color color31 = normeNixLogoRenderer.material.color;
-			color31.a = num11;
-			normeNixLogoRenderer.material.color = color31;
-			float num12 = normeNixName01Renderer.material.color.a - num * 0.5f;
-			Color color33 = normeNixName01Renderer.material.color;
-			color33.a = num12;
-			normeNixName01Renderer.material.color = color33;
-			float num13 = normeNixName02Renderer.material.color.a - num * 0.5f;
-			Color color35 = normeNixName02Renderer.material.color;
-			color35.a = num13;
-			normeNixName02Renderer.material.color = color35;
-			float num14 = normeNixNote01Renderer.material.color.a - num * 0.5f;
-			Color color37 = normeNixNote01Renderer.material.color;
-			color37.a = num14;
-			normeNixNote01Renderer.material.color = color37;
-			float num15 = normeNixNote02Renderer.material.color.a - num * 0.5f;
-			Color color39 = normeNixNote02Renderer.material.color;
-			color39.a = num15;
-			normeNixNote02Renderer.material.color = color39;
-			float num16 = normeNixNote03Renderer.material.color.a - num * 0.5f;
-			Color color41 = normeNixNote03Renderer.material.color;
-			color41.a = num16;
-			normeNixNote03Renderer.material.color = color41;
+			Color logoColor = normeNixLogoRenderer.material.color;
+			logoColor.a = normeNixLogoRenderer.material.color.a - frameDelta * 0.5f;
+			normeNixLogoRenderer.material.color = logoColor;
+			Color name01Color = normeNixName01Renderer.material.color;
+			name01Color.a = normeNixName01Renderer.material.color.a - frameDelta * 0.5f;
+			normeNixName01Renderer.material.color = name01Color;
+			Color name02Color = normeNixName02Renderer.material.color;
+			name02Color.a = normeNixName02Renderer.material.color.a - frameDelta * 0.5f;
+			normeNixName02Renderer.material.color = name02Color;
+			Color note01Color = normeNixNote01Renderer.material.color;
+			note01Color.a = normeNixNote01Renderer.material.color.a - frameDelta * 0.5f;
+			normeNixNote01Renderer.material.color = note01Color;
+			Color note02Color = normeNixNote02Renderer.material.color;
+			note02Color.a = normeNixNote02Renderer.material.color.a - frameDelta * 0.5f;
+			normeNixNote02Renderer.material.color = note02Color;
+			Color note03Color = normeNixNote03Renderer.material.color;
+			note03Color.a = normeNixNote03Renderer.material.color.a - frameDelta * 0.5f;
+			normeNixNote03Renderer.material.color = note03Color;
 			if (!(normeNixLogoRenderer.material.color.a > 0))
 			{
 				state = DONE;
