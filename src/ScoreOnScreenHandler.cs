@@ -58,24 +58,23 @@ public class ScoreOnScreenHandler : MonoBehaviour
 			acceleration = 4;
 			textTransform.localScale = new Vector3(4, 4, 4);
 			textRenderer.enabled = true;
-			float num = 0;
 			Color color = textRenderer.material.color;
-			color.a = num;
+			color.a = 0;
 			textRenderer.material.color = color;
 		}
 		timer = 0;
 		// A random offset within ±0.12 on x and 0 to 0.085 on y keeps popups that appear together
 		// from stacking exactly on top of each other.
-		Vector2 vector = new Vector2(UnityEngine.Random.Range(-0.12f, 0.12f), UnityEngine.Random.Range(0, 0.085f));
-		textTransform.localPosition = new Vector3(vector.x, vector.y, 0);
+		Vector2 offset = new Vector2(UnityEngine.Random.Range(-0.12f, 0.12f), UnityEngine.Random.Range(0, 0.085f));
+		textTransform.localPosition = new Vector3(offset.x, offset.y, 0);
 	}
 
 	public virtual void Update()
 	{
-		float num = Time.deltaTime;
-		if (!(num <= 0.0625f))
+		float frameDelta = Time.deltaTime;
+		if (!(frameDelta <= 0.0625f))
 		{
-			num = 0.0625f;
+			frameDelta = 0.0625f;
 		}
 		if (state == START_FADE_IN)
 		{
@@ -83,10 +82,9 @@ public class ScoreOnScreenHandler : MonoBehaviour
 			// full size and opacity.
 			if (LoopHandler.gameGfxQuality > 0)
 			{
-				acceleration -= num * 10;
-				float num2 = textRenderer.material.color.a + num * 4;
+				acceleration -= frameDelta * 10;
 				Color color = textRenderer.material.color;
-				color.a = num2;
+				color.a = textRenderer.material.color.a + frameDelta * 4;
 				textRenderer.material.color = color;
 				textTransform.localScale = new Vector3(acceleration, acceleration, acceleration);
 				if (!(textTransform.localScale.x > 1f))
@@ -99,15 +97,14 @@ public class ScoreOnScreenHandler : MonoBehaviour
 			{
 				state = FLOAT_UP;
 				textTransform.localScale = new Vector3(1f, 1f, 1f);
-				float num3 = 1f;
-				Color color3 = textRenderer.material.color;
-				color3.a = num3;
-				textRenderer.material.color = color3;
+				Color color = textRenderer.material.color;
+				color.a = 1f;
+				textRenderer.material.color = color;
 			}
 		}
 		else if (state == FLOAT_UP)
 		{
-			timer += num;
+			timer += frameDelta;
 			// waitTTL is measured from the start of the drift, because timer only advances in
 			// FLOAT_UP.
 			if (!(timer < waitTTL))
@@ -116,10 +113,9 @@ public class ScoreOnScreenHandler : MonoBehaviour
 			}
 			else
 			{
-				float num4 = textTransform.localPosition.y + num * 0.01f;
-				Vector3 vector = textTransform.localPosition;
-				vector.y = num4;
-				textTransform.localPosition = vector;
+				Vector3 localPosition = textTransform.localPosition;
+				localPosition.y = textTransform.localPosition.y + frameDelta * 0.01f;
+				textTransform.localPosition = localPosition;
 			}
 		}
 		else if (state == DONE)

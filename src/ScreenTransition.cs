@@ -56,9 +56,8 @@ public class ScreenTransition : MonoBehaviour
 	{
 		startXPos = xPos;
 		// Vector3.right.x is 1, so the x position is 1 + xPos.
-		float num = Vector3.right.x + startXPos;
 		Vector3 localPosition = screenTransform.localPosition;
-		localPosition.x = num;
+		localPosition.x = Vector3.right.x + startXPos;
 		screenTransform.localPosition = localPosition;
 	}
 
@@ -69,9 +68,8 @@ public class ScreenTransition : MonoBehaviour
 		if (state == START_FADE_IN)
 		{
 			startXPos = xPos;
-			float num = Vector3.right.x + startXPos;
 			Vector3 localPosition = screenTransform.localPosition;
-			localPosition.x = num;
+			localPosition.x = Vector3.right.x + startXPos;
 			screenTransform.localPosition = localPosition;
 			// The sliding value starts where the panel was just placed, so the first frame does
 			// not jump.
@@ -87,46 +85,42 @@ public class ScreenTransition : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Time.deltaTime;
-		if (!(num <= 0.0625f))
+		float frameDelta = Time.deltaTime;
+		if (!(frameDelta <= 0.0625f))
 		{
-			num = 0.0625f;
+			frameDelta = 0.0625f;
 		}
 		if (state == START_FADE_IN)
 		{
 			// Despite the name, x drops by accelFactor times the frame time, so the speed is
 			// constant: with accFact 4 and xPos 0 it takes 0.25 s from 1 to 0.
-			acceleration -= num * accelFactor;
-			float num2 = acceleration;
+			acceleration -= frameDelta * accelFactor;
 			Vector3 localPosition = screenTransform.localPosition;
-			localPosition.x = num2;
+			localPosition.x = acceleration;
 			screenTransform.localPosition = localPosition;
 			// An overshoot past 0 is clamped back to exactly 0.
 			if (!(screenTransform.localPosition.x > 0))
 			{
 				state = COMPLETE_FADE_IN;
-				float num3 = 0;
-				Vector3 localPosition2 = screenTransform.localPosition;
-				localPosition2.x = num3;
-				screenTransform.localPosition = localPosition2;
+				Vector3 endPosition = screenTransform.localPosition;
+				endPosition.x = 0;
+				screenTransform.localPosition = endPosition;
 				acceleration = 0;
 			}
 		}
 		else if (state == START_FADE_OUT)
 		{
-			acceleration += num * accelFactor;
-			float num4 = acceleration;
-			Vector3 localPosition3 = screenTransform.localPosition;
-			localPosition3.x = num4;
-			screenTransform.localPosition = localPosition3;
+			acceleration += frameDelta * accelFactor;
+			Vector3 localPosition = screenTransform.localPosition;
+			localPosition.x = acceleration;
+			screenTransform.localPosition = localPosition;
 			// The panel stops at 1.1, 0.1 past the spot where a slide-in starts.
 			if (!(screenTransform.localPosition.x < (Vector3.right).x + 0.1f))
 			{
 				state = COMPLETE_FADE_OUT;
-				float num5 = (Vector3.right).x + 0.1f;
-				Vector3 localPosition4 = screenTransform.localPosition;
-				localPosition4.x = num5;
-				screenTransform.localPosition = localPosition4;
+				Vector3 endPosition = screenTransform.localPosition;
+				endPosition.x = (Vector3.right).x + 0.1f;
+				screenTransform.localPosition = endPosition;
 			}
 		}
 		else if (state == COMPLETE_FADE_IN || state == COMPLETE_FADE_OUT)
