@@ -51,13 +51,13 @@ public class Simple2TextHandler : MonoBehaviour
 	/// active, fully transparent and set to scale 2, so the second one is hidden yet ready for its
 	/// own grow-in.
 	/// </summary>
-	public void Init (int ty)
+	public void Init (int textType)
 	{
 		enabled = true;
 		
 		state = MSG01_FADE_IN;
 		
-		type = ty;
+		type = textType;
 		
 		fadeWaitTimer = 0;
 		
@@ -67,19 +67,17 @@ public class Simple2TextHandler : MonoBehaviour
 		
 		textMsg01Renderer.gameObject.SetActive(true);
 		textMsg01Renderer.enabled = true;
-		float alpha1 = 0;	
-		Color color = textMsg01Renderer.material.color;
-        color.a = alpha1;
-        textMsg01Renderer.material.color = color;
+		Color msg01Color = textMsg01Renderer.material.color;
+        msg01Color.a = 0;
+        textMsg01Renderer.material.color = msg01Color;
 		textMsg01Transform.localScale = new Vector3(2,2,2);
 		
 		
 		textMsg02Renderer.gameObject.SetActive(true);
 		textMsg02Renderer.enabled = true;
-		float alpha2 = 0;	
-		Color color2 = textMsg02Renderer.material.color;
-        color2.a = alpha2;
-        textMsg02Renderer.material.color = color2;
+		Color msg02Color = textMsg02Renderer.material.color;
+        msg02Color.a = 0;
+        textMsg02Renderer.material.color = msg02Color;
 		textMsg02Transform.localScale = new Vector3(2,2,2);
 
 	}
@@ -88,7 +86,7 @@ public class Simple2TextHandler : MonoBehaviour
 	/// Colors are set before Init because Init then forces their alpha to 0; only their RGB
 	/// survives.
 	/// </summary>
-	public void InitAdvanced (int ty, string msgText01, string msgText02, Color msgColor01, Color msgColor02)
+	public void InitAdvanced (int textType, string msgText01, string msgText02, Color msgColor01, Color msgColor02)
 	{
 		textMsg01.text = msgText01;
 		textMsg02.text = msgText02;
@@ -96,7 +94,7 @@ public class Simple2TextHandler : MonoBehaviour
 		textMsg01Renderer.material.color = msgColor01;
 		textMsg02Renderer.material.color = msgColor02;
 		
-		Init(ty);
+		Init(textType);
 	}
 	
 	public void Update ()
@@ -105,8 +103,8 @@ public class Simple2TextHandler : MonoBehaviour
 		
 		// Clamps the step to 1/16 second, so a long frame hitch moves the animation at most that
 		// far.
-		float fade = Time.deltaTime;
-		if (fade > 0.0625f) fade = 0.0625f;
+		float dt = Time.deltaTime;
+		if (dt > 0.0625f) dt = 0.0625f;
 		
 		if (state == MSG01_FADE_IN)
 		{
@@ -115,11 +113,10 @@ public class Simple2TextHandler : MonoBehaviour
 				// Scale drops 6 per second from 2, reaching 1 after about 1/6 second; alpha rises
 				// only 1 per second, so it is near 0.17 when the hold begins and keeps rising
 				// during the hold.
-				acceleration -= fade * 6;
+				acceleration -= dt * 6;
 				
-				float alpha01 = textMsg01Renderer.material.color.a + fade;
 				Color color = textMsg01Renderer.material.color;
-		        color.a = alpha01;
+		        color.a = textMsg01Renderer.material.color.a + dt;
 		        textMsg01Renderer.material.color = color;
 				
 				textMsg01Transform.localScale = new Vector3(acceleration,acceleration,acceleration);
@@ -137,16 +134,15 @@ public class Simple2TextHandler : MonoBehaviour
 				state = MSG01_FADE_WAIT;
 				textMsg01Transform.localScale = new Vector3(1,1,1);
 				
-				float alpha01 = 1;
 				Color color = textMsg01Renderer.material.color;
-		        color.a = alpha01;
+		        color.a = 1;
 		        textMsg01Renderer.material.color = color;
 			}
 		}
 		else if (state == MSG01_FADE_WAIT)
 		{
 			// The hold time is shared between messages; every path out of a hold resets it to 0.
-			fadeWaitTimer = fadeWaitTimer + fade;
+			fadeWaitTimer = fadeWaitTimer + dt;
 			if (fadeWaitTimer >= 1.5f) 
 			{
 				state = MSG01_FADE_OUT;
@@ -159,16 +155,14 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				if (textMsg01Renderer.material.color.a < 1)
 				{
-					float alpha01 = textMsg01Renderer.material.color.a + fade;
 					Color color = textMsg01Renderer.material.color;
-			        color.a = alpha01;
+			        color.a = textMsg01Renderer.material.color.a + dt;
 			        textMsg01Renderer.material.color = color;
 				}	
 				else if (textMsg01Renderer.material.color.a != 1)
 				{
-					float alpha01 = 1;
 					Color color = textMsg01Renderer.material.color;
-			        color.a = alpha01;
+			        color.a = 1;
 			        textMsg01Renderer.material.color = color;
 				}
 			}
@@ -179,20 +173,18 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				// Alpha falls at 3 per second while scale grows 3 per second, so going from 1 to 2
 				// takes about 1/3 second.
-				float alpha01 = textMsg01Renderer.material.color.a - fade*3;
 				Color color = textMsg01Renderer.material.color;
-		        color.a = alpha01;
+		        color.a = textMsg01Renderer.material.color.a - dt*3;
 		        textMsg01Renderer.material.color = color;
-				textMsg01Transform.localScale = textMsg01Transform.localScale + new Vector3(fade*3, fade*3,fade*3);
+				textMsg01Transform.localScale = textMsg01Transform.localScale + new Vector3(dt*3, dt*3,dt*3);
 				
 				if (textMsg01Transform.localScale.x >= 2)
 				{
 					if (type == TYPE_NOTIFY_01) state = MSG02_FADE_IN;
 					else state = DONE;
 						
-					float alpha01Set = 0;
 					Color color01Set = textMsg01Renderer.material.color;
-			        color01Set.a = alpha01Set;
+			        color01Set.a = 0;
 			        textMsg01Renderer.material.color = color01Set;
 			        textMsg01Transform.localScale = new Vector3(2,2,2);
 				}
@@ -202,9 +194,8 @@ public class Simple2TextHandler : MonoBehaviour
 				if (type == TYPE_NOTIFY_01) state = MSG02_FADE_IN;
 				else state = DONE;
 					
-				float alpha01Set = 0;
 				Color color01Set = textMsg01Renderer.material.color;
-		        color01Set.a = alpha01Set;
+		        color01Set.a = 0;
 		        textMsg01Renderer.material.color = color01Set;
 		        textMsg01Transform.localScale = new Vector3(2,2,2);
 			}
@@ -217,29 +208,26 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				if (LoopHandler.gameGfxQuality > 0)
 				{
-					acceleration -= fade*3;
+					acceleration -= dt*3;
 				
-					float alpha02 = textMsg02Renderer.material.color.a + fade;
 					Color color = textMsg02Renderer.material.color;
-			        color.a = alpha02;
+			        color.a = textMsg02Renderer.material.color.a + dt;
 			        textMsg02Renderer.material.color = color;
 					
 					textMsg02Transform.localScale = new Vector3(acceleration,acceleration,acceleration);
 					
 					if (textMsg02Transform.localScale.x <= 1)
 					{
-						float alpha02Set = 1;
 						Color color02Set = textMsg02Renderer.material.color;
-				        color02Set.a = alpha02Set;
+				        color02Set.a = 1;
 				        textMsg02Renderer.material.color = color02Set;
 				        textMsg02Transform.localScale = new Vector3(1,1,1);
 					}
 				}
 				else
 				{
-					float alpha02Set = 1;
 					Color color02Set = textMsg02Renderer.material.color;
-			        color02Set.a = alpha02Set;
+			        color02Set.a = 1;
 			        textMsg02Renderer.material.color = color02Set;
 			        textMsg02Transform.localScale = new Vector3(1,1,1);
 				}
@@ -251,11 +239,10 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				// The second message shrinks only 3 per second, about 1/3 second from 2 to 1,
 				// which is half the speed of the first.
-				acceleration -= fade*3;
+				acceleration -= dt*3;
 				
-				float alpha02 = textMsg02Renderer.material.color.a + fade;
 				Color color = textMsg02Renderer.material.color;
-		        color.a = alpha02;
+		        color.a = textMsg02Renderer.material.color.a + dt;
 		        textMsg02Renderer.material.color = color;
 				
 				textMsg02Transform.localScale = new Vector3(acceleration,acceleration,acceleration);
@@ -271,15 +258,14 @@ public class Simple2TextHandler : MonoBehaviour
 				state = MSG02_FADE_WAIT;
 				textMsg02Transform.localScale = new Vector3(1,1,1);
 				
-				float alpha02 = 1;
 				Color color = textMsg02Renderer.material.color;
-		        color.a = alpha02;
+		        color.a = 1;
 		        textMsg02Renderer.material.color = color;
 			}
 		}
 		else if (state == MSG02_FADE_WAIT)
 		{
-			fadeWaitTimer = fadeWaitTimer + fade;
+			fadeWaitTimer = fadeWaitTimer + dt;
 			if (fadeWaitTimer >= 1.5f) 
 			{
 				state = MSG02_FADE_OUT;
@@ -291,16 +277,14 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				if (textMsg02Renderer.material.color.a < 1)
 				{
-					float alpha02 = textMsg02Renderer.material.color.a + fade;
 					Color color = textMsg02Renderer.material.color;
-			        color.a = alpha02;
+			        color.a = textMsg02Renderer.material.color.a + dt;
 			        textMsg02Renderer.material.color = color;
 				}	
 				else if (textMsg02Renderer.material.color.a != 1)
 				{
-					float alpha02 = 1;
 					Color color = textMsg02Renderer.material.color;
-			        color.a = alpha02;
+			        color.a = 1;
 			        textMsg02Renderer.material.color = color;
 				}
 			}
@@ -309,19 +293,17 @@ public class Simple2TextHandler : MonoBehaviour
 		{
 			if (LoopHandler.gameGfxQuality > 0)
 			{
-				float alpha02 = textMsg02Renderer.material.color.a - fade*3;
 				Color color = textMsg02Renderer.material.color;
-		        color.a = alpha02;
+		        color.a = textMsg02Renderer.material.color.a - dt*3;
 		        textMsg02Renderer.material.color = color;
-				textMsg02Transform.localScale = textMsg02Transform.localScale + new Vector3(fade*3, fade*3,fade*3);
+				textMsg02Transform.localScale = textMsg02Transform.localScale + new Vector3(dt*3, dt*3,dt*3);
 				
 				if (textMsg02Transform.localScale.x >= 2)
 				{
 					state = DONE;
 						
-					float alpha02Set = 0;
 					Color color02Set = textMsg02Renderer.material.color;
-			        color02Set.a = alpha02Set;
+			        color02Set.a = 0;
 			        textMsg02Renderer.material.color = color02Set;
 			        textMsg02Transform.localScale = new Vector3(2,2,2);
 				}
@@ -330,9 +312,8 @@ public class Simple2TextHandler : MonoBehaviour
 			{
 				state = DONE;
 					
-				float alpha02Set = 0;
 				Color color02Set = textMsg02Renderer.material.color;
-		        color02Set.a = alpha02Set;
+		        color02Set.a = 0;
 		        textMsg02Renderer.material.color = color02Set;
 		        textMsg02Transform.localScale = new Vector3(2,2,2);
 			}

@@ -51,9 +51,8 @@ public class SimpleTextHandler : MonoBehaviour
 		{
 			acceleration = 5;
 			textTransform.localScale = new Vector3(5,5,5);
-			float alpha1 = 0;
 			Color color = textRenderer.material.color;
-	        color.a = alpha1;
+	        color.a = 0;
 	        textRenderer.material.color = color;
 		}
 		else if (fadeState == START_FADE_OUT)
@@ -68,8 +67,8 @@ public class SimpleTextHandler : MonoBehaviour
 	
 	public void Update ()
 	{	 
-		float fade = Time.deltaTime;
-		if (fade > 0.0625f) fade = 0.0625f;
+		float dt = Time.deltaTime;
+		if (dt > 0.0625f) dt = 0.0625f;
 		
 		if (state == START_FADE_IN)
 		{
@@ -77,11 +76,10 @@ public class SimpleTextHandler : MonoBehaviour
 			{
 				// Scale drops 10 per second from 5, about 0.4 seconds to 1, while alpha rises only
 				// 0.3; COMPLETE_FADE_IN then raises it 4 per second.
-				acceleration -= fade * 10;
+				acceleration -= dt * 10;
 				
-				float alpha01 = textRenderer.material.color.a + fade*0.75f;
 				Color color = textRenderer.material.color;
-		        color.a = alpha01;
+		        color.a = textRenderer.material.color.a + dt*0.75f;
 		        textRenderer.material.color = color;
 				
 				textTransform.localScale = new Vector3(acceleration,acceleration,acceleration);
@@ -98,9 +96,8 @@ public class SimpleTextHandler : MonoBehaviour
 				state = COMPLETE_FADE_IN;
 				textTransform.localScale = new Vector3(1,1,1);
 				
-				float alpha01 = 1;
 				Color color = textRenderer.material.color;
-		        color.a = alpha01;
+		        color.a = 1;
 		        textRenderer.material.color = color;
 			}
 		}		
@@ -110,7 +107,7 @@ public class SimpleTextHandler : MonoBehaviour
 			{
 				// Shrinks to scale 0 in about 0.4 seconds; alpha is left unchanged during the
 				// shrink.
-				acceleration -= (fade*2.5f);
+				acceleration -= (dt*2.5f);
 				textTransform.localScale = new Vector3(acceleration,acceleration,acceleration);
 				
 				if (textTransform.localScale.x <= 0)
@@ -124,9 +121,8 @@ public class SimpleTextHandler : MonoBehaviour
 				state = COMPLETE_FADE_OUT;
 				textTransform.localScale = new Vector3(0,0,0);
 				
-				float alpha01 = 0;
 				Color color = textRenderer.material.color;
-		        color.a = alpha01;
+		        color.a = 0;
 		        textRenderer.material.color = color;
 			}
 		}
@@ -136,16 +132,14 @@ public class SimpleTextHandler : MonoBehaviour
 			{
 				if (textRenderer.material.color.a < 1)
 				{
-					float alpha01 = textRenderer.material.color.a + fade*4;
 					Color color = textRenderer.material.color;
-			        color.a = alpha01;
+			        color.a = textRenderer.material.color.a + dt*4;
 			        textRenderer.material.color = color;
 				}	
 				else if (textRenderer.material.color.a != 1)
 				{
-					float alpha01Set = 1;
 					Color color01Set = textRenderer.material.color;
-			        color01Set.a = alpha01Set;
+			        color01Set.a = 1;
 			        textRenderer.material.color = color01Set;
 				}
 			}
@@ -161,7 +155,7 @@ public class SimpleTextHandler : MonoBehaviour
 			{
 				if (type == TYPE_01 || type == TYPE_04)
 				{
-					timer = timer + fade;
+					timer = timer + dt;
 					// waitTTL counts only after alpha reaches 1. A value of 0 or less starts the
 					// fade-out on that same frame.
 					if (timer >= waitTTL) 
