@@ -150,21 +150,21 @@ public class SocialGaming : MonoBehaviour {
 		// Removes the GameCenterManager object unless Game Center is the active platform and the
 		// service is not disabled. With the default platform of NONE it is always removed.
 		if(platform != GAME_CENTER || state == DISABLED) {
-			GameObject SC_Manager = GameObject.Find("GameCenterManager");
-			if(SC_Manager != null)
-				Destroy(SC_Manager);
+			GameObject gameCenterManager = GameObject.Find("GameCenterManager");
+			if(gameCenterManager != null)
+				Destroy(gameCenterManager);
 		}
 	}
 
 	/// <summary>
 	/// Resets the player id on every call, so the keys of a previous player are never reused.
 	/// </summary>
-	public static void InitGameSession(int ptf)	{
+	public static void InitGameSession(int newPlatform)	{
 		playerIdentifier = String.Empty;
 		// Game Center only sets the platform here; its manager object does the rest.
-		if(ptf == GAME_CENTER) { platform = ptf; return; }
-		else if(ptf == PLAY_GAMES) {
-			platform = ptf;
+		if(newPlatform == GAME_CENTER) { platform = newPlatform; return; }
+		else if(newPlatform == PLAY_GAMES) {
+			platform = newPlatform;
 			state = DISCONNECTED;
 			//---------------Subscribe Events-------------------------------------
 			GPGManager.authenticationSucceededEvent += AuthenticationSucceededEvent;
@@ -558,96 +558,96 @@ public class SocialGaming : MonoBehaviour {
 		if(state == DISABLED)
 			return 0;
 
-		int c = 0;
+		int count = 0;
 		if (KILL_SKELETONS_01 > 0)
-			c++;
+			count++;
 		if (KILL_SKELETONS_02 > 0)
-			c++;
+			count++;
 		if (KILL_SKELETONS_03 > 0)
-			c++;
+			count++;
 		if (KILL_SKELETONS_04 > 0)
-			c++;
+			count++;
 		
 		if (KILL_DEVILS_01 > 0)
-			c++;
+			count++;
 		if (KILL_DEVILS_02 > 0)
-			c++;
+			count++;
 		if (KILL_DEVILS_03 > 0)
-			c++;
+			count++;
 		if (KILL_DEVILS_04 > 0)
-			c++;
+			count++;
 		
 		if (KILL_CYCLOPS_01 > 0)
-			c++;
+			count++;
 		if (KILL_CYCLOPS_02 > 0)
-			c++;
+			count++;
 		if (KILL_CYCLOPS_03 > 0)
-			c++;
+			count++;
 		if (KILL_CYCLOPS_04 > 0)
-			c++;
+			count++;
 		
 		if (KILL_DEVIL_BOSS_01 > 0)
-			c++;
+			count++;
 		if (KILL_DEVIL_BOSS_02 > 0)
-			c++;
+			count++;
 		if (KILL_DEVIL_BOSS_03 > 0)
-			c++;
+			count++;
 
 		if (KILL_DRAGON_BOSS_01 > 0)
-			c++;
+			count++;
 		if (KILL_DRAGON_BOSS_02 > 0)
-			c++;
+			count++;
 		if (KILL_DRAGON_BOSS_03 > 0)
-			c++;
+			count++;
 
 		if (RUN_MILES_01 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_02 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_03 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_04 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_05 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_06 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_07 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_08 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_09 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_10 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_11 > 0)
-			c++;
+			count++;
 		if (RUN_MILES_12 > 0)
-			c++;
+			count++;
 		
 		if (KILL_IN_DRAGON_MODE_01 > 0)
-			c++;
+			count++;
 		if (KILL_IN_DRAGON_MODE_02 > 0)
-			c++;
+			count++;
 		if (KILL_IN_DRAGON_MODE_03 > 0)
-			c++;
+			count++;
 		if (KILL_IN_DRAGON_MODE_04 > 0)
-			c++;
+			count++;
 		if (KILL_IN_DRAGON_MODE_05 > 0)
-			c++;
+			count++;
 		 
 		if (BLAST_WITH_FIREBALLS_01 > 0)
-			c++;
+			count++;
 		if (BLAST_WITH_FIREBALLS_02 > 0)
-			c++;
+			count++;
 		if (BLAST_WITH_FIREBALLS_03 > 0)
-			c++;
+			count++;
 		if (BLAST_WITH_FIREBALLS_04 > 0)
-			c++;
+			count++;
 		if (BLAST_WITH_FIREBALLS_05 > 0)
-			c++;
+			count++;
 
-		return c;
+		return count;
 	}
 
 	//-----------------Triggers an achievements update
