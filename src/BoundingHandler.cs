@@ -58,7 +58,7 @@ public class BoundingHandler : MonoBehaviour
 		objectTransform = (Transform)GetComponent(typeof(Transform));
 		// Assumes this bounding object is a child of the element; on a root object parent is null
 		// and parentTransform stays null.
-		parentTransform = (Transform)objectTransform.parent;
+		parentTransform = objectTransform.parent;
 	}
 	
 	/*************************************************************/

@@ -73,10 +73,10 @@ public class LogoEffectHandler : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		normeNixLogoScript = ((normeNixLogoRenderer.GetComponent(typeof(BounceEffect))) as BounceEffect);
-		normeNixNote01Script = ((normeNixNote01Renderer.GetComponent(typeof(BounceEffect))) as BounceEffect);
-		normeNixNote02Script = ((normeNixNote02Renderer.GetComponent(typeof(BounceEffect))) as BounceEffect);
-		normeNixNote03Script = ((normeNixNote03Renderer.GetComponent(typeof(BounceEffect))) as BounceEffect);
+		normeNixLogoScript = normeNixLogoRenderer.GetComponent(typeof(BounceEffect)) as BounceEffect;
+		normeNixNote01Script = normeNixNote01Renderer.GetComponent(typeof(BounceEffect)) as BounceEffect;
+		normeNixNote02Script = normeNixNote02Renderer.GetComponent(typeof(BounceEffect)) as BounceEffect;
+		normeNixNote03Script = normeNixNote03Renderer.GetComponent(typeof(BounceEffect)) as BounceEffect;
 		normeNixLogoRenderer.enabled = false;
 		normeNixName01Renderer.enabled = false;
 		normeNixName02Renderer.enabled = false;

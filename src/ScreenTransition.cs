@@ -115,11 +115,11 @@ public class ScreenTransition : MonoBehaviour
 			localPosition.x = acceleration;
 			screenTransform.localPosition = localPosition;
 			// The panel stops at 1.1, 0.1 past the spot where a slide-in starts.
-			if (!(screenTransform.localPosition.x < (Vector3.right).x + 0.1f))
+			if (!(screenTransform.localPosition.x < Vector3.right.x + 0.1f))
 			{
 				state = COMPLETE_FADE_OUT;
 				Vector3 endPosition = screenTransform.localPosition;
-				endPosition.x = (Vector3.right).x + 0.1f;
+				endPosition.x = Vector3.right.x + 0.1f;
 				screenTransform.localPosition = endPosition;
 			}
 		}
