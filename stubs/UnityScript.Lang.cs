@@ -1,5 +1,5 @@
-// Stand-in for UnityScript.Lang, UnityScript's runtime library: its growable Array and the
-// length helper for .NET arrays, only as far as the game uses them.
+// Stand-in for UnityScript.Lang, UnityScript's runtime library: its growable Array, only as far
+// as the game uses it.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -32,15 +32,6 @@ namespace UnityScript.Lang
 		public void Clear()
 		{
 			items.Clear();
-		}
-	}
-
-	public static class Extensions
-	{
-		// What UnityScript's `array.length` compiles to for a .NET array.
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
 		}
 	}
 }
