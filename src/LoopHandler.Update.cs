@@ -1079,7 +1079,8 @@ public partial class LoopHandler : UnityEngine.MonoBehaviour
 				{
 					if (loopSubState == EXIT_STATE)
 					{
-						bool localWasPurchaseChartOpened = false;
+						bool localWasPurchaseChartOpened;
+						localWasPurchaseChartOpened = false;
 						if (devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_WINDOWS || devicePlatform == PLATFORM_EDITOR)
 						{
 							if (isAppLicensed)
